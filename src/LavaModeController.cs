@@ -1,0 +1,9 @@
+using Photon.Pun;
+using UnityEngine;
+
+/// <summary>
+/// This class has no members, so attaching it adds no behaviour.
+/// </summary>
+public class LavaModeController : MonoBehaviour
+{
+}

@@ -1,0 +1,81 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using UnityEngine.Events;
+
+public class WndNewConfirmation : BaseWndSingleton<WndNewConfirmation, WndNewConfirmationMono>
+{
+    /// <summary>
+    /// Holds one pending OK callback. Each Show replaces it, and closing keeps it until the next
+    /// Show.
+    /// </summary>
+    private Callback _clickOK;
+
+    #region 初始化
+    /// <summary>
+    /// ui初始化
+    /// </summary>
+    /// <param name="_wnd"></param>
+    public override void OnInit(GameObject _wnd)
+    {
+        base.OnInit(_wnd);
+
+        CommonFunction.SetButtonClick(mono.btnClose, OnClickClose);
+        CommonFunction.SetButtonClick(mono.objCloseBg, OnClickClose);
+        CommonFunction.SetButtonClick(mono.btnOK, OnClickOK);
+    }
+
+
+    public override void OnOpen()
+    {
+        base.OnOpen();
+    }
+
+    public override void OnClose()
+    {
+        base.OnClose();
+    }
+    #endregion
+
+    #region 操作
+    /// <summary>
+    /// 关闭
+    /// </summary>
+    private void OnClickClose(GameObject obj)
+    {
+        //播放音效
+        MgrMusic.Instance.SoundPlayShot((int)MusicEffectIndex.Main_Screen_Close, 1.0f);
+        // Close does not clear _clickOK.
+        this.OnClose();
+    }
+
+    /// <summary>
+    /// 确定点击事件
+    /// </summary>
+    /// <param name="obj"></param>
+    private void OnClickOK(GameObject obj)
+    {
+        //播放音效
+        MgrMusic.Instance.SoundPlayShot((int)MusicEffectIndex.Main_Screen_Close, 1.0f);
+        // OK runs the callback at most once and then clears it, but leaves the window open.
+        if (_clickOK != null)
+            _clickOK();
+        _clickOK = null;
+    }
+
+    /// <summary>
+    /// 展示信息
+    /// </summary>
+    /// <param name="content">信息</param>
+    public void Show(string content, Callback ClickOk)
+    {
+        CommonFunction.SetText(mono.txtOK_Language, BaseRefDataSingleton<RefLanguageList>.Instance.GetNewLanguage(100501));
+        CommonFunction.SetText(mono.txtMessage, content);
+        this._clickOK = ClickOk;
+
+        this.OnOpen();
+    }
+    #endregion
+
+}
