@@ -1,11 +1,9 @@
 using DG.Tweening;
-using FTRuntime;
 using Photon.Pun;
 using System;
 using System.Collections.Generic;
 using TimerSystem;
 using UnityEngine;
-using UnityEngine.MPGame;
 using UnityEngine.UI;
 
 /// <summary>

@@ -1,6 +1,4 @@
-using LitJson;
 using UnityEngine;
-using IO.Operations;
 using Photon.Pun;
 using System.Collections.Generic;
 using Photon.Realtime;
@@ -8,7 +6,6 @@ using System.Collections;
 using System;
 using DG.Tweening;
 using UnityEngine.UI;
-using Network;
 using System.Linq;
 //------------------------------
 //游戏管理器

@@ -1,4 +1,3 @@
-using Logic;
 using UnityEngine;
 
 public class MyGameMgr_Extensions_LavaGuide : MyGameMgr_Extensions_Normal

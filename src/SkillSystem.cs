@@ -1,11 +1,9 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using IO.Operations;
 using System.Linq;
 using Photon.Pun;
 using DG.Tweening;
-using RoomDataPN;
 
 /// <summary>
 /// Runtime behaviour of one pooled skill object: flight modes, contact handling, damage and

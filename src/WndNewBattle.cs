@@ -1,4 +1,3 @@
-using ZenlaTia;
 using UnityEngine;
 using UnityEngine.UI;
 

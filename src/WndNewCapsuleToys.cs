@@ -1,4 +1,3 @@
-using DragonJoustMonster;
 using UnityEngine;
 
 /// <summary>

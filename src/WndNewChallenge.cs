@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using JsonFx.Json;
-using Google.Protobuf.Collections;
-using ObviLia.Network.API.ILProtocol;
 
 /// <summary>
 /// Challenge mode against five opponents. A player can fight while PlayerSeasonCanBattle &gt; 0 and

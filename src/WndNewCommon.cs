@@ -8,7 +8,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
-using RootMotion;
 
 /// <summary>
 /// 通用

@@ -1,4 +1,3 @@
-using TableConfig;
 using UnityEngine;
 
 public class WndNewFlyGiftShow : BaseWndSingleton<WndNewFlyGiftShow, WndNewFlyGiftShowMono>

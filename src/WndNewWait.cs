@@ -1,5 +1,4 @@
 using Photon.Pun;
-using RoomData;
 using System;
 using System.Collections.Generic;
 using System.Linq;

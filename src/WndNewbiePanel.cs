@@ -1,10 +1,7 @@
 using System;
 using UnityEngine;
-using UnityEngineInternal;
 using DG.Tweening;
 using UnityEngine.UI;
-using DragonJoust;
-using JsonFx.Json;
 
 /// <summary>
 /// Tutorial overlay. Each StepN object is one hint screen, and the button on a step hides it and

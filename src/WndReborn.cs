@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using RoomData;
 using Newtonsoft.Json;
 
 /// <summary>

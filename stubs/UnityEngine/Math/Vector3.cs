@@ -1,0 +1,231 @@
+// Stand-in for Unity's Vector3, written for this project (behaviour follows Unity's documentation).
+using System;
+using System.Globalization;
+
+namespace UnityEngine
+{
+    public struct Vector3 : IEquatable<Vector3>, IFormattable
+    {
+        public const float kEpsilon = 0.00001f;
+        public const float kEpsilonNormalSqrt = 1e-15f;
+
+        public float x;
+        public float y;
+        public float z;
+
+        public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+        public Vector3(float x, float y) { this.x = x; this.y = y; this.z = 0f; }
+
+        public float this[int index]
+        {
+            get
+            {
+                switch (index)
+                {
+                    case 0: return x;
+                    case 1: return y;
+                    case 2: return z;
+                    default: throw new IndexOutOfRangeException("Invalid Vector3 index!");
+                }
+            }
+            set
+            {
+                switch (index)
+                {
+                    case 0: x = value; break;
+                    case 1: y = value; break;
+                    case 2: z = value; break;
+                    default: throw new IndexOutOfRangeException("Invalid Vector3 index!");
+                }
+            }
+        }
+
+        public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
+        public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
+        public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
+        public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
+        public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
+        public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
+        public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
+        public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
+        public static Vector3 positiveInfinity { get { return new Vector3(float.PositiveInfinity, float.PositiveInfinity, float.PositiveInfinity); } }
+        public static Vector3 negativeInfinity { get { return new Vector3(float.NegativeInfinity, float.NegativeInfinity, float.NegativeInfinity); } }
+
+        public float magnitude { get { return MathF.Sqrt(x * x + y * y + z * z); } }
+        public float sqrMagnitude { get { return x * x + y * y + z * z; } }
+        public Vector3 normalized { get { return Normalize(this); } }
+
+        public void Set(float newX, float newY, float newZ) { x = newX; y = newY; z = newZ; }
+        public void Normalize() { this = Normalize(this); }
+        public void Scale(Vector3 scale) { x *= scale.x; y *= scale.y; z *= scale.z; }
+
+        public static Vector3 Normalize(Vector3 value)
+        {
+            float m = Magnitude(value);
+            if (m > kEpsilon) return new Vector3(value.x / m, value.y / m, value.z / m);
+            return zero;
+        }
+
+        public static float Magnitude(Vector3 v) { return MathF.Sqrt(v.x * v.x + v.y * v.y + v.z * v.z); }
+        public static float SqrMagnitude(Vector3 v) { return v.x * v.x + v.y * v.y + v.z * v.z; }
+        public static float Dot(Vector3 lhs, Vector3 rhs) { return lhs.x * rhs.x + lhs.y * rhs.y + lhs.z * rhs.z; }
+
+        public static Vector3 Cross(Vector3 lhs, Vector3 rhs)
+        {
+            return new Vector3(lhs.y * rhs.z - lhs.z * rhs.y,
+                               lhs.z * rhs.x - lhs.x * rhs.z,
+                               lhs.x * rhs.y - lhs.y * rhs.x);
+        }
+
+        public static float Distance(Vector3 a, Vector3 b)
+        {
+            float dx = a.x - b.x, dy = a.y - b.y, dz = a.z - b.z;
+            return MathF.Sqrt(dx * dx + dy * dy + dz * dz);
+        }
+
+        public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
+        public static Vector3 Min(Vector3 a, Vector3 b) { return new Vector3(MathF.Min(a.x, b.x), MathF.Min(a.y, b.y), MathF.Min(a.z, b.z)); }
+        public static Vector3 Max(Vector3 a, Vector3 b) { return new Vector3(MathF.Max(a.x, b.x), MathF.Max(a.y, b.y), MathF.Max(a.z, b.z)); }
+
+        public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
+        {
+            return LerpUnclamped(a, b, Mathf.Clamp01(t));
+        }
+
+        public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t)
+        {
+            return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
+        }
+
+        /// <summary>Spherical interpolation: direction is rotated, magnitude is interpolated linearly.</summary>
+        public static Vector3 Slerp(Vector3 a, Vector3 b, float t) { return SlerpUnclamped(a, b, Mathf.Clamp01(t)); }
+
+        public static Vector3 SlerpUnclamped(Vector3 a, Vector3 b, float t)
+        {
+            float ma = a.magnitude, mb = b.magnitude;
+            if (ma < kEpsilon || mb < kEpsilon) return LerpUnclamped(a, b, t);
+            Vector3 ua = a / ma, ub = b / mb;
+            float dot = Mathf.Clamp(Dot(ua, ub), -1f, 1f);
+            float mag = ma + (mb - ma) * t;
+            if (dot > 1f - 1e-6f) return Normalize(LerpUnclamped(ua, ub, t)) * mag;
+            Vector3 perp;
+            if (dot < -1f + 1e-6f)
+            {
+                // opposite directions: pick any axis orthogonal to a
+                perp = Cross(ua, MathF.Abs(ua.x) < 0.9f ? right : up).normalized;
+            }
+            else
+            {
+                perp = (ub - ua * dot).normalized;
+            }
+            float theta = MathF.Acos(dot) * t;
+            return (ua * MathF.Cos(theta) + perp * MathF.Sin(theta)) * mag;
+        }
+
+        public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
+        {
+            Vector3 d = target - current;
+            float sq = d.sqrMagnitude;
+            if (sq == 0f || (maxDistanceDelta >= 0f && sq <= maxDistanceDelta * maxDistanceDelta)) return target;
+            float dist = MathF.Sqrt(sq);
+            return current + d / dist * maxDistanceDelta;
+        }
+
+        /// <summary>Unsigned angle in degrees between the two vectors (0..180).</summary>
+        public static float Angle(Vector3 from, Vector3 to)
+        {
+            float denom = MathF.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
+            if (denom < kEpsilonNormalSqrt) return 0f;
+            float dot = Mathf.Clamp(Dot(from, to) / denom, -1f, 1f);
+            return MathF.Acos(dot) * Mathf.Rad2Deg;
+        }
+
+        /// <summary>Angle in degrees, signed by the rotation direction around axis.</summary>
+        public static float SignedAngle(Vector3 from, Vector3 to, Vector3 axis)
+        {
+            return Angle(from, to) * Mathf.Sign(Dot(axis, Cross(from, to)));
+        }
+
+        public static Vector3 Reflect(Vector3 inDirection, Vector3 inNormal)
+        {
+            float f = -2f * Dot(inNormal, inDirection);
+            return new Vector3(f * inNormal.x + inDirection.x, f * inNormal.y + inDirection.y, f * inNormal.z + inDirection.z);
+        }
+
+        public static Vector3 Project(Vector3 vector, Vector3 onNormal)
+        {
+            float sq = Dot(onNormal, onNormal);
+            if (sq < Mathf.Epsilon) return zero;
+            return onNormal * (Dot(vector, onNormal) / sq);
+        }
+
+        public static Vector3 ProjectOnPlane(Vector3 vector, Vector3 planeNormal)
+        {
+            float sq = Dot(planeNormal, planeNormal);
+            if (sq < Mathf.Epsilon) return vector;
+            return vector - planeNormal * (Dot(vector, planeNormal) / sq);
+        }
+
+        public static Vector3 ClampMagnitude(Vector3 vector, float maxLength)
+        {
+            float sq = vector.sqrMagnitude;
+            if (sq > maxLength * maxLength)
+            {
+                float m = MathF.Sqrt(sq);
+                return new Vector3(vector.x / m * maxLength, vector.y / m * maxLength, vector.z / m * maxLength);
+            }
+            return vector;
+        }
+
+        /// <summary>Critically damped spring towards target (explicit time step).</summary>
+        public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
+        {
+            smoothTime = MathF.Max(0.0001f, smoothTime);
+            float omega = 2f / smoothTime;
+            float x = omega * deltaTime;
+            float exp = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
+            Vector3 change = current - target;
+            Vector3 originalTarget = target;
+            change = ClampMagnitude(change, maxSpeed * smoothTime);
+            target = current - change;
+            Vector3 temp = (currentVelocity + change * omega) * deltaTime;
+            currentVelocity = (currentVelocity - temp * omega) * exp;
+            Vector3 output = target + (change + temp) * exp;
+            if (Dot(originalTarget - current, output - originalTarget) > 0f)
+            {
+                output = originalTarget;
+                currentVelocity = (output - originalTarget) / deltaTime;
+            }
+            return output;
+        }
+
+        public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
+        public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
+        public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
+        public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
+        public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
+        public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
+
+        public static bool operator ==(Vector3 lhs, Vector3 rhs)
+        {
+            float dx = lhs.x - rhs.x, dy = lhs.y - rhs.y, dz = lhs.z - rhs.z;
+            return dx * dx + dy * dy + dz * dz < kEpsilon * kEpsilon;
+        }
+
+        public static bool operator !=(Vector3 lhs, Vector3 rhs) { return !(lhs == rhs); }
+
+        public override bool Equals(object other) { return other is Vector3 && Equals((Vector3)other); }
+        public bool Equals(Vector3 other) { return x == other.x && y == other.y && z == other.z; }
+        public override int GetHashCode() { return HashCode.Combine(x, y, z); }
+
+        public override string ToString() { return ToString(null, null); }
+        public string ToString(string format) { return ToString(format, null); }
+
+        public string ToString(string format, IFormatProvider formatProvider)
+        {
+            if (string.IsNullOrEmpty(format)) format = "F2";
+            if (formatProvider == null) formatProvider = CultureInfo.InvariantCulture;
+            return "(" + x.ToString(format, formatProvider) + ", " + y.ToString(format, formatProvider) + ", " + z.ToString(format, formatProvider) + ")";
+        }
+    }
+}
