@@ -10,8 +10,6 @@ namespace UnityEngine
     /// </summary>
     public struct Quaternion : IEquatable<Quaternion>, IFormattable
     {
-        public const float kEpsilon = 0.000001f;
-
         public float x;
         public float y;
         public float z;
@@ -19,35 +17,7 @@ namespace UnityEngine
 
         public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
-        public float this[int index]
-        {
-            get
-            {
-                switch (index)
-                {
-                    case 0: return x;
-                    case 1: return y;
-                    case 2: return z;
-                    case 3: return w;
-                    default: throw new IndexOutOfRangeException("Invalid Quaternion index!");
-                }
-            }
-            set
-            {
-                switch (index)
-                {
-                    case 0: x = value; break;
-                    case 1: y = value; break;
-                    case 2: z = value; break;
-                    case 3: w = value; break;
-                    default: throw new IndexOutOfRangeException("Invalid Quaternion index!");
-                }
-            }
-        }
-
         public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
-
-        public void Set(float newX, float newY, float newZ, float newW) { x = newX; y = newY; z = newZ; w = newW; }
 
         // ---------- products ----------
 
@@ -72,9 +42,6 @@ namespace UnityEngine
                 2f * (xz - wy) * v.x + 2f * (yz + wx) * v.y + (1f - 2f * (xx + yy)) * v.z);
         }
 
-        public static bool operator ==(Quaternion lhs, Quaternion rhs) { return Dot(lhs, rhs) > 1f - kEpsilon; }
-        public static bool operator !=(Quaternion lhs, Quaternion rhs) { return !(lhs == rhs); }
-
         public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
 
         // ---------- normalisation / inverse ----------
@@ -86,9 +53,6 @@ namespace UnityEngine
             return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
         }
 
-        public void Normalize() { this = Normalize(this); }
-        public Quaternion normalized { get { return Normalize(this); } }
-
         /// <summary>Inverse of a rotation (the conjugate).</summary>
         public static Quaternion Inverse(Quaternion rotation)
         {
@@ -96,25 +60,6 @@ namespace UnityEngine
         }
 
         // ---------- construction ----------
-
-        public static Quaternion AngleAxis(float angle, Vector3 axis)
-        {
-            float m = axis.magnitude;
-            if (m < Vector3.kEpsilon) return identity;
-            float half = angle * Mathf.Deg2Rad * 0.5f;
-            float s = MathF.Sin(half) / m;
-            return new Quaternion(axis.x * s, axis.y * s, axis.z * s, MathF.Cos(half));
-        }
-
-        public void ToAngleAxis(out float angle, out Vector3 axis)
-        {
-            Quaternion q = Normalize(this);
-            float w = Mathf.Clamp(q.w, -1f, 1f);
-            angle = 2f * MathF.Acos(w) * Mathf.Rad2Deg;
-            float s = MathF.Sqrt(1f - w * w);
-            if (s < 1e-6f) axis = new Vector3(1f, 0f, 0f);
-            else axis = new Vector3(q.x / s, q.y / s, q.z / s);
-        }
 
         /// <summary>Rotation of z degrees around Z, then x around X, then y around Y.</summary>
         public static Quaternion Euler(float x, float y, float z)
@@ -203,9 +148,6 @@ namespace UnityEngine
             return FromBasis(r, u, f);
         }
 
-        public void SetLookRotation(Vector3 view) { this = LookRotation(view); }
-        public void SetLookRotation(Vector3 view, Vector3 up) { this = LookRotation(view, up); }
-
         /// <summary>Quaternion of the orthonormal basis whose columns are the X, Y and Z axes.</summary>
         internal static Quaternion FromBasis(Vector3 xAxis, Vector3 yAxis, Vector3 zAxis)
         {
@@ -255,16 +197,7 @@ namespace UnityEngine
             return Normalize(new Quaternion(c.x, c.y, c.z, 1f + d));
         }
 
-        public void SetFromToRotation(Vector3 fromDirection, Vector3 toDirection) { this = FromToRotation(fromDirection, toDirection); }
-
         // ---------- interpolation ----------
-
-        /// <summary>Angle in degrees between two rotations.</summary>
-        public static float Angle(Quaternion a, Quaternion b)
-        {
-            float dot = MathF.Min(MathF.Abs(Dot(a, b)), 1f);
-            return dot > 1f - kEpsilon ? 0f : MathF.Acos(dot) * 2f * Mathf.Rad2Deg;
-        }
 
         public static Quaternion Lerp(Quaternion a, Quaternion b, float t) { return LerpUnclamped(a, b, Mathf.Clamp01(t)); }
 
@@ -279,33 +212,6 @@ namespace UnityEngine
                 a.w + (b.w - a.w) * t));
         }
 
-        public static Quaternion Slerp(Quaternion a, Quaternion b, float t) { return SlerpUnclamped(a, b, Mathf.Clamp01(t)); }
-
-        public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
-        {
-            a = Normalize(a);
-            b = Normalize(b);
-            float cos = Dot(a, b);
-            if (cos < 0f) { b = new Quaternion(-b.x, -b.y, -b.z, -b.w); cos = -cos; }
-            if (cos > 0.9995f) return LerpUnclamped(a, b, t);
-            float theta = MathF.Acos(Mathf.Clamp(cos, -1f, 1f));
-            float sin = MathF.Sin(theta);
-            float wa = MathF.Sin((1f - t) * theta) / sin;
-            float wb = MathF.Sin(t * theta) / sin;
-            return Normalize(new Quaternion(
-                a.x * wa + b.x * wb,
-                a.y * wa + b.y * wb,
-                a.z * wa + b.z * wb,
-                a.w * wa + b.w * wb));
-        }
-
-        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
-        {
-            float angle = Angle(from, to);
-            if (angle == 0f) return to;
-            return SlerpUnclamped(from, to, MathF.Min(1f, maxDegreesDelta / angle));
-        }
-
         // ---------- object ----------
 
         public override bool Equals(object other) { return other is Quaternion && Equals((Quaternion)other); }
@@ -313,7 +219,6 @@ namespace UnityEngine
         public override int GetHashCode() { return HashCode.Combine(x, y, z, w); }
 
         public override string ToString() { return ToString(null, null); }
-        public string ToString(string format) { return ToString(format, null); }
 
         public string ToString(string format, IFormatProvider formatProvider)
         {

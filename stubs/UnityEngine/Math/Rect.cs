@@ -13,23 +13,9 @@ namespace UnityEngine
         public float height;
 
         public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-        public Rect(Vector2 position, Vector2 size) { x = position.x; y = position.y; width = size.x; height = size.y; }
-        public Rect(Rect source) { x = source.x; y = source.y; width = source.width; height = source.height; }
-
-        public static Rect zero { get { return new Rect(0f, 0f, 0f, 0f); } }
-
-        public static Rect MinMaxRect(float xmin, float ymin, float xmax, float ymax) { return new Rect(xmin, ymin, xmax - xmin, ymax - ymin); }
-
-        public void Set(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 
         public Vector2 position { get { return new Vector2(x, y); } set { x = value.x; y = value.y; } }
         public Vector2 size { get { return new Vector2(width, height); } set { width = value.x; height = value.y; } }
-
-        public Vector2 center
-        {
-            get { return new Vector2(x + width / 2f, y + height / 2f); }
-            set { x = value.x - width / 2f; y = value.y - height / 2f; }
-        }
 
         /// <summary>Setting xMin/yMin keeps the opposite edge in place.</summary>
         public float xMin { get { return MathF.Min(x, x + width); } set { float oldMax = xMax; x = value; width = oldMax - x; } }
@@ -37,68 +23,11 @@ namespace UnityEngine
         public float xMax { get { return MathF.Max(x, x + width); } set { width = value - x; } }
         public float yMax { get { return MathF.Max(y, y + height); } set { height = value - y; } }
 
-        public Vector2 min { get { return new Vector2(xMin, yMin); } set { xMin = value.x; yMin = value.y; } }
-        public Vector2 max { get { return new Vector2(xMax, yMax); } set { xMax = value.x; yMax = value.y; } }
-
-        /// <summary>True if the point lies inside; the min edges are inclusive, the max edges exclusive.</summary>
-        public bool Contains(Vector2 point)
-        {
-            return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-        }
-
-        public bool Contains(Vector3 point)
-        {
-            return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-        }
-
-        public bool Contains(Vector3 point, bool allowInverse)
-        {
-            if (!allowInverse) return Contains(point);
-            bool inX = (width < 0f && point.x <= x && point.x > x + width) || (width >= 0f && point.x >= x && point.x < x + width);
-            bool inY = (height < 0f && point.y <= y && point.y > y + height) || (height >= 0f && point.y >= y && point.y < y + height);
-            return inX && inY;
-        }
-
-        public bool Overlaps(Rect other)
-        {
-            return other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax;
-        }
-
-        public bool Overlaps(Rect other, bool allowInverse)
-        {
-            Rect self = this;
-            if (allowInverse) { self = Ordered(self); other = Ordered(other); }
-            return self.Overlaps(other);
-        }
-
-        private static Rect Ordered(Rect r)
-        {
-            if (r.width < 0f) { r.x += r.width; r.width = -r.width; }
-            if (r.height < 0f) { r.y += r.height; r.height = -r.height; }
-            return r;
-        }
-
-        public static Vector2 NormalizedToPoint(Rect rectangle, Vector2 normalizedRectCoordinates)
-        {
-            return new Vector2(Mathf.Lerp(rectangle.x, rectangle.xMax, normalizedRectCoordinates.x),
-                               Mathf.Lerp(rectangle.y, rectangle.yMax, normalizedRectCoordinates.y));
-        }
-
-        public static Vector2 PointToNormalized(Rect rectangle, Vector2 point)
-        {
-            return new Vector2(Mathf.InverseLerp(rectangle.x, rectangle.xMax, point.x),
-                               Mathf.InverseLerp(rectangle.y, rectangle.yMax, point.y));
-        }
-
-        public static bool operator ==(Rect lhs, Rect rhs) { return lhs.x == rhs.x && lhs.y == rhs.y && lhs.width == rhs.width && lhs.height == rhs.height; }
-        public static bool operator !=(Rect lhs, Rect rhs) { return !(lhs == rhs); }
-
         public override bool Equals(object other) { return other is Rect && Equals((Rect)other); }
         public bool Equals(Rect other) { return x.Equals(other.x) && y.Equals(other.y) && width.Equals(other.width) && height.Equals(other.height); }
         public override int GetHashCode() { return HashCode.Combine(x, y, width, height); }
 
         public override string ToString() { return ToString(null, null); }
-        public string ToString(string format) { return ToString(format, null); }
 
         public string ToString(string format, IFormatProvider formatProvider)
         {

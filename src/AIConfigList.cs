@@ -1,0 +1,71 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Robot AI configurations: a configuration (the room's "AIConfig" id of a robot) is a list of
+/// AIDataList rows.
+/// </summary>
+public class AIConfigList : RefBase
+{
+	private Dictionary<int, AIConfigData> _dict = new Dictionary<int, AIConfigData>();
+	/// <summary>
+	/// AIData rows of each configuration, resolved on first use.
+	/// </summary>
+	private Dictionary<int, List<AIData>> _aiDataDict = new Dictionary<int, List<AIData>>();
+
+	protected override void ParseData(string _text)
+	{
+		List<AIConfigData> _rows = ParseRows<AIConfigData>(_text);
+		for (int i = 0; i < _rows.Count; i++)
+		{
+			_dict[_rows[i].Id] = _rows[i];
+		}
+	}
+
+	protected override void ClearData()
+	{
+		_dict.Clear();
+		_aiDataDict.Clear();
+	}
+
+	/// <summary>
+	/// Drops the resolved AIData lists, so the next GetAIDataList reads the tables again (a new
+	/// room, or a new master client that now runs the robots).
+	/// </summary>
+	public void ResetAIConfig()
+	{
+		_aiDataDict.Clear();
+	}
+
+	/// <summary>
+	/// The AIData rows of a configuration in table order; empty for an unknown id. Ids listed by
+	/// the configuration but missing from AIDataList are skipped.
+	/// </summary>
+	public List<AIData> GetAIDataList(int _configId)
+	{
+		List<AIData> _list;
+		if (_aiDataDict.TryGetValue(_configId, out _list))
+		{
+			return _list;
+		}
+		_list = new List<AIData>();
+		AIConfigData _config;
+		if (_dict.TryGetValue(_configId, out _config) && !string.IsNullOrEmpty(_config.AIDataIds))
+		{
+			string[] _ids = _config.AIDataIds.Split('|');
+			for (int i = 0; i < _ids.Length; i++)
+			{
+				int _id;
+				if (int.TryParse(_ids[i], out _id))
+				{
+					AIData _data = BaseRefDataSingleton<AIDataList>.Instance.GetDataByID(_id);
+					if (_data != null)
+					{
+						_list.Add(_data);
+					}
+				}
+			}
+		}
+		_aiDataDict[_configId] = _list;
+		return _list;
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// One row of RefAreaPerformanceRuneList.
+/// </summary>
+public class AreaPerformanceRuneData
+{
+	public string Id;
+}

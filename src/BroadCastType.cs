@@ -1,0 +1,21 @@
+public enum BroadCastType
+{
+    UIRefreshBattleRecords,
+    UIRefreshBestToBuyModelData,
+    UIRefreshCombineData,
+    UIRefreshCommonCurrency,
+    UIRefreshCommonCurrency2,
+    UIRefreshCommonCurrency3,
+    UIRefreshCommonHero,
+    UIRefreshCommonLanguage,
+    UIRefreshEnergy,
+    UIRefreshHeroSelect,
+    UIRefreshModelsData,
+    UIRefreshPlayerLevelUp,
+    UIRefreshPlayerRankData,
+    UIRefreshRedDot,
+    UIRefreshRedFree,
+    UIRefreshRights,
+    UIRefreshShopItems,
+    UIRefreshWingsSelect,
+}

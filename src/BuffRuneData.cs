@@ -1,0 +1,7 @@
+/// <summary>
+/// One row of RefBuffRuneDataList.
+/// </summary>
+public class BuffRuneData
+{
+	public string Id;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// One row of RefElementRuneList.
+/// </summary>
+public class ElementRuneData
+{
+	public string Id;
+}

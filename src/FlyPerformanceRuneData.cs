@@ -1,0 +1,7 @@
+/// <summary>
+/// One row of RefFlyPerformanceRuneList.
+/// </summary>
+public class FlyPerformanceRuneData
+{
+	public string Id;
+}

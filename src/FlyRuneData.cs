@@ -1,0 +1,7 @@
+/// <summary>
+/// One row of RefFlyRuneDataList.
+/// </summary>
+public class FlyRuneData
+{
+	public string Id;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// One row of RefPropertyRuneList.
+/// </summary>
+public class PropertyRuneData
+{
+	public string Id;
+}

@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Rune skills: the numbers of each skill by SkillId.
+/// </summary>
+public class RefRuneSkillDataList : RefBase
+{
+	private List<RuneSkillData> _rows = new List<RuneSkillData>();
+
+	protected override void ParseData(string _text)
+	{
+		_rows.AddRange(ParseRows<RuneSkillData>(_text));
+	}
+
+	protected override void ClearData()
+	{
+		_rows.Clear();
+	}
+}

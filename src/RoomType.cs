@@ -1,0 +1,12 @@
+public enum RoomType
+{
+    SelfRoom,
+    TeamRank,
+    SoloRank,
+    TrainingRoom,
+    GuideRoom,
+    LavaRank,
+    LavaRankDeadFight,
+    LaveSeason,
+    LavaGuide,
+}

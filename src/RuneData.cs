@@ -1,0 +1,7 @@
+/// <summary>
+/// One row of RefRuneList.
+/// </summary>
+public class RuneData
+{
+	public string Id;
+}

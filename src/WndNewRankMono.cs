@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Root of the rank window (WndNewRank).
+/// </summary>
+public class WndNewRankMono : BaseMono
+{
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Inspector references of the hero picker (WndNewSelect).
+/// </summary>
+public class WndNewSelectMono : BaseMono
+{
+    public GameObject btnClose;
+    public GameObject btnSelect;
+    public GameObject objGrid;
+    public GameObject objItem;
+    public GameObject objParent;
+    public GameObject btnGray;
+
+    public Text txtTitleName_Language;
+    public Text txtDesc;
+    public Text txtSelect_Language;
+    public Text txtGray_Language;
+    public Text txtDesc2;
+    public Text txtHeroDesc;
+    public Text txtHeroName;
+    public Text txtParams_1;
+    public Text txtParams_2;
+    public Text txtParams_3;
+}
