@@ -30,13 +30,6 @@ namespace DG.Tweening
             return t;
         }
 
-        /// <summary>True: the tween runs on unscaled time, ignoring Time.timeScale.</summary>
-        public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween
-        {
-            if (t != null && t.Active) t.SetUpdateValue(t.UpdateKind, isIndependentUpdate);
-            return t;
-        }
-
         /// <summary>Called after every update that wrote a new value.</summary>
         public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween
         {

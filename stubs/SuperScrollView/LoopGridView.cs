@@ -26,8 +26,6 @@ namespace SuperScrollView
         [NonSerialized] readonly List<LoopGridViewItem> _shownItems = new List<LoopGridViewItem>();
         [NonSerialized] readonly Dictionary<string, Queue<LoopGridViewItem>> _pools = new Dictionary<string, Queue<LoopGridViewItem>>();
 
-        /// <summary>The prefabs NewListViewItem can make, as a scene sets them.</summary>
-        public List<GridViewItemPrefabConfData> ItemPrefabDataList { get { return _itemPrefabDataList; } }
         /// <summary>The parent of the items (this object's Transform when none is set).</summary>
         public Transform ContainerTrans
         {
@@ -40,10 +38,6 @@ namespace SuperScrollView
             get { return Math.Max(1, _fixedColumnCount); }
             set { _fixedColumnCount = Math.Max(1, value); }
         }
-        /// <summary>Size of one cell; items are placed a cell plus the padding apart.</summary>
-        public Vector2 ItemSize { get { return _itemSize; } set { _itemSize = value; } }
-        public Vector2 ItemPadding { get { return _itemPadding; } set { _itemPadding = value; } }
-        public int ItemTotalCount { get { return _itemTotalCount; } }
 
         /// <summary>
         /// Sets the item count and the callback that makes the item of each index (with its row and column), then

@@ -8,7 +8,6 @@ namespace ExitGames.Client.Photon
     public class Hashtable : Dictionary<object, object>
     {
         public Hashtable() { }
-        public Hashtable(int x) : base(x) { }
 
         public new object this[object key]
         {

@@ -36,18 +36,13 @@ namespace Photon.Pun
         public virtual void OnDisable() { PhotonNetwork.RemoveCallbackTarget(this); }
 
         public virtual void OnConnectedToMaster() { }
-        public virtual void OnDisconnected(DisconnectCause cause) { }
         public virtual void OnJoinedLobby() { }
         public virtual void OnCreatedRoom() { }
-        public virtual void OnCreateRoomFailed(short returnCode, string message) { }
         public virtual void OnJoinedRoom() { }
-        public virtual void OnJoinRoomFailed(short returnCode, string message) { }
-        public virtual void OnJoinRandomFailed(short returnCode, string message) { }
         public virtual void OnLeftRoom() { }
         public virtual void OnPlayerEnteredRoom(Player newPlayer) { }
         public virtual void OnPlayerLeftRoom(Player otherPlayer) { }
         public virtual void OnMasterClientSwitched(Player newMasterClient) { }
         public virtual void OnRoomPropertiesUpdate(Hashtable propertiesThatChanged) { }
-        public virtual void OnPlayerPropertiesUpdate(Player targetPlayer, Hashtable changedProps) { }
     }
 }

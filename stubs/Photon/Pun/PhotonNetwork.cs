@@ -71,37 +71,10 @@ namespace Photon.Pun
         }
 
         // ---------------- settings and state ----------------
-        public static bool AutomaticallySyncScene { get; set; }
-        public static int SendRate { get; set; } = 30;
         public static int SerializationRate { get; set; } = 10;
 
-        public static bool OfflineMode
-        {
-            get { return S.OfflineMode; }
-            set
-            {
-                NetState s = S;
-                if (value == s.OfflineMode) return;
-                if (value)
-                {
-                    if (s.Connected)
-                    {
-                        Debug.LogError("Can't start OFFLINE mode while connected!");
-                        return;
-                    }
-                    Connect(s);
-                }
-                else Disconnect();
-            }
-        }
-
-        public static bool IsConnected { get { return S.Connected; } }
-        public static bool IsConnectedAndReady { get { return S.Connected; } }
-        public static bool InRoom { get { return S.Room != null; } }
-        public static bool InLobby { get { return S.InLobby; } }
         public static Room CurrentRoom { get { return S.Room; } }
         public static Player LocalPlayer { get { return S.LocalPlayer; } }
-        public static string NickName { get { return S.LocalPlayer.NickName; } set { S.LocalPlayer.NickName = value; } }
 
         public static bool IsMasterClient
         {
@@ -120,28 +93,6 @@ namespace Photon.Pun
                 NetState s = S;
                 if (s.Room != null) return s.Room.GetPlayer(s.Room.MasterClientId);
                 return s.OfflineMode ? s.LocalPlayer : null;
-            }
-        }
-
-        public static Player[] PlayerList
-        {
-            get
-            {
-                NetState s = S;
-                if (s.Room == null) return new Player[0];
-                List<Player> list = new List<Player>(s.Room.Players.Values);
-                list.Sort((a, b) => a.ActorNumber.CompareTo(b.ActorNumber));
-                return list.ToArray();
-            }
-        }
-
-        public static Player[] PlayerListOthers
-        {
-            get
-            {
-                List<Player> list = new List<Player>();
-                foreach (Player p in PlayerList) if (!p.IsLocal) list.Add(p);
-                return list.ToArray();
             }
         }
 
@@ -171,22 +122,6 @@ namespace Photon.Pun
             s.Connected = true;
             if (string.IsNullOrEmpty(s.LocalPlayer.UserId)) s.LocalPlayer.UserId = Guid.NewGuid().ToString();
             Raise(t => t.OnConnectedToMaster());
-        }
-
-        /// <summary>Leaves the room (if in one, with OnLeftRoom) and the connection (OnDisconnected).</summary>
-        public static void Disconnect()
-        {
-            NetState s = S;
-            if (!s.Connected) return;
-            if (s.Room != null)
-            {
-                CleanUpRoom(s);
-                Raise(t => t.OnLeftRoom());
-            }
-            s.InLobby = false;
-            s.Connected = false;
-            s.OfflineMode = false;
-            Raise(t => t.OnDisconnected(DisconnectCause.DisconnectByClientLogic));
         }
 
         public static bool JoinLobby(TypedLobby typedLobby = null)
@@ -327,12 +262,6 @@ namespace Photon.Pun
             s.Room.MasterClientId = masterClientPlayer.ActorNumber;
             Raise(t => t.OnMasterClientSwitched(masterClientPlayer));
             return true;
-        }
-
-        /// <summary>Loads a scene by name (through the engine's SceneManager, at the end of the frame).</summary>
-        public static void LoadLevel(string levelName)
-        {
-            SceneManager.LoadScene(levelName);
         }
 
         // ---------------- instantiation ----------------
@@ -642,11 +571,6 @@ namespace Photon.Pun
         internal static void RaiseRoomPropertiesUpdate(Hashtable propertiesThatChanged)
         {
             Raise(t => t.OnRoomPropertiesUpdate(propertiesThatChanged));
-        }
-
-        internal static void RaisePlayerPropertiesUpdate(Player target, Hashtable changedProps)
-        {
-            Raise(t => t.OnPlayerPropertiesUpdate(target, changedProps));
         }
 
         /// <summary>Queues a callback for the next frame.</summary>

@@ -25,8 +25,6 @@ namespace Photon.Pun
         }
 
         public bool IsWriting { get { return _isWriting; } }
-        public bool IsReading { get { return !_isWriting; } }
-        public int Count { get { return _data.Count; } }
 
         public void SendNext(object obj)
         {
@@ -59,19 +57,13 @@ namespace Photon.Pun
     public struct PhotonMessageInfo
     {
         readonly Player _sender;
-        readonly PhotonView _photonView;
         readonly double _sentServerTime;
 
         internal PhotonMessageInfo(Player sender, double sentServerTime, PhotonView view)
         {
             _sender = sender;
             _sentServerTime = sentServerTime;
-            _photonView = view;
         }
-
-        public Player Sender { get { return _sender; } }
-        public PhotonView photonView { get { return _photonView; } }
-        public double SentServerTime { get { return _sentServerTime; } }
 
         public override string ToString() { return "[PhotonMessageInfo: Sender='" + _sender + "' Senttime=" + _sentServerTime + "]"; }
     }

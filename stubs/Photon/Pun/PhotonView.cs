@@ -27,8 +27,6 @@ namespace Photon.Pun
             }
         }
 
-        /// <summary>The actor number of the owner; 0 for a room view (a scene view or a room object).</summary>
-        public int OwnerActorNr { get { return _ownerActorNr; } }
         internal bool IsRoomView { get { return _ownerActorNr == 0; } }
         public object[] InstantiationData { get { return _instantiationData; } internal set { _instantiationData = value; } }
 
@@ -59,12 +57,6 @@ namespace Photon.Pun
         }
 
         public void TransferOwnership(int newOwnerId) { _ownerActorNr = newOwnerId; }
-
-        /// <summary>Asks the current owner for the view; the only other party in this process is ourselves, so it is granted.</summary>
-        public void RequestOwnership()
-        {
-            if (PhotonNetwork.InRoom) _ownerActorNr = PhotonNetwork.LocalPlayer.ActorNumber;
-        }
 
         public void RPC(string methodName, RpcTarget target, params object[] parameters)
         {

@@ -26,8 +26,6 @@ namespace Photon.Realtime
         public byte MaxPlayers { get; set; }
         public bool IsOpen { get; set; }
         public bool IsVisible { get; set; }
-        public int PlayerCount { get { return _players.Count; } }
-        public Dictionary<int, Player> Players { get { return _players; } }
         public Hashtable CustomProperties { get { return _customProperties; } }
 
         internal int MasterClientId { get; set; }

@@ -10,7 +10,6 @@ namespace Photon.Realtime
         public bool IsOpen = true;
         public bool IsVisible = true;
         public Hashtable CustomRoomProperties;
-        public string[] CustomRoomPropertiesForLobby = new string[0];
     }
 
     public enum LobbyType : byte { Default = 0, SqlLobby = 2, AsyncRandomLobby = 3 }
@@ -20,16 +19,11 @@ namespace Photon.Realtime
         public string Name;
         public LobbyType Type;
 
-        public static readonly TypedLobby Default = new TypedLobby();
-
         public TypedLobby() { Name = string.Empty; Type = LobbyType.Default; }
-        public TypedLobby(string name, LobbyType type) { Name = name; Type = type; }
     }
 
     /// <summary>Web-hook flags of an operation; nothing here forwards to a web service.</summary>
     public class WebFlags
     {
-        public byte WebhookFlags;
-        public WebFlags(byte webhookFlags) { WebhookFlags = webhookFlags; }
     }
 }

@@ -10,7 +10,6 @@ namespace UnityEngine
     {
         /// <summary>Lowest level echoed to standard error (host setting; Log echoes everything).</summary>
         public static LogType EchoLevel = LogType.Warning;
-        public static bool isDebugBuild { get { return true; } }
 
         static int Rank(LogType t)
         {
@@ -25,21 +24,10 @@ namespace UnityEngine
 
         public static void Log(object message) { Write(LogType.Log, message, null); }
         public static void Log(object message, Object context) { Write(LogType.Log, message, null); }
-        public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args), null); }
         public static void LogWarning(object message) { Write(LogType.Warning, message, null); }
-        public static void LogWarning(object message, Object context) { Write(LogType.Warning, message, null); }
-        public static void LogWarningFormat(string format, params object[] args) { Write(LogType.Warning, string.Format(format, args), null); }
         public static void LogError(object message) { Write(LogType.Error, message, null); }
         public static void LogError(object message, Object context) { Write(LogType.Error, message, null); }
-        public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args), null); }
         public static void LogException(Exception exception) { Write(LogType.Exception, exception, exception == null ? null : exception.StackTrace); }
-        public static void LogException(Exception exception, Object context) { LogException(exception); }
-        public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed", null); }
-        public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, message, null); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f, bool depthTest = true) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0f, bool depthTest = true) { }
-        public static void Break() { }
     }
 }

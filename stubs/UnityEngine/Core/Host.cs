@@ -343,10 +343,6 @@ namespace UnityEngine
         {
             _scheduled.RemoveAll(s => s.Owner == mb && (method == null || s.Method == method));
         }
-        internal static bool IsInvoking(MonoBehaviour mb, string method)
-        {
-            return _scheduled.Exists(s => s.Owner == mb && (method == null || s.Method == method));
-        }
         static void RunScheduled()
         {
             foreach (Scheduled s in _scheduled.ToArray())

@@ -41,7 +41,6 @@ namespace UnityEngine
             if (t > 0f) { Host.Schedule(Time.time + t, () => Destroy(obj, 0f)); return; }
             Host.QueueDestroy(obj);
         }
-        public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Host.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;

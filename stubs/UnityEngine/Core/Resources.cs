@@ -21,7 +21,6 @@ namespace UnityEngine
                 return Encoding.UTF8.GetString(_bytes, skip, _bytes.Length - skip);
             }
         }
-        public byte[] bytes { get { return _bytes; } }
         public override string ToString() { return text; }
     }
 

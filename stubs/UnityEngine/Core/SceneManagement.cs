@@ -13,9 +13,6 @@ namespace UnityEngine.SceneManagement
         internal Scene(string name, int buildIndex) { this.name = name; this.buildIndex = buildIndex; }
         public string name { get; }
         public int buildIndex { get; }
-        public bool isLoaded { get { return name != null; } }
-        public bool IsValid() { return name != null; }
-        public GameObject[] GetRootGameObjects() { return new List<GameObject>(Host.Roots).ToArray(); }
     }
 
     public static class SceneManager
@@ -35,12 +32,9 @@ namespace UnityEngine.SceneManagement
             _builders[name] = build;
         }
 
-        public static int sceneCount { get { return 1; } }
-        public static int sceneCountInBuildSettings { get { return _names.Count; } }
         public static Scene GetActiveScene() { return _active; }
 
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
-        public static void LoadScene(int sceneBuildIndex) { LoadScene(_names[sceneBuildIndex], LoadSceneMode.Single); }
         public static void LoadScene(string sceneName, LoadSceneMode mode)
         {
             if (!_builders.ContainsKey(sceneName))
@@ -49,13 +43,6 @@ namespace UnityEngine.SceneManagement
                 return;
             }
             _pending = sceneName;
-        }
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
-        {
-            LoadScene(sceneName, mode);
-            _pendingOp = new AsyncOperation();
-            return _pendingOp;
         }
 
         /// <summary>Loads a scene at once (the host's first scene).</summary>

@@ -11,10 +11,8 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; private set; }
         public static float fixedDeltaTime { get { return FrameLength * timeScale; } set { } }
         public static float time { get; private set; }
-        public static float fixedTime { get { return time; } }
         public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static float timeSinceLevelLoad { get { return time - _levelLoadTime; } }
         public static int frameCount { get; private set; }
 
         static float _levelLoadTime;

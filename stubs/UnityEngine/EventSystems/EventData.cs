@@ -6,16 +6,7 @@ namespace UnityEngine.EventSystems
 {
     public class BaseEventData
     {
-        readonly EventSystem _eventSystem;
-        bool _used;
-
-        public BaseEventData(EventSystem eventSystem) { _eventSystem = eventSystem; }
-
-        /// <summary>The event system that sent the event (null when the host sends it without one).</summary>
-        public EventSystem eventSystem { get { return _eventSystem; } }
-        public bool used { get { return _used; } }
-        public void Use() { _used = true; }
-        public void Reset() { _used = false; }
+        public BaseEventData(EventSystem eventSystem) { }
     }
 
     public class PointerEventData : BaseEventData
@@ -52,8 +43,6 @@ namespace UnityEngine.EventSystems
         /// <summary>The object that receives the drag events.</summary>
         public GameObject pointerDrag { get; set; }
         public GameObject pointerEnter { get; set; }
-
-        public bool IsPointerMoving() { return delta.sqrMagnitude > 0f; }
 
         public override string ToString()
         {

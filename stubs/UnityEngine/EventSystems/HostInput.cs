@@ -11,9 +11,6 @@ namespace UnityEngine.EventSystems
         // The pointer that is down between PointerDown and PointerUp (one finger).
         static PointerEventData _press;
 
-        /// <summary>True while a pointer is down (between PointerDown and PointerUp).</summary>
-        public static bool IsPressed { get { return _press != null; } }
-
         /// <summary>
         /// Whether a touch on the object reaches it: the object is active, no enabled CanvasGroup above it has
         /// interactable or blocksRaycasts off, no Canvas above it is disabled and its nearest GraphicRaycaster

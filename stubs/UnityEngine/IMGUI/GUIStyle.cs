@@ -33,14 +33,9 @@ namespace UnityEngine
     public class GUIContent
     {
         string _text;
-        string _tooltip;
 
         public GUIContent() : this("", "") { }
-        public GUIContent(string text) : this(text, "") { }
-        public GUIContent(string text, string tooltip) { _text = text ?? ""; _tooltip = tooltip ?? ""; }
-
-        public string text { get { return _text; } set { _text = value ?? ""; } }
-        public string tooltip { get { return _tooltip; } set { _tooltip = value ?? ""; } }
+        public GUIContent(string text, string tooltip) { _text = text ?? ""; }
 
         public override string ToString() { return _text; }
     }

@@ -34,6 +34,8 @@ namespace UnityEngine
             return dr * dr + dg * dg + db * db + da * da < 0.00001f * 0.00001f;
         }
 
+        public static bool operator !=(Color lhs, Color rhs) { return !(lhs == rhs); }
+
         public override bool Equals(object other) { return other is Color && Equals((Color)other); }
         public bool Equals(Color other) { return r == other.r && g == other.g && b == other.b && a == other.a; }
         public override int GetHashCode() { return HashCode.Combine(r, g, b, a); }

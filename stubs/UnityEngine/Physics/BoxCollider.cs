@@ -6,11 +6,6 @@ namespace UnityEngine
         Vector3 _center = Vector3.zero;
         Vector3 _size = Vector3.one;
 
-        /// <summary>Centre of the box in the object's local space.</summary>
-        public Vector3 center { get { return _center; } set { _center = value; } }
-        /// <summary>Size of the box in the object's local space.</summary>
-        public Vector3 size { get { return _size; } set { _size = value; } }
-
         internal override PhysicsShape WorldShape()
         {
             Transform t = transform;

@@ -8,13 +8,6 @@ namespace UnityEngine
         float _height = 2f;
         int _direction = 1;
 
-        public Vector3 center { get { return _center; } set { _center = value; } }
-        public float radius { get { return _radius; } set { _radius = value; } }
-        /// <summary>Total height including both caps, in local space.</summary>
-        public float height { get { return _height; } set { _height = value; } }
-        /// <summary>Axis of the capsule in local space: 0 X, 1 Y, 2 Z.</summary>
-        public int direction { get { return _direction; } set { _direction = value; } }
-
         internal override PhysicsShape WorldShape()
         {
             Transform t = transform;

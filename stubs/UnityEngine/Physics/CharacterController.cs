@@ -14,23 +14,12 @@ namespace UnityEngine
         bool _detectCollisions = true;
         [NonSerialized] Vector3 _velocity;
         [NonSerialized] CollisionFlags _collisionFlags;
-        [NonSerialized] float _fallSpeed;
 
         public float radius { get { return _radius; } set { _radius = value; } }
-        public float height { get { return _height; } set { _height = value; } }
-        /// <summary>Centre of the capsule relative to the transform, in local space.</summary>
-        public Vector3 center { get { return _center; } set { _center = value; } }
-        /// <summary>Contacts whose normal is within this angle of straight up count as ground (CollisionFlags.Below).</summary>
-        public float slopeLimit { get { return _slopeLimit; } set { _slopeLimit = Mathf.Clamp(value, 0f, 90f); } }
-        /// <summary>A Move shorter than this does not move the controller at all.</summary>
-        public float minMoveDistance { get { return _minMoveDistance; } set { _minMoveDistance = Mathf.Max(0f, value); } }
         /// <summary>When false, other controllers and bodies pass through this one.</summary>
         public bool detectCollisions { get { return _detectCollisions; } set { _detectCollisions = value; } }
         /// <summary>Velocity of the last Move (distance actually covered over the frame time).</summary>
         public Vector3 velocity { get { return _velocity; } }
-        public CollisionFlags collisionFlags { get { return _collisionFlags; } }
-        /// <summary>True when the last Move touched ground below the controller.</summary>
-        public bool isGrounded { get { return (_collisionFlags & CollisionFlags.Below) != 0; } }
 
         internal override PhysicsShape WorldShape()
         {
@@ -111,16 +100,6 @@ namespace UnityEngine
             _velocity = Time.deltaTime > 0f ? offset / Time.deltaTime : Vector3.zero;
             _collisionFlags = flags;
             return flags;
-        }
-
-        /// <summary>Moves at speed (per second) on the ground plane, falling under gravity; returns whether grounded.</summary>
-        public bool SimpleMove(Vector3 speed)
-        {
-            float dt = Time.deltaTime;
-            _fallSpeed = isGrounded ? Physics.gravity.y * dt : _fallSpeed + Physics.gravity.y * dt;
-            Move(new Vector3(speed.x * dt, _fallSpeed * dt, speed.z * dt));
-            if (isGrounded) _fallSpeed = 0f;
-            return isGrounded;
         }
     }
 }

@@ -13,25 +13,15 @@ namespace UnityEngine
     {
         readonly Collider _collider;
         readonly Rigidbody _rigidbody;
-        readonly Vector3 _relativeVelocity;
 
         internal Collision(Collider other, Rigidbody otherBody, Vector3 relativeVelocity)
         {
             _collider = other;
             _rigidbody = otherBody;
-            _relativeVelocity = relativeVelocity;
         }
 
-        /// <summary>The collider that was hit.</summary>
-        public Collider collider { get { return _collider; } }
-        /// <summary>The Rigidbody attached to the collider that was hit, if any.</summary>
-        public Rigidbody rigidbody { get { return _rigidbody; } }
-        /// <summary>The object of the collider that was hit.</summary>
-        public GameObject gameObject { get { return _collider != null ? _collider.gameObject : null; } }
         /// <summary>The transform of the hit body, or of the hit collider when it has no body.</summary>
         public Transform transform { get { return _rigidbody != null ? _rigidbody.transform : (_collider != null ? _collider.transform : null); } }
-        /// <summary>Velocity of the other object relative to the receiver's.</summary>
-        public Vector3 relativeVelocity { get { return _relativeVelocity; } }
     }
 
     /// <summary>One hit of a ray or sphere cast.</summary>
@@ -56,8 +46,6 @@ namespace UnityEngine
         public Vector3 normal { get { return _normal; } set { _normal = value; } }
         /// <summary>Distance travelled from the cast's origin to the contact.</summary>
         public float distance { get { return _distance; } set { _distance = value; } }
-        public Collider collider { get { return _collider; } }
-        public Rigidbody rigidbody { get { return _collider != null ? _collider.attachedRigidbody : null; } }
         /// <summary>The transform of the hit body, or of the hit collider when it has no body.</summary>
         public Transform transform
         {

@@ -6,7 +6,6 @@ namespace UnityEngine
     public struct LayerMask
     {
         static readonly string[] _names = CreateDefaultNames();
-        int _mask;
 
         static string[] CreateDefaultNames()
         {
@@ -22,19 +21,6 @@ namespace UnityEngine
             return names;
         }
 
-        /// <summary>The bits of the mask: bit n set means layer n is included.</summary>
-        public int value { get { return _mask; } set { _mask = value; } }
-
-        public static implicit operator int(LayerMask mask) { return mask._mask; }
-        public static implicit operator LayerMask(int intVal) { LayerMask m; m._mask = intVal; return m; }
-
-        /// <summary>The name of a layer, or "" when it has none.</summary>
-        public static string LayerToName(int layer)
-        {
-            if (layer < 0 || layer > 31) return "";
-            return _names[layer] ?? "";
-        }
-
         /// <summary>The layer with this name, or -1.</summary>
         public static int NameToLayer(string layerName)
         {
@@ -42,19 +28,6 @@ namespace UnityEngine
             for (int i = 0; i < 32; i++)
                 if (_names[i] == layerName) return i;
             return -1;
-        }
-
-        /// <summary>A mask of the named layers; unknown names are left out.</summary>
-        public static int GetMask(params string[] layerNames)
-        {
-            if (layerNames == null) throw new ArgumentNullException("layerNames");
-            int mask = 0;
-            foreach (string name in layerNames)
-            {
-                int layer = NameToLayer(name);
-                if (layer != -1) mask |= 1 << layer;
-            }
-            return mask;
         }
 
         /// <summary>

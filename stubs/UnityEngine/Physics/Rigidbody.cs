@@ -20,13 +20,11 @@ namespace UnityEngine
         public Rigidbody() { PhysicsWorld.Register(this); }
 
         public Vector3 velocity { get { return _velocity; } set { _velocity = value; } }
-        public float mass { get { return _mass; } set { _mass = Mathf.Max(1e-7f, value); } }
         /// <summary>Linear drag: each step the velocity loses drag × step time of itself.</summary>
         public float drag { get { return _drag; } set { _drag = Mathf.Max(0f, value); } }
         public bool useGravity { get { return _useGravity; } set { _useGravity = value; } }
         /// <summary>A kinematic body is not moved by velocity, forces or contacts; only by its transform or MovePosition.</summary>
         public bool isKinematic { get { return _isKinematic; } set { _isKinematic = value; } }
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 
         /// <summary>Adds a force, applied to the velocity at the next physics step.</summary>
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
@@ -40,7 +38,6 @@ namespace UnityEngine
                 default: _pendingVelocityChange += force; break;
             }
         }
-        public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddForce(new Vector3(x, y, z), mode); }
 
         /// <summary>
         /// Pushes the body away from an explosion centre lowered by upwardsModifier. The force falls linearly from full

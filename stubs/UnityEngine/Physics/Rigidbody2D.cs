@@ -23,7 +23,6 @@ namespace UnityEngine
 
         public Vector2 velocity { get { return _velocity; } set { _velocity = value; } }
         public float gravityScale { get { return _gravityScale; } set { _gravityScale = value; } }
-        public float mass { get { return _mass; } set { _mass = Mathf.Max(1e-7f, value); } }
         /// <summary>Linear drag, as Rigidbody2D.drag: each step the velocity loses drag × step time of itself.</summary>
         public float drag { get { return _drag; } set { _drag = Mathf.Max(0f, value); } }
         public bool isKinematic { get { return _isKinematic; } set { _isKinematic = value; } }

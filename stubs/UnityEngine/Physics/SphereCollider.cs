@@ -6,8 +6,6 @@ namespace UnityEngine
         Vector3 _center = Vector3.zero;
         float _radius = 0.5f;
 
-        /// <summary>Centre of the sphere in the object's local space.</summary>
-        public Vector3 center { get { return _center; } set { _center = value; } }
         /// <summary>Radius in the object's local space.</summary>
         public float radius { get { return _radius; } set { _radius = value; } }
 

@@ -8,12 +8,10 @@ namespace UnityEngine
     {
         [SerializeField] RenderMode _renderMode = RenderMode.ScreenSpaceOverlay;
         [SerializeField] Camera _worldCamera;
-        [SerializeField] int _sortingOrder;
 
         /// <summary>Screen-space overlay (screen point = world point) or drawn through worldCamera.</summary>
         public RenderMode renderMode { get { return _renderMode; } set { _renderMode = value; } }
         public Camera worldCamera { get { return _worldCamera; } set { _worldCamera = value; } }
-        public int sortingOrder { get { return _sortingOrder; } set { _sortingOrder = value; } }
     }
 
     public sealed class CanvasGroup : Behaviour

@@ -38,20 +38,6 @@ namespace UnityEngine.UI
             }
         }
 
-        /// <summary>The nearest enabled Canvas at or above the element.</summary>
-        public Canvas canvas
-        {
-            get
-            {
-                for (Transform t = transform; t != null; t = t.parent)
-                {
-                    Canvas c = t.GetComponent<Canvas>();
-                    if (c != null && c.enabled) return c;
-                }
-                return null;
-            }
-        }
-
         // True while the geometry or the material waits for a rebuild (no renderer here clears them).
         internal bool VerticesDirty { get { return _verticesDirty; } }
         internal bool MaterialDirty { get { return _materialDirty; } }

@@ -6,7 +6,5 @@ namespace UnityEngine.UI
 {
     public class GraphicRaycaster : UIBehaviour
     {
-        /// <summary>The camera of this raycaster's canvas (null for a screen-space overlay canvas).</summary>
-        public Camera eventCamera { get { return HostInput.EventCameraOf(gameObject); } }
     }
 }
