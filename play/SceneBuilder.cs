@@ -18,14 +18,12 @@ namespace Play
         public static Component Build(Type type, string name)
         {
             Component result = null;
-            Host.BuildScene(() =>
-            {
-                GameObject go = new GameObject(name);
-                result = Fill(go, type, new List<Type>());
-                return go;
-            });
+            Host.BuildScene(() => result = Fill(new GameObject(name), type));
             return result;
         }
+
+        /// <summary>Adds the component to the object and fills its serialized fields; call it inside Host.BuildScene.</summary>
+        public static Component Fill(GameObject go, Type type) { return Fill(go, type, new List<Type>()); }
 
         static Component Fill(GameObject go, Type type, List<Type> path)
         {

@@ -44,6 +44,10 @@ public class AutoSystem : MonoBehaviour
         {
             AutoTime--;
             BaseWndSingleton<WndNewCommon, WndNewCommonMono>.Instance.RefreshAutoTimeUI();
+            if (LaunchManager.nowLevel == 0)
+            {
+                BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.AutoCombine();
+            }
         }
     }
 }

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Window singleton bound to its root object and that object's mono. OnOpen shows the window and
-/// counts it as opening; OnClose hides it.
+/// counts it as opening; OnClose hides it. A window the scene does not hold is never bound: it has
+/// nothing to show or hide.
 /// </summary>
 public class BaseWndSingleton<TWnd, TMono> : BaseWnd where TWnd : BaseWndSingleton<TWnd, TMono>, new() where TMono : Component
 {
@@ -32,14 +33,14 @@ public class BaseWndSingleton<TWnd, TMono> : BaseWnd where TWnd : BaseWndSinglet
     public virtual void OnOpen()
     {
         isOpen = true;
-        wnd.SetActive(true);
+        if (wnd != null) wnd.SetActive(true);
         BaseMgrSingleton<MgrNewUI>.Instance.AddOpeningWnd(this);
     }
 
     public virtual void OnClose()
     {
         isOpen = false;
-        wnd.SetActive(false);
+        if (wnd != null) wnd.SetActive(false);
         BaseMgrSingleton<MgrNewUI>.Instance.DeleteOpeningWnd(this);
     }
 }

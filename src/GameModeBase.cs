@@ -2,7 +2,7 @@ using CustomInput;
 using Photon.Pun;
 using System;
 using System.Collections.Generic;
-using TimerSystem;
+using static TimerSystem;
 using UnityEngine;
 
 public class GameModeBase : MonoBehaviourPun
@@ -12,7 +12,8 @@ public class GameModeBase : MonoBehaviourPun
         Ready,
         Start,
         Pause,
-        End
+        End,
+        None = Ready
     }
 
     protected class LockPlayerWeapn
@@ -212,7 +213,7 @@ public class GameModeBase : MonoBehaviourPun
 
     protected Action<int, int> IDMSGCallBackList;
 
-    protected INotify _notify;
+    protected INotify _notify = new Notify();
 
     protected Timer _gameTime;
 
@@ -243,6 +244,22 @@ public class GameModeBase : MonoBehaviourPun
         {
             return CubeInput.GetAxisDir(2f);
         }
+    }
+
+    public GameModeBase.ModeState ModeState1
+    {
+        get { return this._modeState; }
+        set { this._modeState = value; }
+    }
+
+    public INotify Notify
+    {
+        get { return this._notify; }
+    }
+
+    protected void NotifyModeState()
+    {
+        this._notify.broadcast((ushort)GameNotifyEvent.ModeStateChanged, this._modeState);
     }
 
     public virtual void Init()

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using TimerSystem;
+using static TimerSystem;
 using UnityEngine;
 
 public class GameModeBasic : GameModeBase

@@ -2,7 +2,7 @@ using DG.Tweening;
 using Photon.Pun;
 using System;
 using System.Collections.Generic;
-using TimerSystem;
+using static TimerSystem;
 using UnityEngine;
 using UnityEngine.UI;
 

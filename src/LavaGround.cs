@@ -2,6 +2,7 @@ using UnityEngine;
 
 public enum LavaState
 {
+    Normal,
     Up,//浮空
     Down,//下降
 }

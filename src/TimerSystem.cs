@@ -43,7 +43,7 @@ public class TimerSystem : MonoBehaviour
 
     public Timer AddTimer(Timer _timer)
     {
-        Start(_timer);
+        Begin(_timer);
         _timerList.Add(_timer);
         return _timer;
     }
@@ -55,7 +55,7 @@ public class TimerSystem : MonoBehaviour
 
     public Timer AddModeTimer(Timer _timer)
     {
-        Start(_timer);
+        Begin(_timer);
         _modeTimerList.Add(_timer);
         return _timer;
     }
@@ -71,7 +71,7 @@ public class TimerSystem : MonoBehaviour
         _modeTimerList.Clear();
     }
 
-    private void Start(Timer _timer)
+    private void Begin(Timer _timer)
     {
         _timer.elapsedTime = 0;
         _timer.surplusTime = _timer.lifeTime;

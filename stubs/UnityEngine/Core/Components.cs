@@ -48,6 +48,7 @@ namespace UnityEngine
             }
             set { m_Material = value; _instanced = true; }
         }
+        public int sortingOrder { get; set; }
     }
     public class MeshRenderer : Renderer { }
     public sealed class SpriteRenderer : Renderer

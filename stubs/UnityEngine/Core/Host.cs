@@ -88,12 +88,12 @@ namespace UnityEngine
         }
 
         /// <summary>Builds scene objects the way a scene file loads them: every field is set before the first Awake.</summary>
-        public static GameObject BuildScene(Func<GameObject> build)
+        public static void BuildScene(Action build)
         {
-            GameObject root;
-            using (SuspendLifecycle()) root = build();
-            Activate(root);
-            return root;
+            List<GameObject> before = new List<GameObject>(_roots);
+            using (SuspendLifecycle()) build();
+            foreach (GameObject root in _roots.ToArray())
+                if (!before.Contains(root)) Activate(root);
         }
 
         // ---------------- lifecycle ----------------
@@ -226,7 +226,6 @@ namespace UnityEngine
         internal static object Call(MonoBehaviour mb, string name, object arg)
         {
             MethodInfo m = Find(mb.GetType(), name, arg == null ? 0 : 1);
-            if (m == null && arg == null) m = Find(mb.GetType(), name, 1);
             if (m == null) return null;
             try
             {

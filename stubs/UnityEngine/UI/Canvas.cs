@@ -12,6 +12,8 @@ namespace UnityEngine
         /// <summary>Screen-space overlay (screen point = world point) or drawn through worldCamera.</summary>
         public RenderMode renderMode { get { return _renderMode; } set { _renderMode = value; } }
         public Camera worldCamera { get { return _worldCamera; } set { _worldCamera = value; } }
+        public bool overrideSorting { get; set; }
+        public int sortingOrder { get; set; }
     }
 
     public sealed class CanvasGroup : Behaviour

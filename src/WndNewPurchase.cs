@@ -1,0 +1,6 @@
+/// <summary>
+/// Purchase window. MgrNewUI.Init binds it to its root; it has no behaviour beyond the base window.
+/// </summary>
+public class WndNewPurchase : BaseWndSingleton<WndNewPurchase, WndNewPurchaseMono>
+{
+}

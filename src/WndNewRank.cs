@@ -1,0 +1,6 @@
+/// <summary>
+/// Rank window. MgrNewUI.Init binds it to its root; it has no behaviour beyond the base window.
+/// </summary>
+public class WndNewRank : BaseWndSingleton<WndNewRank, WndNewRankMono>
+{
+}
