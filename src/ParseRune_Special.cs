@@ -637,7 +637,7 @@ public class ParseRune_Special : ParseRuneBase
         ParseAnimation(stringBuilder, dt.RuneFxData);
         ParseSound(stringBuilder, dt.RuneFxData);
         SpecialRuneData specialRuneData = dt.ActionData as SpecialRuneData;
-        stringBuilder.Append("PlayStartFx(100, " + dt.RuneFxData.FxDelay + ", , , , " + dt.RuneFxData.Projectile + ", " + dt.RuneFxData.Position + ", 1, " + dt.Duration + ", 0, 1" + ", " + dt.FxScale + ");\n");
+        stringBuilder.Append("PlayStartFx(100, " + dt.RuneFxData.FxDelay + ", , , , " + dt.RuneFxData.Projectile + ", " + dt.RuneFxData.Position + ", 1, " + dt.Duration + ", 0, " + dt.FxScale + ");\n");
         stringBuilder.Append("CheckCollider(103, , , , , 2, 10|12|13|16, 0, 0.3, 0.1, 0);\n");
         stringBuilder.Append("HitTarget_FireSprint(103, , , , ,").Append((int)dt.DamageType).Append(",").Append(dt.Damage).Append(", 999, " + dt.RuneFxData.Hit + ", " + dt.Thrust + ");\n");
         subSkill1.Init(dt.SkillId, dt.SkillId + "0", stringBuilder.ToString());
@@ -1664,7 +1664,7 @@ public class ParseRune_Special : ParseRuneBase
         ParseSound(stringBuilder, dt.RuneFxData);
 
         SpecialRuneData specialRuneData = dt.ActionData as SpecialRuneData;
-        stringBuilder.Append("PlayStartFx(100, " + dt.RuneFxData.FxDelay + ", , , , " + dt.RuneFxData.Projectile + ", " + dt.RuneFxData.Position + ", 1, " + dt.Duration + ", 0, 1" + ", " + dt.FxScale + ");\n");
+        stringBuilder.Append("PlayStartFx(100, " + dt.RuneFxData.FxDelay + ", , , , " + dt.RuneFxData.Projectile + ", " + dt.RuneFxData.Position + ", 1, " + dt.Duration + ", 0, " + dt.FxScale + ");\n");
         stringBuilder.Append("CheckCollider(103, , , , , 2, 10|12|13|16, 0, 0.3, 0.1, 0);\n");
         stringBuilder.Append("HitTarget_FireSprint(103, , , , ,").Append((int)dt.DamageType).Append(",").Append(dt.Damage).Append(", 999, " + dt.RuneFxData.Hit + ", " + dt.Thrust + ");\n");
         subSkill1.Init(dt.SkillId, dt.SkillId + "0", stringBuilder.ToString());

@@ -803,13 +803,9 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable {
 
         #region 这部分不应该放在regist里面的，而应该提到前面来
         isRobot = ppData.isRobot;
-        if (isRobot && GameDataManager.RoomType != RoomType.LavaGuide) {
-            moveSpeedDefault = 3.9f * (1 - (5 - AiLevel) * 0.05f);
-        }
         _hurtMaterial = new Material(normalMaterial);
         _hurtMaterial.SetTexture("_MatCap", HurtTexture_Other);
         _hurtMaterial.name = "HurtMaterial";
-        _initSpeed = moveSpeedDefault;
         //被动技能
         ppData.heroPassiveSkillID = 0;
         InitBaseHeroPassiveSkillByID(ppData.heroPassiveSkillID);
@@ -830,6 +826,10 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable {
             AiLevel = 1;
         }
         AiLevel = Mathf.Clamp(AiLevel, 1, 5);
+        if (isRobot && GameDataManager.RoomType != RoomType.LavaGuide) {
+            moveSpeedDefault = 3.9f * (1 - (5 - AiLevel) * 0.05f);
+        }
+        _initSpeed = moveSpeedDefault;
         if (photonView.IsMine && !isRobot) {
             LocalPlayerInstance = this;
             crystalUpdateDelegate = null;
@@ -1110,7 +1110,6 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable {
 
         string ppDataScore = scoreArray[0] + "@" + scoreArray[1] + "@" + scoreArray[2];
         this.ppDataScoreStr = ppDataScore;
-        this.playerScore = scoreArray[0];
     }
 
     private void InitPlayerSkill() {

@@ -12,4 +12,12 @@ public static class RandomTool
     {
         return UnityEngine.Random.Range(_min, _max);
     }
+
+    /// <summary>
+    /// A name from RefRandomNameList for a robot.
+    /// </summary>
+    public static string GetRandomName()
+    {
+        return BaseRefDataSingleton<RefRandomNameList>.Instance.GetRandomNewName();
+    }
 }

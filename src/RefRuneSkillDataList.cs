@@ -16,4 +16,19 @@ public class RefRuneSkillDataList : RefBase
 	{
 		_rows.Clear();
 	}
+
+	/// <summary>
+	/// The row with this SkillId, or null.
+	/// </summary>
+	public RuneSkillData GetDataByID(string _id)
+	{
+		for (int i = 0; i < _rows.Count; i++)
+		{
+			if (_rows[i].SkillId == _id)
+			{
+				return _rows[i];
+			}
+		}
+		return null;
+	}
 }

@@ -16,4 +16,19 @@ public class RefSpecialRuneDataList : RefBase
 	{
 		_rows.Clear();
 	}
+
+	/// <summary>
+	/// The row with this Id, or null.
+	/// </summary>
+	public SpecialRuneData GetDataByID(string _id)
+	{
+		for (int i = 0; i < _rows.Count; i++)
+		{
+			if (_rows[i].Id == _id)
+			{
+				return _rows[i];
+			}
+		}
+		return null;
+	}
 }

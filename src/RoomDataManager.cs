@@ -288,6 +288,7 @@ public class RoomDataManager : MonoBehaviourPunCallbacks
         }
         else
         {
+            rankItem.playerRankTxt.color = CommonFunction.HexToColor("FFFFFFFF");
             rankItem.playerNameTxt.color = _ppData.NameColor;
             rankItem.NameBg.color = new Color(0, 0, 0, 100 / 255f);
             rankItem.playerExpTxt.color = CommonFunction.HexToColor("FFFFFFFF");

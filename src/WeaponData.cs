@@ -8,4 +8,8 @@ public class WeaponData
 	/// The skill the weapon casts.
 	/// </summary>
 	public string SkillId;
+	/// <summary>
+	/// Kind of weapon: 2 casts without the charge effect on the hand.
+	/// </summary>
+	public int WponType;
 }

@@ -13,4 +13,8 @@ public class WndPlayerRankMono : BaseMono
     public Image imgFlag;
     public Image DeadIcon;
     public Image NameBg;
+    /// <summary>
+    /// The first-place badge shown instead of the number on the player's own row.
+    /// </summary>
+    public GameObject rankFirstImage;
 }

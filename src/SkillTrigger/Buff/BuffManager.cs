@@ -12,8 +12,8 @@ namespace SkillTrigger.Buff
     {
         private List<BuffBase> _list;
         /// <summary>
-        /// Every loop uses this count. It is refreshed after add and remove calls, so OnUpdate and
-        /// the lookups see the list as it was after the last such call.
+        /// The lookups use this count. It is refreshed after add and remove calls, so they see the
+        /// list as it was after the last such call.
         /// </summary>
         int _length;
 
@@ -57,8 +57,9 @@ namespace SkillTrigger.Buff
 
         public void OnUpdate()
         {
-            for (int i = 0; i < _length; i++)
+            for (int i = _list.Count - 1; i >= 0; i--)
             {
+                if (i >= _list.Count) continue; // a finish may also remove other buffs
                 _list[i].UpdateLogic();
             }
         }
@@ -80,8 +81,9 @@ namespace SkillTrigger.Buff
 
         public void RemoveAllBuff(bool force=false)
         {
-            for (int i = 0; i < _length; i++)
+            for (int i = _list.Count - 1; i >= 0; i--)
             {
+                if (i >= _list.Count) continue; // a finish may also remove other buffs
                 // An effectTime of -1 marks an endless buff, which is kept unless force is true.
                 if (force || _list[i].Info.effectTime!=-1) //-1时无限持续
                 {
@@ -103,8 +105,9 @@ namespace SkillTrigger.Buff
 
         public void RemoveBuffById(string buffId)
         {
-            for (int i = 0; i < _length; i++)
+            for (int i = _list.Count - 1; i >= 0; i--)
             {
+                if (i >= _list.Count) continue; // a finish may also remove other buffs
                 if (_list[i].Id == buffId)
                     _list[i].Finish();
             }
@@ -116,8 +119,9 @@ namespace SkillTrigger.Buff
         /// </summary>
         public void RemoveAllDebuff()
         {
-            for (int i = 0; i < _length; i++)
+            for (int i = _list.Count - 1; i >= 0; i--)
             {
+                if (i >= _list.Count) continue; // a finish may also remove other buffs
                 BuffBase buff = _list[i];
                 if (IsDeBuff(buff.Info.effectType))
                 {
@@ -130,8 +134,9 @@ namespace SkillTrigger.Buff
 
         public void RemoveBuffByType(SkillEffectType type)
         {
-            for (int i = 0; i < _length; i++)
+            for (int i = _list.Count - 1; i >= 0; i--)
             {
+                if (i >= _list.Count) continue; // a finish may also remove other buffs
                 if (_list[i].Info.effectType == type)
                 {
                     _list[i].Finish();
@@ -145,8 +150,9 @@ namespace SkillTrigger.Buff
         /// </summary>
         public void RemoveBuffByType(SkillEffectType type, string withoutId)
         {
-            for (int i = 0; i < _length; i++)
+            for (int i = _list.Count - 1; i >= 0; i--)
             {
+                if (i >= _list.Count) continue; // a finish may also remove other buffs
                 if (_list[i].Info.effectType == type && _list[i].Id!=withoutId)
                 {
                     _list[i].Finish();
@@ -157,13 +163,15 @@ namespace SkillTrigger.Buff
 
         public void RemoveBuffByTypes(SkillEffectType[] types)
         {
-            for (int i = 0; i < _length; i++)
+            for (int i = _list.Count - 1; i >= 0; i--)
             {
+                if (i >= _list.Count) continue; // a finish may also remove other buffs
                 for (int j = 0; j < types.Length; j++)
                 {
                     if (_list[i].Info.effectType == types[j])
                     {
                         _list[i].Finish();
+                        break;
                     }
                 }
             }
@@ -188,8 +196,9 @@ namespace SkillTrigger.Buff
 
         public void InterruptBuffByType(SkillEffectType type)
         {
-            for (int i = 0; i < _length; i++)
+            for (int i = _list.Count - 1; i >= 0; i--)
             {
+                if (i >= _list.Count) continue; // a finish may also remove other buffs
                 if (_list[i].Info.effectType == type)
                 {
                     _list[i].Interrupt();

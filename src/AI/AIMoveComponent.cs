@@ -1,0 +1,88 @@
+using System;
+using UnityEngine;
+
+namespace AI
+{
+    /// <summary>
+    /// Walks a robot to a destination over the ground, one frame per OnUpdate (master client),
+    /// through the fighter's SmartMove. On arrival, or once the walk has taken clearly longer than
+    /// the distance needs (blocked), it stops and calls the arrival callback.
+    /// </summary>
+    public class AIMoveComponent
+    {
+        /// <summary>
+        /// Distance under which a destination counts as reached when no stop distance is given.
+        /// </summary>
+        private const float ArriveDistance = 0.3f;
+
+        private CharacterBaseCtrl _ctrl;
+        private bool _moving;
+        private Vector3 _destination;
+        private float _stopDistance;
+        private float _giveUpTime;
+        private Action _onArrive;
+
+        public AIMoveComponent(CharacterBaseCtrl ctrl)
+        {
+            _ctrl = ctrl;
+        }
+
+        /// <summary>
+        /// Walks toward dest until within stopDistance, then calls onArrive (may be null). A new
+        /// call replaces the walk in progress without calling its callback.
+        /// </summary>
+        public void Move(Vector3 dest, float stopDistance, Action onArrive)
+        {
+            _destination = dest;
+            _stopDistance = Mathf.Max(stopDistance, ArriveDistance);
+            _onArrive = onArrive;
+            Vector3 offset = dest - _ctrl.transform.position;
+            offset.y = 0;
+            _giveUpTime = Time.time + offset.magnitude / Mathf.Max(_ctrl.MoveSpeed, 0.1f) + 2f;
+            if (!_moving)
+            {
+                _moving = true;
+                _ctrl.characterAni.SetFloat(CharacterBaseCtrl.Float_speed, 2f);
+            }
+        }
+
+        /// <summary>
+        /// Stops walking; the callback is not called.
+        /// </summary>
+        public void Stop()
+        {
+            _onArrive = null;
+            if (_moving)
+            {
+                _moving = false;
+                _ctrl.characterAni.SetFloat(CharacterBaseCtrl.Float_speed, 0f);
+            }
+        }
+
+        public void OnUpdate()
+        {
+            if (!_moving)
+            {
+                return;
+            }
+            Vector3 offset = _destination - _ctrl.transform.position;
+            offset.y = 0;
+            if (offset.magnitude <= _stopDistance || Time.time > _giveUpTime)
+            {
+                Action onArrive = _onArrive;
+                Stop();
+                if (onArrive != null)
+                {
+                    onArrive();
+                }
+                return;
+            }
+            _ctrl.SmartMove(offset);
+        }
+
+        public void Clear()
+        {
+            Stop();
+        }
+    }
+}

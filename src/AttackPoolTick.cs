@@ -1,0 +1,6 @@
+/// <summary>
+/// Lifetime of a pooled cast effect (WeaponPool.GetAttackGO).
+/// </summary>
+public class AttackPoolTick : PoolTick
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// A battle UI element shown by MyGameManager.
+/// </summary>
+public class ShowUI : MonoBehaviour
+{
+}
