@@ -20,9 +20,10 @@ namespace Play
             CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             for (int i = 0; i + 1 < args.Length; i++)
                 if (args[i] == "--prefs") PlayerPrefs.FilePath = args[i + 1];
-            Debug.EchoLevel = LogType.Error;
-            Console.WriteLine("play: the frame loop is running; type 'help' for the commands.");
-            return Run(Console.In, Console.Out);
+            Debug.EchoLevel = LogType.Exception;
+            Scenes.Register();
+            Console.WriteLine("play: the main menu is up; type 'help' for the commands.");
+            return Run(new StringReader("scene " + Scenes.Menu), Console.Out) + Run(Console.In, Console.Out);
         }
 
         public static int Run(TextReader input, TextWriter output)

@@ -87,6 +87,7 @@ namespace Play
         static GameObject Child(Transform parent, string name)
         {
             GameObject child = new GameObject(name);
+            if (parent is RectTransform) child.AddComponent<RectTransform>();
             child.transform.SetParent(parent, false);
             return child;
         }

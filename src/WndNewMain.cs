@@ -92,7 +92,6 @@ public class WndNewMain : BaseWndSingleton<WndNewMain, WndNewMainMono>
             BaseWndSingleton<WndAdsGold, WndAdsGoldMono>.Instance.OnOpen();
         });
 
-        SetBattleMode();
         RefreshBuffTimeText();
     }
 
@@ -118,6 +117,7 @@ public class WndNewMain : BaseWndSingleton<WndNewMain, WndNewMainMono>
     public void SetPlayerBattleRecords()
     {
         CommonFunction.SetText(mono.txtBattleRecords, GameDataManager.PlayerRecordsCount.ToString());
+        SetBattleMode();
     }
 
     /// <summary>

@@ -13,7 +13,7 @@ namespace UnityEngine
 
         static int Rank(LogType t)
         {
-            switch (t) { case LogType.Log: return 0; case LogType.Warning: return 1; default: return 2; }
+            switch (t) { case LogType.Log: return 0; case LogType.Warning: return 1; case LogType.Exception: return 3; default: return 2; }
         }
         static void Write(LogType type, object message, string stack)
         {

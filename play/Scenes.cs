@@ -1,0 +1,74 @@
+// The scenes the host registers: each builds its objects the way the scene file would hold them.
+using System.Reflection;
+using Photon.Pun;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Play
+{
+    public static class Scenes
+    {
+        public const string Menu = "Scene_Ui_New";
+
+        public static void Register()
+        {
+            SceneBuilder.Counts["GridBaseMono._list"] = 12;
+            SceneBuilder.Counts["WndHatTrickMono.wndItems"] = 3;
+            SceneBuilder.Counts["WndNewLottery3Mono.lstLineImg"] = 5;
+            SceneBuilder.Counts["WndNewLottery3Mono.lstRewardRecv"] = 5;
+            SceneBuilder.Counts["WndNewLottery3Mono.goRewards"] = 6;
+            SceneBuilder.Counts["WndNewLottery3Mono.txtRewards"] = 6;
+            SceneBuilder.Counts["WndNewRewardShowMono.showImageList"] = 6;
+            SceneBuilder.Counts["WndNewRewardShowMono.showTextList"] = 6;
+            SceneBuilder.Counts["WndNewWaitMono._infoList"] = 10;
+            SceneManager.RegisterScene(Menu, BuildMenu);
+        }
+
+        /// <summary>The main menu: the canvas with every window (closed but the main window and the top bar), MgrNewMain and LaunchManager.</summary>
+        public static void BuildMenu()
+        {
+            Host.BuildScene(() =>
+            {
+                GameObject canvas = new GameObject("Canvas");
+                canvas.AddComponent<RectTransform>();
+                canvas.AddComponent<Canvas>();
+                GameObject offline = new GameObject("Ui_Offline");
+                offline.AddComponent<RectTransform>();
+                offline.transform.SetParent(canvas.transform, false);
+                WndNewMono wndMono = (WndNewMono)SceneBuilder.Fill(offline, typeof(WndNewMono));
+                foreach (FieldInfo f in typeof(WndNewMono).GetFields())
+                {
+                    Component window = f.GetValue(wndMono) as Component;
+                    if (window != null && window != wndMono.wndNewMainMono && window != wndMono.wndNewCommonMono) window.gameObject.SetActive(false);
+                }
+                BuildBoard(wndMono.wndNewMainMono);
+
+                new GameObject("MgrNewMain").AddComponent<MgrNewMain>().wndMono = wndMono;
+                GameObject launch = new GameObject("LaunchManager");
+                launch.AddComponent<PhotonView>();
+                launch.AddComponent<LaunchManager>();
+            });
+        }
+
+        /// <summary>The merge board's cells (numbered, each with its highlight), the pet template and the board's helpers.</summary>
+        static void BuildBoard(WndNewMainMono main)
+        {
+            for (int i = 0; i < main.gridBaseMono._list.Count; i++)
+            {
+                MyBaseItem cell = main.gridBaseMono._list[i];
+                cell.itemId = i + 1;
+                new GameObject("highlight").transform.SetParent(cell.itemObj.transform, false);
+            }
+            GameObject pet = main.objPetItem.gameObject;
+            pet.AddComponent<RectTransform>();
+            pet.AddComponent<Image>();
+            pet.AddComponent<CustomDepth>();
+            GameObject eggRoot = new GameObject("btnEggRoot");
+            eggRoot.transform.SetParent(main.transform, false);
+            main.btnEgg.transform.SetParent(eggRoot.transform, false);
+            SceneBuilder.Fill(main.gameObject, typeof(CombineGuideLogic));
+            SceneBuilder.Fill(main.btnDeleteSelect, typeof(BtnScaleMono));
+        }
+    }
+}
