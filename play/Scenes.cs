@@ -43,12 +43,28 @@ namespace Play
                     if (window != null && window != wndMono.wndNewMainMono && window != wndMono.wndNewCommonMono) window.gameObject.SetActive(false);
                 }
                 BuildBoard(wndMono.wndNewMainMono);
+                SetInspectorValues(wndMono);
 
                 new GameObject("MgrNewMain").AddComponent<MgrNewMain>().wndMono = wndMono;
                 GameObject launch = new GameObject("LaunchManager");
                 launch.AddComponent<PhotonView>();
                 launch.AddComponent<LaunchManager>();
             });
+        }
+
+        /// <summary>The numbers the scene file sets on the windows' rows: calendar days, challenge tiers.</summary>
+        static void SetInspectorValues(WndNewMono wndMono)
+        {
+            WndNewEightDayItemMono[] days = { wndMono.wndNewEightDayMono.dayItem_1, wndMono.wndNewEightDayMono.dayItem_2, wndMono.wndNewEightDayMono.dayItem_3,
+                wndMono.wndNewEightDayMono.dayItem_4, wndMono.wndNewEightDayMono.dayItem_5, wndMono.wndNewEightDayMono.dayItem_6, wndMono.wndNewEightDayMono.dayItem_7 };
+            for (int i = 0; i < days.Length; i++) days[i].itemId = i + 1;
+            WndNewChallengeItemMono[] tiers = { wndMono.wndNewChallengeMono.item_1, wndMono.wndNewChallengeMono.item_2, wndMono.wndNewChallengeMono.item_3,
+                wndMono.wndNewChallengeMono.item_4, wndMono.wndNewChallengeMono.item_5 };
+            for (int i = 0; i < tiers.Length; i++)
+            {
+                tiers[i].itemIndex = i + 1;
+                tiers[i].itemValue = 10 * (i + 1);
+            }
         }
 
         /// <summary>The merge board's cells (numbered, each with its highlight), the pet template and the board's helpers.</summary>
