@@ -38,7 +38,11 @@ namespace Play
                 {
                     if (!Execute(line, output)) return 0;
                 }
-                catch (Exception ex) { output.WriteLine("! " + ex.Message); }
+                catch (Exception ex)
+                {
+                    if (ex is TargetInvocationException && ex.InnerException != null) ex = ex.InnerException;
+                    output.WriteLine("! " + ex.GetType().Name + ": " + ex.Message + (ex.StackTrace == null ? "" : " " + ex.StackTrace.Split('\n')[0].Trim()));
+                }
                 for (int i = errors; i < Host.Exceptions.Count; i++)
                     output.WriteLine("! exception in game code: " + Host.Exceptions[i].GetType().Name + ": " + Host.Exceptions[i].Message);
             }

@@ -28,22 +28,26 @@ namespace Play
         static Component Fill(GameObject go, Type type, List<Type> path)
         {
             Component c = go.GetComponent(type) ?? go.AddComponent(type);
-            if (IsEngine(type)) return c;
+            if (!IsEngine(type)) FillFields(c, type, go.transform, "", path);
+            return c;
+        }
+
+        static void FillFields(object target, Type type, Transform parent, string prefix, List<Type> path)
+        {
             path.Add(type);
-            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.IsStatic || f.IsInitOnly || f.IsDefined(typeof(HideInInspector), false) || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
                     if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
-                    object current = f.GetValue(c);
+                    object current = f.GetValue(target);
                     if (current is UnityEngine.Object existing ? (bool)existing : current != null) continue;
-                    object value = Make(f.FieldType, go.transform, f.Name, t.Name + "." + f.Name, path);
-                    if (value != null) f.SetValue(c, value);
+                    object value = Make(f.FieldType, parent, prefix + f.Name, t.Name + "." + f.Name, path);
+                    if (value != null) f.SetValue(target, value);
                 }
             }
             path.RemoveAt(path.Count - 1);
-            return c;
         }
 
         static object Make(Type t, Transform parent, string name, string key, List<Type> path)
@@ -77,12 +81,17 @@ namespace Play
                 asset.name = name;
                 return asset;
             }
-            // the serializer gives every field of a [Serializable] class type an instance
-            if (t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(t)) return Activator.CreateInstance(t);
-            return null;
+            // the serializer gives every field of a [Serializable] class type an instance, its references filled like a component's
+            if (!t.IsClass || !t.IsDefined(typeof(SerializableAttribute), false) || typeof(Delegate).IsAssignableFrom(t)) return null;
+            object instance = Activator.CreateInstance(t);
+            if (!IsEngine(t) && !path.Contains(t)) FillFields(instance, t, parent, name + "_", path);
+            return instance;
         }
 
-        static bool Buildable(Type t) { return t == typeof(GameObject) || typeof(UnityEngine.Object).IsAssignableFrom(t); }
+        static bool Buildable(Type t)
+        {
+            return t == typeof(GameObject) || typeof(UnityEngine.Object).IsAssignableFrom(t) || (t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && !IsEngine(t));
+        }
 
         static GameObject Child(Transform parent, string name)
         {

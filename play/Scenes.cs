@@ -65,6 +65,28 @@ namespace Play
                 tiers[i].itemIndex = i + 1;
                 tiers[i].itemValue = 10 * (i + 1);
             }
+            Template(wndMono.wndNewShopMono.objItemHero, typeof(WndNewShopItemMono));
+            Template(wndMono.wndNewShopMono.objItemPrivilege, typeof(WndNewShopItem2Mono));
+            Template(wndMono.wndNewSelectMono.objItem, typeof(WndNewSelectItemMono));
+            Template(wndMono.wndNewWingsSelectMono.objItem, typeof(WndNewWingsSelectItemMono));
+            Template(wndMono.wndNewResultMono.objItem, typeof(WndNewResultItemMono));
+            Template(wndMono.wndNewResultMono2.objItem, typeof(WndNewResultItemMono));
+            GameObject flag = new GameObject("Subitem");
+            flag.transform.SetParent(wndMono.wndNewCountrySelectMono.transform, false);
+            Template(flag, typeof(WndNewCountrySelectItemMono));
+            wndMono.wndNewCountrySelectMono.LoopScrollView.ItemPrefabDataList.Add(new SuperScrollView.GridViewItemPrefabConfData { mItemPrefab = flag });
+        }
+
+        /// <summary>A list row's template: its mono filled, hidden until copies of it are shown.</summary>
+        static void Template(Component template, System.Type mono)
+        {
+            Template(template.gameObject, mono);
+        }
+
+        static void Template(GameObject template, System.Type mono)
+        {
+            SceneBuilder.Fill(template, mono);
+            template.SetActive(false);
         }
 
         /// <summary>The merge board's cells (numbered, each with its highlight), the pet template and the board's helpers.</summary>

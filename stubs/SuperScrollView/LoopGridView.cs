@@ -26,6 +26,8 @@ namespace SuperScrollView
         [NonSerialized] readonly List<LoopGridViewItem> _shownItems = new List<LoopGridViewItem>();
         [NonSerialized] readonly Dictionary<string, Queue<LoopGridViewItem>> _pools = new Dictionary<string, Queue<LoopGridViewItem>>();
 
+        /// <summary>The item prefabs, as the inspector lists them.</summary>
+        public List<GridViewItemPrefabConfData> ItemPrefabDataList { get { return _itemPrefabDataList; } }
         /// <summary>The parent of the items (this object's Transform when none is set).</summary>
         public Transform ContainerTrans
         {
