@@ -159,6 +159,11 @@ namespace Play
             foreach (GameObject root in Host.Roots)
                 foreach (Text text in root.GetComponentsInChildren<Text>())
                     if (!string.IsNullOrEmpty(text.text)) output.WriteLine("  " + PathOf(text.transform) + ": " + text.text);
+            if (RoomDataManager.instance == null || MyGameManager.Instance == null) return;
+            output.WriteLine("battle: " + GameModeManager.Instance.GameMode.ModeState1 + ", alive " + MyGameManager.Instance.GetAliveCountText().text);
+            foreach (PlayerCtrl pc in Host.All<PlayerCtrl>())
+                output.WriteLine("  " + (pc.isRobot ? "robot " : "player ") + pc.ppData.NickName + " (" + pc.OwnerID + ") at " + pc.transform.position + ", hp " + pc.Health + "/" + pc.maxHealth
+                    + (pc.HasDead ? ", dead" : ", alive") + (pc.ppData.Rank > 0 ? ", rank " + pc.ppData.Rank : ""));
         }
 
         static string PathOf(Transform t)

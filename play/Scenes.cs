@@ -23,6 +23,7 @@ namespace Play
             SceneBuilder.Counts["WndNewRewardShowMono.showTextList"] = 6;
             SceneBuilder.Counts["WndNewWaitMono._infoList"] = 10;
             SceneManager.RegisterScene(Menu, BuildMenu);
+            BattleScene.Register();
         }
 
         /// <summary>The main menu: the canvas with every window (closed but the main window and the top bar), MgrNewMain and LaunchManager.</summary>
@@ -52,19 +53,42 @@ namespace Play
             });
         }
 
-        /// <summary>The numbers the scene file sets on the windows' rows: calendar days, challenge tiers.</summary>
+        /// <summary>The numbers the scene file sets on the windows' rows: calendar days (only days 3 and 7 carry the wing mask), challenge tiers (only 3 to 5 pay), odds rows.</summary>
         static void SetInspectorValues(WndNewMono wndMono)
         {
             WndNewEightDayItemMono[] days = { wndMono.wndNewEightDayMono.dayItem_1, wndMono.wndNewEightDayMono.dayItem_2, wndMono.wndNewEightDayMono.dayItem_3,
                 wndMono.wndNewEightDayMono.dayItem_4, wndMono.wndNewEightDayMono.dayItem_5, wndMono.wndNewEightDayMono.dayItem_6, wndMono.wndNewEightDayMono.dayItem_7 };
-            for (int i = 0; i < days.Length; i++) days[i].itemId = i + 1;
+            for (int i = 0; i < days.Length; i++)
+            {
+                days[i].itemId = i + 1;
+                if (i == 2 || i == 6) continue;
+                days[i].objMask.SetActive(false);
+                days[i].objWing.SetActive(false);
+                days[i].objMask_Name.SetActive(false);
+            }
             WndNewChallengeItemMono[] tiers = { wndMono.wndNewChallengeMono.item_1, wndMono.wndNewChallengeMono.item_2, wndMono.wndNewChallengeMono.item_3,
                 wndMono.wndNewChallengeMono.item_4, wndMono.wndNewChallengeMono.item_5 };
             for (int i = 0; i < tiers.Length; i++)
             {
                 tiers[i].itemIndex = i + 1;
-                tiers[i].itemValue = 10 * (i + 1);
+                tiers[i].itemValue = i < 2 ? 0 : 10 * (i + 1);
             }
+            WndNewChanceItemMono[] odds = { wndMono.wndNewChanceMono.item_1, wndMono.wndNewChanceMono.item_2, wndMono.wndNewChanceMono.item_3,
+                wndMono.wndNewChanceMono.item_4, wndMono.wndNewChanceMono.item_5, wndMono.wndNewChanceMono.item_6 };
+            int[] oddsIds = { 1051, 1052, 1053, 1054, 1055, 1002 };
+            int[] oddsValues = { 8, 30, 2, 9, 50, 1 };
+            for (int i = 0; i < odds.Length; i++)
+            {
+                odds[i].itemId = oddsIds[i];
+                odds[i].itemValue = oddsValues[i];
+            }
+            WndHatTrickMono hat = wndMono.wndHatTrickMono;
+            foreach (GameObject b in new[] { hat.btnPlay, hat.btnAds, hat.btnDisable }) b.transform.SetParent(hat.btns.transform, false);
+            foreach (WndItemHat item in hat.wndItems) item.goFx.SetActive(false);
+            for (int i = 0; i < wndMono.wndNewWaitMono._infoList.Count; i++) wndMono.wndNewWaitMono._infoList[i].index = i + 1;
+            Template(wndMono.wndNewWaitMono.ItemPrefab, typeof(WaitItem));
+            foreach (GameObject wheel in new[] { wndMono.wndNewResultMono2.scorNum_01, wndMono.wndNewResultMono2.scorNum_02, wndMono.wndNewResultMono2.scorNum_03 }) wheel.AddComponent<MeshRenderer>();
+            wndMono.wndNewResultMono.scorNum_01.AddComponent<MeshRenderer>();
             Template(wndMono.wndNewShopMono.objItemHero, typeof(WndNewShopItemMono));
             Template(wndMono.wndNewShopMono.objItemPrivilege, typeof(WndNewShopItem2Mono));
             Template(wndMono.wndNewSelectMono.objItem, typeof(WndNewSelectItemMono));
@@ -89,15 +113,17 @@ namespace Play
             template.SetActive(false);
         }
 
-        /// <summary>The merge board's cells (numbered, each with its highlight), the pet template and the board's helpers.</summary>
+        /// <summary>The merge board's cells (numbered, each with its highlight, laid out 4 by 3, 40 apart), the bin below them, the pet template and the board's helpers.</summary>
         static void BuildBoard(WndNewMainMono main)
         {
             for (int i = 0; i < main.gridBaseMono._list.Count; i++)
             {
                 MyBaseItem cell = main.gridBaseMono._list[i];
                 cell.itemId = i + 1;
+                cell.transform.localPosition = new Vector3(-60 + 40 * (i % 4), 40 - 40 * (i / 4), 0);
                 new GameObject("highlight").transform.SetParent(cell.itemObj.transform, false);
             }
+            main.btnDelete.transform.localPosition = main.btnDeleteSelect.transform.localPosition = new Vector3(100, -80, 0);
             GameObject pet = main.objPetItem.gameObject;
             pet.AddComponent<RectTransform>();
             pet.AddComponent<Image>();
@@ -105,8 +131,10 @@ namespace Play
             GameObject eggRoot = new GameObject("btnEggRoot");
             eggRoot.transform.SetParent(main.transform, false);
             main.btnEgg.transform.SetParent(eggRoot.transform, false);
-            SceneBuilder.Fill(main.gameObject, typeof(CombineGuideLogic));
+            ((CombineGuideLogic)SceneBuilder.Fill(main.gameObject, typeof(CombineGuideLogic))).ImageMask.SetActive(false);
             SceneBuilder.Fill(main.btnDeleteSelect, typeof(BtnScaleMono));
+            main.btnDeleteSelect.SetActive(false);
+            main.imgCombineShadow.gameObject.SetActive(false);
         }
     }
 }

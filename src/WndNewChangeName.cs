@@ -71,6 +71,11 @@ public class WndNewChangeName : BaseWndSingleton<WndNewChangeName, WndNewChangeN
     public override void OnClose()
     {
         base.OnClose();
+        if (closeCallback != null)
+        {
+            closeCallback();
+            closeCallback = null;
+        }
     }
 
 

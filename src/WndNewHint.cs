@@ -14,7 +14,10 @@ public class WndNewHint : BaseWndSingleton<WndNewHint, WneNewHintMono>
     public override void OnOpen()
     {
         base.OnOpen();
-        _thisTimer = null;
+        if (_thisTimer != null)
+        {
+            TimerSystem.Inst.Remove(_thisTimer);
+        }
         // Each opening schedules an automatic close after 1 second.
         _thisTimer = TimerSystem.Inst.AddTimer(1000, delegate ()
         {

@@ -101,7 +101,7 @@ public class WndNewResult : BaseWndSingleton<WndNewResult, WndNewResultMono>
         // reset it to 0.
         if (PlayerPrefs.GetInt(GDConstants.PrefsKey_ForceAds_NormalGradeCount, 0) < 1)
         {
-            PlayerPrefs.SetInt(GDConstants.PrefsKey_ForceAds_NormalGradeCount, PlayerPrefs.GetInt(GDConstants.PrefsKey_ForceAds_NormalGradeCount, -1) + 1);
+            PlayerPrefs.SetInt(GDConstants.PrefsKey_ForceAds_NormalGradeCount, PlayerPrefs.GetInt(GDConstants.PrefsKey_ForceAds_NormalGradeCount, 0) + 1);
         }
         else
         {

@@ -282,6 +282,10 @@ public class WndNewResult2 : BaseWndSingleton<WndNewResult2, WndNewResultMono>
     {
         MgrMusic.Instance.SoundPlayShot(3);
         OnClose();
+        if (_addCurrency > 0)
+        {
+            CommonFunction.ProcessingPlayerCT(_addCurrency, true, "无尽战斗");
+        }
         if (!string.IsNullOrEmpty(_addGold))
         {
             CommonFunction.GoldFlyEffect(_addGold);
@@ -321,6 +325,10 @@ public class WndNewResult2 : BaseWndSingleton<WndNewResult2, WndNewResultMono>
                 Android2Unity.instance.AppLog_UmengReport("Combat_Endless_Result_Ads", null, 0);
                 Android2Unity.instance.AppLog_UmengReport("Combat_All_Result_Ads", null, 0);
                 OnClose();
+                if (_addCurrency > 0)
+                {
+                    CommonFunction.ProcessingPlayerCT(_addCurrency, true, "无尽战斗");
+                }
                 if (!string.IsNullOrEmpty(_addGold))
                 {
                     // _addGold is overwritten with the value multiplied by _multiple. Gems are

@@ -381,6 +381,9 @@ namespace UnityEngine
         /// <summary>Runs one frame of the loop.</summary>
         public static void Frame()
         {
+            // what was destroyed between frames (by input or commands) went at the end of the frame the input came in
+            foreach (Object o in _destroyQueue.ToArray()) DestroyNow(o);
+            _destroyQueue.Clear();
             Time.Advance();
             ForEachActive("Start");
             ForEachActive("FixedUpdate");

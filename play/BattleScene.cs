@@ -1,0 +1,222 @@
+// The battle scene "Map_5" (LaunchManager loads it for every lava room) and the prefabs the battle loads by
+// name: the heroes, the player's controls, the head bar, the death panel and the pooled effects.
+using System.Collections.Generic;
+using Photon.Pun;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Play
+{
+    public static class BattleScene
+    {
+        public const string Map = "Map_5";
+        public const int PlayerLayer = 12;
+        public const int WallLayer = 10;
+        /// <summary>Tiles of the lava floor: a hexagon of rows 5..9..5 (61, one per character of a drop plan).</summary>
+        static readonly int[] RowLengths = { 5, 6, 7, 8, 9, 8, 7, 6, 5 };
+        const float TileSize = 3f;
+        /// <summary>The tiles the ten seats start on: safe in the first two drop plans, and each falls by the last one.</summary>
+        static readonly int[] SpawnTiles = { 26, 34, 44, 43, 49, 52, 55, 60, 32, 46 };
+
+        public static void Register()
+        {
+            LayerMask.SetLayerName(PlayerLayer, "Player");
+            LayerMask.SetLayerName(WallLayer, "Wall");
+            SceneBuilder.Counts["MyGameMgr_Extensions_Normal.rankItemList"] = 12;
+            UnityEngine.SceneManagement.SceneManager.RegisterScene(Map, Build);
+            RegisterPrefabs();
+        }
+
+        public static void Build()
+        {
+            Host.BuildScene(() => BuildBattle(null, typeof(MyGameMgr_Extensions_Normal)));
+        }
+
+        /// <summary>The battle's objects: the HUD canvas with the scene extensions and the floor, the camera, the
+        /// game manager and the room data; under root when given (the tutorial's GuidePlane prefab).</summary>
+        static void BuildBattle(Transform root, System.Type extension)
+        {
+            GameObject canvas = Root("BattleCanvas", root);
+            canvas.AddComponent<RectTransform>();
+            canvas.AddComponent<Canvas>();
+
+            GameObject camera = Root("Main Camera", root);
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            camera.AddComponent<FollowTarget>();
+
+            GameObject ext = new GameObject("Extensions");
+            ext.transform.SetParent(canvas.transform, false);
+            MyGameMgr_Extensions_Normal normal = (MyGameMgr_Extensions_Normal)SceneBuilder.Fill(ext, extension);
+            normal.rankPanelSwitchBtn.AddComponent<RectTransform>();
+            normal.WndReborn.gameObject.SetActive(false);
+            SceneBuilder.Fill(ext, typeof(MyGameMgr_Extensions_Hud));
+            WarLockScene scene = ext.AddComponent<WarLockScene>();
+            BuildFloor(scene, normal, root);
+
+            GameObject mgr = Root("GameManager", root);
+            mgr.AddComponent<PhotonView>();
+            MyGameManager game = mgr.AddComponent<MyGameManager>();
+            game.playerPrefabList = new List<GameObject>();
+            for (int i = 1; i <= 40; i++) game.playerPrefabList.Add(Resources.Load<GameObject>("Hero_" + i));
+            game.deathPanelPrefab = Resources.Load<GameObject>("DeathPanel");
+            SceneBuilder.Fill(mgr, typeof(MyGameManager));
+            game.Canvas_T.SetParent(canvas.transform, false);
+            game.countDownText.gameObject.AddComponent<EasyTween>();
+            game.countDownText.gameObject.SetActive(false);
+            game.HandGuide.SetActive(false);
+            game.FinishObj.SetActive(false);
+            game.Obj_SettingPanel.SetActive(false);
+
+            GameObject room = Root("RoomDataManager", root);
+            room.AddComponent<PhotonView>();
+            RoomDataManager data = room.AddComponent<RoomDataManager>();
+            data.textStyle = new GUIStyle();
+            data.deathMsgStyle = new GUIStyle();
+        }
+
+        static GameObject Root(string name, Transform root)
+        {
+            GameObject go = new GameObject(name);
+            if (root != null) go.transform.SetParent(root, false);
+            return go;
+        }
+
+        /// <summary>The 61 tiles (each a LavaGround with its sinking cube and its cap), the lava under them, the
+        /// kill line below, a bubble per tile, and the ten spawn points on their tiles.</summary>
+        static void BuildFloor(WarLockScene scene, MyGameMgr_Extensions_Normal normal, Transform root)
+        {
+            GameObject floor = Root("Floor", root);
+            scene.DropAreaList = new List<LavaGround>();
+            scene.Bubbles = new List<Transform>();
+            int id = 0;
+            for (int row = 0; row < RowLengths.Length; row++)
+            {
+                for (int col = 0; col < RowLengths[row]; col++, id++)
+                {
+                    Vector3 pos = new Vector3((col - (RowLengths[row] - 1) * 0.5f) * TileSize, GameMode_WarlockBattle.NormalHeight, (4 - row) * TileSize * 0.866f);
+                    GameObject tile = new GameObject("Tile_" + id);
+                    tile.transform.SetParent(floor.transform, false);
+                    tile.transform.position = pos;
+                    GameObject body = new GameObject("Body");
+                    body.transform.SetParent(tile.transform, false);
+                    body.transform.localScale = new Vector3(TileSize, 12f, TileSize);
+                    body.layer = WallLayer;
+                    body.AddComponent<BoxCollider>();
+                    LavaGround ground = (LavaGround)SceneBuilder.Fill(tile, typeof(LavaGround));
+                    ground.AreaId = id;
+                    ground.FxGround.SetActive(false);
+                    ground.RedGround.SetActive(false);
+                    ground.objTran.transform.localPosition = new Vector3(0f, 6f, 0f);
+                    tile.AddComponent<LavaCubeSystem>();
+                    body.AddComponent<LavaCap>().Ground = ground;
+                    scene.DropAreaList.Add(ground);
+                    GameObject bubble = new GameObject("Bubble_" + id);
+                    bubble.transform.SetParent(floor.transform, false);
+                    bubble.transform.position = new Vector3(pos.x, -1f, pos.z);
+                    bubble.SetActive(false);
+                    scene.Bubbles.Add(bubble.transform);
+                }
+            }
+            GameObject lava = Root("Lava", root);
+            lava.transform.position = new Vector3(0f, -1.75f, 0f);
+            lava.transform.localScale = new Vector3(60f, 2.5f, 60f);
+            lava.AddComponent<BoxCollider>().isTrigger = true;
+            scene.Lava = lava.AddComponent<LavaSystem>();
+            GameObject deadLine = Root("LavaDeadLine", root);
+            deadLine.transform.position = new Vector3(0f, -6f, 0f);
+            deadLine.transform.localScale = new Vector3(200f, 4f, 200f);
+            deadLine.AddComponent<BoxCollider>().isTrigger = true;
+            deadLine.AddComponent<LavaDeadLine>();
+
+            normal.rebornPosTransList = new List<Transform>();
+            for (int i = 0; i < SpawnTiles.Length; i++)
+            {
+                Transform spawn = Root("Reborn_" + i, root).transform;
+                Vector3 tile = scene.DropAreaList[SpawnTiles[i]].transform.position;
+                spawn.position = new Vector3(tile.x, 1.1f, tile.z);
+                spawn.rotation = Quaternion.LookRotation(new Vector3(-tile.x, 0f, -tile.z + 0.01f));
+                normal.rebornPosTransList.Add(spawn);
+            }
+        }
+
+        static void RegisterPrefabs()
+        {
+            for (int i = 1; i <= 40; i++)
+            {
+                string name = "Hero_" + i;
+                Resources.RegisterPrefab(name, () => BuildHero(name));
+            }
+            Resources.RegisterPrefab("PlayerJoyStick", () =>
+            {
+                GameObject go = new GameObject("PlayerJoyStick");
+                go.AddComponent<RectTransform>();
+                go.AddComponent<Canvas>();
+                go.AddComponent<GraphicRaycaster>();
+                SceneBuilder.Fill(go, typeof(PlayerButtonEventReg));
+                return go;
+            });
+            Effect("TombstoneCom", typeof(TombstoneCom), false);
+            Effect("Ghost_trail", typeof(GhostTrail), false);
+            Effect("2003_1", typeof(SpeedDownArea), false);
+            Effect("Sheep", typeof(SheepLogic), false);
+            Effect("Buff_Hp", typeof(BuffSystem), true);
+            Effect("Buff_attack", typeof(BuffSystem), true);
+            Effect("Buff_Speed", typeof(BuffSystem), true);
+            Effect("DeBuffGround", typeof(DownSpeedSystem), true);
+            for (BuildingPoolType t = BuildingPoolType.BEAN_1; t < BuildingPoolType.EXPAdd; t++)
+            {
+                string bean = "Pool/Building/" + t;
+                Resources.RegisterPrefab(bean, () => Pooled(bean, typeof(BeanSystem), true));
+            }
+            Resources.RegisterPrefab("Pool/Building/EXPAdd", () => Pooled("EXPAdd", typeof(OnDestory), false));
+            Resources.RegisterPrefab(LaunchManager.GuidePlanePrefab, () =>
+            {
+                GameObject plane = new GameObject(LaunchManager.GuidePlanePrefab);
+                BuildBattle(plane.transform, typeof(MyGameMgr_Extensions_LavaGuide));
+                return plane;
+            });
+            Resources.RegisterPrefab("UI/HpUIItem", () => SceneBuilder.Fill(new GameObject("HpUIItem"), typeof(HpUIItem)).gameObject);
+            Resources.RegisterPrefab("DeathPanel", () => SceneBuilder.Fill(new GameObject("DeathPanel"), typeof(DeathPanel)).gameObject);
+        }
+
+        /// <summary>A pooled effect GamePool finds first under "ZX_Skill/NewEffect/", carrying the component its user reads.</summary>
+        static void Effect(string name, System.Type component, bool trigger)
+        {
+            Resources.RegisterPrefab("ZX_Skill/NewEffect/" + name, () => Pooled(name, component, trigger));
+        }
+
+        static GameObject Pooled(string name, System.Type component, bool trigger)
+        {
+            GameObject go = new GameObject(name);
+            if (trigger) go.AddComponent<SphereCollider>().isTrigger = true;
+            SceneBuilder.Fill(go, component);
+            return go;
+        }
+
+        /// <summary>A hero: PhotonView, CharacterController and body collider on the Player layer, the model with
+        /// its Animator (and its own view), and every serialized part of PlayerCtrl filled.</summary>
+        static GameObject BuildHero(string name)
+        {
+            GameObject go = new GameObject(name);
+            go.tag = "Player";
+            go.layer = PlayerLayer;
+            go.AddComponent<PhotonView>();
+            CharacterController controller = go.AddComponent<CharacterController>();
+            go.AddComponent<Rigidbody>();
+            GameObject model = new GameObject("Model");
+            model.transform.SetParent(go.transform, false);
+            model.AddComponent<Animator>();
+            model.AddComponent<PhotonView>();
+            PlayerCtrl pc = go.AddComponent<PlayerCtrl>();
+            pc.characterController = controller;
+            pc.characterAni = model.GetComponent<Animator>();
+            pc.PlayerJoyStickPrefab = Resources.Load<GameObject>("PlayerJoyStick");
+            pc.AimAtTarget_T = new GameObject("AimAtTarget").transform;
+            pc.AimAtTarget_T.SetParent(go.transform, false);
+            SceneBuilder.Fill(go, typeof(PlayerCtrl));
+            pc.beanCollector.gameObject.layer = PlayerLayer;
+            return go;
+        }
+    }
+}
