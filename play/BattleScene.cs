@@ -53,6 +53,7 @@ namespace Play
             SceneBuilder.Fill(ext, typeof(MyGameMgr_Extensions_Hud));
             WarLockScene scene = ext.AddComponent<WarLockScene>();
             BuildFloor(scene, normal, root);
+            BuildSceneItems(root);
 
             GameObject mgr = Root("GameManager", root);
             mgr.AddComponent<PhotonView>();
@@ -140,6 +141,28 @@ namespace Play
             }
         }
 
+        /// <summary>One of each scene item, in a row south of the floor (off the lava path): each a trigger with its
+        /// parts, its own key, and a trigger collider on its hitting part; and a portal on the middle tile.</summary>
+        static void BuildSceneItems(Transform root)
+        {
+            System.Type[] items = { typeof(SceneItem_Dark), typeof(SceneItem_Fire), typeof(SceneItem_FireAuto), typeof(SceneItem_Ice), typeof(SceneItem_HitBox) };
+            for (int i = 0; i < items.Length; i++)
+            {
+                GameObject go = Root(items[i].Name, root);
+                go.transform.position = new Vector3(-12f + i * 6f, 1.1f, -18f);
+                go.AddComponent<BoxCollider>().isTrigger = true;
+                SceneItemSystemBase item = (SceneItemSystemBase)SceneBuilder.Fill(go, items[i]);
+                item.sceneItemData.SceneItemKey = i + 1;
+                if (item.SI_Trigger != null) item.SI_Trigger.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+            }
+            GameObject portal = Root("Chronosphere", root);
+            portal.transform.position = new Vector3(0f, 1.1f, 0f);
+            portal.AddComponent<BoxCollider>().isTrigger = true;
+            ChronosphereSystem chronosphere = (ChronosphereSystem)SceneBuilder.Fill(portal, typeof(ChronosphereSystem));
+            chronosphere.targetPosList = new List<Transform> { Root("ChronosphereTarget", root).transform };
+            chronosphere.targetPosList[0].position = new Vector3(6f, 1.1f, 0f);
+        }
+
         static void RegisterPrefabs()
         {
             for (int i = 1; i <= 40; i++)
@@ -178,6 +201,15 @@ namespace Play
             });
             Resources.RegisterPrefab("UI/HpUIItem", () => SceneBuilder.Fill(new GameObject("HpUIItem"), typeof(HpUIItem)).gameObject);
             Resources.RegisterPrefab("DeathPanel", () => SceneBuilder.Fill(new GameObject("DeathPanel"), typeof(DeathPanel)).gameObject);
+            Resources.RegisterPrefab("Canvas_RebornCountDown", () =>
+            {
+                // MyGameManager.ShowRebornCountDown: the short text shows the seconds, the longer one gets the label
+                GameObject go = new GameObject("Canvas_RebornCountDown");
+                go.AddComponent<Canvas>();
+                Root("txtLabel", go.transform).AddComponent<Text>().text = "Reviving";
+                Root("txtNum", go.transform).AddComponent<Text>().text = "3";
+                return go;
+            });
         }
 
         /// <summary>A pooled effect GamePool finds first under "ZX_Skill/NewEffect/", carrying the component its user reads.</summary>

@@ -60,7 +60,7 @@ namespace Play
                     output.WriteLine("bye after " + Time.frameCount + " frames");
                     return false;
                 case "help":
-                    output.WriteLine("frames N | wait SECONDS | scene NAME | touch NAME | drag NAME X1 Y1 X2 Y2 [STEPS] | type NAME TEXT | call Type.Member[.Member] [ARGS] | show | tree [NAME] | quit");
+                    output.WriteLine("frames N | wait SECONDS | scene NAME | touch NAME | drag NAME X1 Y1 X2 Y2 [STEPS] | press NAME X Y | move X Y | release | type NAME TEXT | call Type.Member[.Member] [ARGS] | show | tree [NAME] | quit");
                     break;
                 case "frames":
                     Host.Frames(parts.Length > 1 ? int.Parse(parts[1]) : 1);
@@ -80,6 +80,18 @@ namespace Play
                     break;
                 case "drag":
                     HostInput.Drag(Need(parts[1]), new Vector2(F(parts[2]), F(parts[3])), new Vector2(F(parts[4]), F(parts[5])), parts.Length > 6 ? int.Parse(parts[6]) : 5);
+                    Host.Frame();
+                    break;
+                case "press":
+                    HostInput.PointerDown(Need(parts[1]), new Vector2(F(parts[2]), F(parts[3])));
+                    Host.Frame();
+                    break;
+                case "move":
+                    HostInput.DragTo(new Vector2(F(parts[1]), F(parts[2])));
+                    Host.Frame();
+                    break;
+                case "release":
+                    HostInput.PointerUp();
                     Host.Frame();
                     break;
                 case "type":

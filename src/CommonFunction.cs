@@ -745,6 +745,14 @@ public static class CommonFunction
     }
 
     /// <summary>
+    /// The game server's address (Resources/Settings "serverUrl"), in place of the fixed address in the code.
+    /// </summary>
+    public static string ServerUrl
+    {
+        get { return Settings.Get("serverUrl").GetString(); }
+    }
+
+    /// <summary>
     /// Resources/Settings: the request-signing salt, the game server's address and the A/B flags.
     /// </summary>
     private static JsonValue Settings

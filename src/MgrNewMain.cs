@@ -222,7 +222,7 @@ public class MgrNewMain : MonoBehaviour
     public void OnUpdatePlayerRankData()
     {
         var killSum = string.IsNullOrEmpty(GameDataManager.PlayerRecordsMax) ? "0" : GameDataManager.PlayerRecordsMax;
-        string time = System.DateTime.Now.ToString("yyyyMMddHhmmssfff");
+        string time = System.DateTime.Now.ToString("yyyyMMddHHmmssfff");
         var d = JsonValue.Object();
         d.Add("DeviceUniqueId", MgrGameDataLogin.DeviceUniqueId);
         d.Add("PlayerName", GameDataManager.PlayerNickname);
@@ -236,7 +236,7 @@ public class MgrNewMain : MonoBehaviour
         dic["charset"] = "utf-8";
         dic.Add("SignatureVerify", CommonFunction.UserMd5(time + CommonFunction.md5Sign));
         var data = System.Text.Encoding.UTF8.GetBytes(JsonUtilityPlus.ToString(d));
-        string url = "http://203.0.113.10:9966/Offine/SetLeaderboard5.ashx";
+        string url = CommonFunction.ServerUrl + "/Offine/SetLeaderboard5.ashx";
         StartCoroutine(CommonFunction.Post(url, data, dic));
     }
 

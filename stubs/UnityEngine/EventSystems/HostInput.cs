@@ -120,6 +120,36 @@ namespace UnityEngine.EventSystems
             return Release(screenPos, go);
         }
 
+        /// <summary>The held pointer comes up where it is, over the object it went down on.</summary>
+        public static bool PointerUp()
+        {
+            if (_press == null) return false;
+            return Release(_press.position, _press.rawPointerPress);
+        }
+
+        /// <summary>
+        /// The held pointer moves to a screen point: the first move begins a drag on the first object from the
+        /// pressed one up its parents that handles OnDrag, each move sends it OnDrag. The pointer stays down
+        /// (across frames) until PointerUp, which ends the drag. False if no pointer is down or nothing drags.
+        /// </summary>
+        public static bool DragTo(Vector2 screenPos)
+        {
+            PointerEventData data = _press;
+            if (data == null) return false;
+            if (!data.dragging)
+            {
+                data.pointerDrag = ExecuteEvents.GetEventHandler<IDragHandler>(data.rawPointerPress);
+                if (data.pointerDrag == null) return false;
+                data.eligibleForClick = false;
+                data.dragging = true;
+                ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.beginDragHandler);
+            }
+            data.delta = screenPos - data.position;
+            data.position = screenPos;
+            ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.dragHandler);
+            return true;
+        }
+
         static bool Release(Vector2 screenPos, GameObject over)
         {
             PointerEventData data = _press;
@@ -139,6 +169,13 @@ namespace UnityEngine.EventSystems
                     data.clickCount = 1;
                     handled |= ExecuteEvents.Execute(clickTarget, data, ExecuteEvents.pointerClickHandler);
                 }
+            }
+            if (data.dragging)
+            {
+                data.delta = Vector2.zero;
+                ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.endDragHandler);
+                data.dragging = false;
+                data.pointerDrag = null;
             }
             data.eligibleForClick = false;
             data.pointerPress = null;

@@ -1,0 +1,73 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class ResultsTests : EngineTest
+    {
+        static PlayerPrivateData Player(string id, int rank)
+        {
+            PlayerPrivateData player = new PlayerPrivateData(JsonUtilityPlus.ToObject("{\"PlayerID\":\"" + id + "\",\"NickName\":\"" + id + "\",\"IsRobot\":false,\"IsCreated\":true,\"ModelId\":1,\"TeamID\":10001,\"Level\":1,\"PlayerExp\":0,\"PlayerScore\":0,\"ScoreArray\":[2,0,1],\"SkillIDList\":[],\"RuneSkillIDList\":[]}"));
+            player.Rank = rank;
+            return player;
+        }
+
+        /// <summary>The result of a LavaRank win in the menu, with the leaderboard stand-in listening on the settings' address.</summary>
+        static LeaderboardServer ResultWithServer(string salt, string rowsFile, List<string> log)
+        {
+            Application.LogCallback keep = (text, stack, type) => log.Add(text);
+            Application.logMessageReceived += keep;
+            LeaderboardServer server = new LeaderboardServer(CommonFunction.ServerUrl, salt, rowsFile);
+            server.Start();
+            GameDataManager.HandGuideLevel = 5;
+            GameDataManager.PlayerRecordsMax = "7";
+            MenuTests.StartMenu();
+            WndNewResult result = BaseWndSingleton<WndNewResult, WndNewResultMono>.Instance;
+            result.OnOpen();
+            result.SetDataInit(new List<PlayerPrivateData> { Player("robot", 2), Player(GameDataManager.PlayerID, 1) });
+            // the game logs the answer of its post
+            for (int i = 0; i < 100 && !log.Exists(l => l.Contains("SetLeaderboard5.ashx")); i++)
+            {
+                Host.RunFor(0.1f);
+                Thread.Sleep(20);
+            }
+            Application.logMessageReceived -= keep;
+            return server;
+        }
+
+        [Fact]
+        public void ResultUploadsTheRankToTheServerStandInWhichKeepsTheRow()
+        {
+            string rowsFile = PrefsFile + ".rows.json";
+            List<string> log = new List<string>();
+            using (LeaderboardServer server = ResultWithServer(CommonFunction.md5Sign, rowsFile, log))
+            {
+                Assert.Contains(log, l => l.EndsWith("SetLeaderboard5.ashx: {\"code\":0}"));
+                Dictionary<string, string> row = server.Rows[GameDataManager.PlayerID];
+                Assert.Equal("30", row["PlayerRank"]);
+                Assert.Equal("7", row["PlayerKillNum"]);
+                Assert.Equal(GameDataManager.PlayerNickname, row["PlayerName"]);
+                // the timestamp carries the hour once ("HH")
+                Assert.True(System.DateTime.ParseExact(row["Timestamp"], "yyyyMMddHHmmssfff", CultureInfo.InvariantCulture) > System.DateTime.Now.AddMinutes(-1));
+                Assert.Contains(GameDataManager.PlayerID, File.ReadAllText(rowsFile));
+            }
+            File.Delete(rowsFile);
+        }
+
+        [Fact]
+        public void ServerStandInRefusesAnUploadSignedWithAnotherSalt()
+        {
+            List<string> log = new List<string>();
+            using (LeaderboardServer server = ResultWithServer("another salt", PrefsFile + ".rows.json", log))
+            {
+                Assert.Contains(log, l => l.EndsWith("SetLeaderboard5.ashx failed: HTTP/1.1 403"));
+                Assert.Empty(server.Rows);
+            }
+        }
+    }
+}
