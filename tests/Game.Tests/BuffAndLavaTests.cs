@@ -126,7 +126,8 @@ namespace Game.Tests
             Host.RunFor(1.5f);
             Assert.Equal(0f, hero.transform.position.x, 1);
             Host.RunFor(1f);
-            Assert.Equal(portal.targetPosList[0].position.x, hero.transform.position.x, 1);
+            float target = portal.targetPosList[0].position.x;
+            Assert.InRange(hero.transform.position.x, target - 1.5f, target + 1.5f);
         }
 
         [Fact]

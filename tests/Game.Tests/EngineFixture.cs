@@ -15,6 +15,7 @@ namespace Game.Tests
         protected EngineTest()
         {
             Host.Reset();
+            UnityEngine.Random.InitState(7);
             PlayerPrefs.FilePath = PrefsFile;
             Debug.EchoLevel = LogType.Exception;
         }

@@ -8,6 +8,9 @@ namespace UnityEngine
     {
         private static System.Random rng = new System.Random();
 
+        /// <summary>Restarts the sequence from a seed, as Unity's Random.InitState does.</summary>
+        public static void InitState(int seed) { rng = new System.Random(seed); }
+
         /// <summary>Random float in [0, 1] (both ends inclusive).</summary>
         public static float value
         {
