@@ -28,11 +28,6 @@ public class JsonValue : IEnumerable<JsonValue>
         return new JsonValue(new Dictionary<string, object>());
     }
 
-    public static JsonValue Array()
-    {
-        return new JsonValue(new List<object>());
-    }
-
     public bool IsNull()
     {
         return value_ == null;

@@ -9,8 +9,8 @@ namespace Game.Tests
 {
     public class BattleTests : EngineTest
     {
-        [Fact]
-        public void LavaRankRoundFromTheMenuDropsTheFloorEndsAndShowsThePlayersInTheResult()
+        /// <summary>A LavaRank round started from the menu's battle button, run for 12 s.</summary>
+        internal static void StartRoundFromMenu()
         {
             GameDataManager.HandGuideLevel = 20;
             MenuTests.StartMenu();
@@ -21,6 +21,12 @@ namespace Game.Tests
             if (BaseWndSingleton<WndNewStartBuff, WndNewStartBuffMono>.Instance.isOpen) HostInput.Click(BaseWndSingleton<WndNewStartBuff, WndNewStartBuffMono>.Instance.mono.objClose);
             else HostInput.Click(BaseWndSingleton<WndNewStartUpgrade, WndNewStartUpgradeMono>.Instance.mono.objClose);
             Host.RunFor(12f);
+        }
+
+        [Fact]
+        public void LavaRankRoundFromTheMenuDropsTheFloorEndsAndShowsThePlayersInTheResult()
+        {
+            StartRoundFromMenu();
 
             Assert.Equal(Play.BattleScene.Map, SceneManager.GetActiveScene().name);
             Assert.IsType<GameMode_WarlockBattle>(GameModeManager.Instance.GameMode);

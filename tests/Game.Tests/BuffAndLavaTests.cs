@@ -12,14 +12,7 @@ namespace Game.Tests
         /// <summary>A LavaRank round from the menu, run until the floor's first pickups are out; the local hero.</summary>
         static PlayerCtrl StartRound()
         {
-            GameDataManager.HandGuideLevel = 20;
-            MenuTests.StartMenu();
-            HostInput.Click(BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.btnBattleMode);
-            HostInput.Click(BaseWndSingleton<WndNewBattle, WndNewBattleMono>.Instance.mono.objBtn_1);
-            HostInput.Click(BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.btnBattle);
-            if (BaseWndSingleton<WndNewStartBuff, WndNewStartBuffMono>.Instance.isOpen) HostInput.Click(BaseWndSingleton<WndNewStartBuff, WndNewStartBuffMono>.Instance.mono.objClose);
-            else HostInput.Click(BaseWndSingleton<WndNewStartUpgrade, WndNewStartUpgradeMono>.Instance.mono.objClose);
-            Host.RunFor(12f);
+            BattleTests.StartRoundFromMenu();
             Assert.Equal(GameModeBase.ModeState.Start, GameModeManager.Instance.GameMode.ModeState1);
             return PlayerCtrl.LocalPlayerInstance;
         }
