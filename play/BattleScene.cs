@@ -141,26 +141,57 @@ namespace Play
             }
         }
 
-        /// <summary>One of each scene item, in a row south of the floor (off the lava path): each a trigger with its
-        /// parts, its own key, and a trigger collider on its hitting part; and a portal on the middle tile.</summary>
+        /// <summary>One of each scene item in a row on a ledge south of the floor (off the lava path), each with its own
+        /// key: the towers and the trap are triggers a hero stands in, the box is solid on layer 13, which the skills
+        /// check; each hitting part sits in the part that fires it (the flame and the trap's jet reach 10 north over
+        /// the floor, the ice needle flies north). A thunder zone at the ledge's east end; a portal on the middle tile.</summary>
         static void BuildSceneItems(Transform root)
         {
+            GameObject ledge = Root("ItemLedge", root);
+            ledge.transform.position = new Vector3(0f, GameMode_WarlockBattle.NormalHeight, -15f);
+            ledge.transform.localScale = new Vector3(36f, 12f, 6f);
+            ledge.layer = WallLayer;
+            ledge.AddComponent<BoxCollider>();
             System.Type[] items = { typeof(SceneItem_Dark), typeof(SceneItem_Fire), typeof(SceneItem_FireAuto), typeof(SceneItem_Ice), typeof(SceneItem_HitBox) };
+            SceneItemSystemBase[] built = new SceneItemSystemBase[items.Length];
             for (int i = 0; i < items.Length; i++)
             {
                 GameObject go = Root(items[i].Name, root);
-                go.transform.position = new Vector3(-12f + i * 6f, 1.1f, -18f);
-                go.AddComponent<BoxCollider>().isTrigger = true;
-                SceneItemSystemBase item = (SceneItemSystemBase)SceneBuilder.Fill(go, items[i]);
-                item.sceneItemData.SceneItemKey = i + 1;
-                if (item.SI_Trigger != null) item.SI_Trigger.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+                go.transform.position = new Vector3(-12f + i * 6f, 1.1f, -15f);
+                go.AddComponent<BoxCollider>().isTrigger = items[i] != typeof(SceneItem_HitBox);
+                built[i] = (SceneItemSystemBase)SceneBuilder.Fill(go, items[i]);
+                built[i].sceneItemData.SceneItemKey = i + 1;
             }
+            ((SceneItem_Dark)built[0]).autoActive_T.gameObject.SetActive(false);
+            Transform flame = ((SceneItem_Fire)built[1]).weaponActive_T, jet = ((SceneItem_FireAuto)built[2]).autoActive_T;
+            HitPart(built[1].SI_Trigger, flame, new Vector3(2f, 2f, 10f));
+            HitPart(built[2].SI_Trigger, jet, new Vector3(2f, 2f, 10f));
+            flame.gameObject.SetActive(false);
+            jet.gameObject.SetActive(false);
+            built[2].sceneItemData.sceneItemCD = 8f;
+            HitPart(built[3].SI_Trigger, ((SceneItem_Ice)built[3]).autoFly_T, new Vector3(1.5f, 2f, 1.5f));
+            ((SceneItem_Ice)built[3]).active_T.gameObject.SetActive(false);
+            built[4].gameObject.layer = 13;
+            GameObject thunder = Root("ItemTrigger_Thunder", root);
+            thunder.transform.position = new Vector3(16f, 1.1f, -15f);
+            thunder.transform.localScale = new Vector3(3f, 2f, 3f);
+            thunder.AddComponent<BoxCollider>().isTrigger = true;
+            thunder.AddComponent<ItemTrigger_Thunder>();
             GameObject portal = Root("Chronosphere", root);
             portal.transform.position = new Vector3(0f, 1.1f, 0f);
             portal.AddComponent<BoxCollider>().isTrigger = true;
             ChronosphereSystem chronosphere = (ChronosphereSystem)SceneBuilder.Fill(portal, typeof(ChronosphereSystem));
             chronosphere.targetPosList = new List<Transform> { Root("ChronosphereTarget", root).transform };
             chronosphere.targetPosList[0].position = new Vector3(6f, 1.1f, 0f);
+        }
+
+        /// <summary>The hitting part of a scene item moved into the part that fires it: a trigger box of the size, reaching forward.</summary>
+        static void HitPart(SceneItemTrigger hit, Transform part, Vector3 size)
+        {
+            hit.transform.SetParent(part, false);
+            hit.transform.localPosition = new Vector3(0f, 0f, size.z * 0.5f);
+            hit.transform.localScale = size;
+            hit.gameObject.AddComponent<BoxCollider>().isTrigger = true;
         }
 
         static void RegisterPrefabs()
@@ -186,7 +217,14 @@ namespace Play
             Effect("Buff_Hp", typeof(BuffSystem), true);
             Effect("Buff_attack", typeof(BuffSystem), true);
             Effect("Buff_Speed", typeof(BuffSystem), true);
-            Effect("DeBuffGround", typeof(DownSpeedSystem), true);
+            // the slowing ground covers its tile
+            Resources.RegisterPrefab("ZX_Skill/NewEffect/DeBuffGround", () =>
+            {
+                GameObject go = Pooled("DeBuffGround", typeof(DownSpeedSystem), true);
+                go.GetComponent<SphereCollider>().radius = 1.5f;
+                return go;
+            });
+            Resources.RegisterPrefab("Pool/Weapon/" + WeaponPoolType.SKILL_THUNDER_PUNISH, () => Pooled("" + WeaponPoolType.SKILL_THUNDER_PUNISH, typeof(SceneItemTrigger), true));
             for (BuildingPoolType t = BuildingPoolType.BEAN_1; t < BuildingPoolType.EXPAdd; t++)
             {
                 string bean = "Pool/Building/" + t;
@@ -201,6 +239,13 @@ namespace Play
             });
             Resources.RegisterPrefab("UI/HpUIItem", () => SceneBuilder.Fill(new GameObject("HpUIItem"), typeof(HpUIItem)).gameObject);
             Resources.RegisterPrefab("DeathPanel", () => SceneBuilder.Fill(new GameObject("DeathPanel"), typeof(DeathPanel)).gameObject);
+            // the mech armour of the boss ball (PlayerCtrl.RPC_SuperEvolve): its view, its animator and shot point
+            Resources.RegisterPrefab("Robot_001", () =>
+            {
+                GameObject go = new GameObject("Robot_001");
+                go.AddComponent<PhotonView>();
+                return SceneBuilder.Fill(go, typeof(RobotComponent)).gameObject;
+            });
             Resources.RegisterPrefab("Canvas_RebornCountDown", () =>
             {
                 // MyGameManager.ShowRebornCountDown: the short text shows the seconds, the longer one gets the label
@@ -237,6 +282,7 @@ namespace Play
             CharacterController controller = go.AddComponent<CharacterController>();
             go.AddComponent<Rigidbody>();
             GameObject model = new GameObject("Model");
+            model.tag = "CharacterAni";
             model.transform.SetParent(go.transform, false);
             model.AddComponent<Animator>();
             model.AddComponent<PhotonView>();

@@ -148,7 +148,9 @@ namespace Play
                     ParameterInfo[] ps = m.GetParameters();
                     object[] values = new object[ps.Length];
                     for (int k = 0; k < ps.Length; k++)
-                        values[k] = ps[k].ParameterType.IsEnum ? Enum.Parse(ps[k].ParameterType, args[k]) : Convert.ChangeType(args[k], ps[k].ParameterType, CultureInfo.InvariantCulture);
+                        values[k] = ps[k].ParameterType.IsEnum ? Enum.Parse(ps[k].ParameterType, args[k])
+                            : typeof(IConvertible).IsAssignableFrom(ps[k].ParameterType) ? Convert.ChangeType(args[k], ps[k].ParameterType, CultureInfo.InvariantCulture)
+                            : Call(args[k], new string[0]); // an object argument names a static chain, e.g. PlayerCtrl.LocalPlayerInstance
                     return last ? m.Invoke(target, values) : (target = m.Invoke(target, values));
                 }
                 throw new ArgumentException("no member '" + names[i] + "' on " + t.Name);

@@ -1,5 +1,6 @@
 // The scenes the host registers: each builds its objects the way the scene file would hold them.
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Photon.Pun;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -93,12 +94,40 @@ namespace Play
             Template(wndMono.wndNewShopMono.objItemPrivilege, typeof(WndNewShopItem2Mono));
             Template(wndMono.wndNewSelectMono.objItem, typeof(WndNewSelectItemMono));
             Template(wndMono.wndNewWingsSelectMono.objItem, typeof(WndNewWingsSelectItemMono));
+            Carousel(wndMono.wndNewSelectMono.objGrid, wndMono.wndNewSelectMono.objParent);
+            Carousel(wndMono.wndNewWingsSelectMono.objGrid, wndMono.wndNewWingsSelectMono.objParent);
+            GuideSteps(wndMono.wndNewbieMono);
+            wndMono.wndNewMainMono.btnTimeShop.transform.SetParent(wndMono.wndNewMainMono.objMenu.transform, false);
+            wndMono.wndNewMainMono.objMenu.SetActive(false);
             Template(wndMono.wndNewResultMono.objItem, typeof(WndNewResultItemMono));
             Template(wndMono.wndNewResultMono2.objItem, typeof(WndNewResultItemMono));
             GameObject flag = new GameObject("Subitem");
             flag.transform.SetParent(wndMono.wndNewCountrySelectMono.transform, false);
             Template(flag, typeof(WndNewCountrySelectItemMono));
             wndMono.wndNewCountrySelectMono.LoopScrollView.ItemPrefabDataList.Add(new SuperScrollView.GridViewItemPrefabConfData { mItemPrefab = flag });
+        }
+
+        /// <summary>A picker's strip: items 100 wide and 412 apart, so the window's 512 a step from -100 brings item N onto the centre marker.</summary>
+        static void Carousel(GameObject grid, GameObject centre)
+        {
+            grid.AddComponent<HorizontalLayoutGroup>().spacing = 412;
+            centre.transform.localPosition = new Vector3(462, 155, 0);
+        }
+
+        /// <summary>The guide's steps, hidden until the guide shows one; each holds its button, texts and animation (the buy price in step 2, the player card in step 3).</summary>
+        static void GuideSteps(WndNewbieMono guide)
+        {
+            GameObject[] steps = { guide.Step1, guide.Step2, guide.Step3, guide.Step4, guide.Step5, guide.Step6, guide.Step7, guide.Step8, guide.Step9, guide.Step10, guide.Step11, guide.Step12 };
+            for (int i = guide.transform.childCount - 1; i >= 0; i--)
+            {
+                Transform child = guide.transform.GetChild(i);
+                Match m = Regex.Match(child.name, "^(?:Step|Anim)(\\d+)\\D*$");
+                if (m.Success && child.name != "Step" + m.Groups[1].Value) child.SetParent(steps[int.Parse(m.Groups[1].Value) - 1].transform, false);
+            }
+            foreach (Component c in new Component[] { guide.BuyPrice, guide.BuyIcon }) c.transform.SetParent(guide.Step2.transform, false);
+            foreach (Component c in new Component[] { guide.txtRankName, guide.txtPlayerName, guide.txtPlayerLevelUpFill, guide.imgRankBg, guide.imgRankIcon, guide.imgPlayerLevelUpFill })
+                c.transform.SetParent(guide.Step3.transform, false);
+            foreach (GameObject step in steps) step.SetActive(false);
         }
 
         /// <summary>A list row's template: its mono filled, hidden until copies of it are shown.</summary>

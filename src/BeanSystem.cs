@@ -4,8 +4,8 @@ using UnityEngine;
 /// <summary>
 /// A bean on the ground (a BuildingPool object). The bean collector of a player touching it asks, from
 /// the player's owning client, for the bean (MyGameManager.BeanWannaFly); every client then flies it to
-/// that player (BeginFly), and on arrival the owning client eats it (PlayerCtrl.EatBean) and the bean goes
-/// back to its pool.
+/// that player (BeginFly), and on arrival the owning client eats it (PlayerCtrl.EatBean; the local player
+/// gets the exp popup) and the bean goes back to its pool.
 /// </summary>
 public class BeanSystem : MonoBehaviour
 {
@@ -95,6 +95,11 @@ public class BeanSystem : MonoBehaviour
         if (_flyTarget.photonView.IsMine)
         {
             _flyTarget.EatBean(beanID, GetExp(), beanType, 0);
+            // The local player sees the exp it got rise over its head.
+            if (_flyTarget == PlayerCtrl.LocalPlayerInstance && GetExp() > 0)
+            {
+                MyGameManager.Instance.CreateExpsObj(GetExp());
+            }
         }
         Recycle();
     }

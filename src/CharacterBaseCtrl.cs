@@ -262,6 +262,29 @@ public class CharacterBaseCtrl : MonoBehaviourPunCallbacks
     {
         _notify = new Notify();
         _fightState = AI.AIFightState.Normal;
+        GameModeManager.Instance.GameMode.Notify.add<SkillTrigger.ConditionType, PassiveItemParam>((ushort)MessageType.TriggerPassiveSkill, TriggerPassiveSkill);
+    }
+
+    /// <summary>
+    /// A passive condition happened to this fighter: on its own client, each of its passives that
+    /// waits for it puts its effect on the fighter when the condition, made for the event's target,
+    /// passes its check.
+    /// </summary>
+    private void TriggerPassiveSkill(SkillTrigger.ConditionType type, PassiveItemParam param)
+    {
+        if (param.OwnerId != OwnerID || !photonView.IsMine)
+        {
+            return;
+        }
+        foreach (string id in ppData.PassiveSkillList)
+        {
+            PassiveData data = BaseRefDataSingleton<RefPassiveDataList>.Instance.GetDataByID(id);
+            if (data != null && data.Effect != null && data.Condition == type
+                && SkillTrigger.SkillTriggerConditionFactory.Create(type, new string[] { param.Target.TargetId }).CheckCondition())
+            {
+                SkillEffectSelfCheck(new List<SkillEffect> { data.Effect });
+            }
+        }
     }
 
     /// <summary>
@@ -647,9 +670,24 @@ public class CharacterBaseCtrl : MonoBehaviourPunCallbacks
     [PunRPC]
     private void RPC_UseSkillNoConditgion(string skillId, Vector3 pos, Vector3 dir, string targetId, SkillTargetEnum targetType, int count)
     {
-        if (_skillComponent != null)
+        if (_skillComponent != null && _skillComponent.GetSkillItemBySkillId(skillId) != null)
         {
             _skillComponent.UseSkill(skillId, new SkillTarget(dir, pos, targetId, targetType, false));
+            return;
+        }
+        // A skill the fighter does not hold (the needle tower's shot) is built for this cast and,
+        // sent with no direction, turned from pos to the target.
+        CharacterBaseCtrl target = RoomDataManager.instance.GetPlayerCtrl(targetId);
+        Vector3 to = target != null ? target.transform.position - pos : Vector3.zero;
+        to.y = 0;
+        if (dir == Vector3.zero && to != Vector3.zero)
+        {
+            dir = Quaternion.LookRotation(to).eulerAngles;
+        }
+        SkillMain main = SkillTrigger.ParseSkillTxt.Instance.GetSkillMain(OwnerID, skillId);
+        if (main != null && !HasDead)
+        {
+            main.StartSkill(this, new SkillTarget(dir, pos, targetId, targetType, false), 1f, null);
         }
     }
     #endregion

@@ -48,8 +48,9 @@ public static class GameDataManager
     public static int IsRemoveAds { get { return PlayerPrefs.GetInt("IsRemoveAds", 0); } }
 
     public static string SystemLanguage { get { return PlayerPrefs.GetString("SystemLanguage", "English"); } set { PlayerPrefs.SetString("SystemLanguage", value); } }
-    public static string SystemMusic { get { return PlayerPrefs.GetString("SystemMusic", "1"); } set { PlayerPrefs.SetString("SystemMusic", value); } }
-    public static string SystemMusicBg { get { return PlayerPrefs.GetString("SystemMusicBg", "1"); } set { PlayerPrefs.SetString("SystemMusicBg", value); } }
+    // Music and effects ("1"/"0"): the battle's toggles (MyGameManager) write the same flags as ints under these keys.
+    public static string SystemMusic { get { return PlayerPrefs.GetInt("IsPlayBGMKey", 1).ToString(); } set { PlayerPrefs.SetInt("IsPlayBGMKey", value == "1" ? 1 : 0); } }
+    public static string SystemMusicBg { get { return PlayerPrefs.GetInt("IsPlayClipKey", 1).ToString(); } set { PlayerPrefs.SetInt("IsPlayClipKey", value == "1" ? 1 : 0); } }
     public static int SystemLoginDate { get { return PlayerPrefs.GetInt("SystemLoginDate", 0); } set { PlayerPrefs.SetInt("SystemLoginDate", value); } }
     public static long SystemAdsRewardDate { get { return GetLong("SystemAdsRewardDate"); } set { SetLong("SystemAdsRewardDate", value); } }
 

@@ -40,7 +40,7 @@ public class GameMaster : MonoBehaviourPun
 
     /// <summary>
     /// Called by each item as it wakes. Items start ready, except in the newbie guide, where they
-    /// stay shut until the guide opens them (OpenAllUnReadySceneItem).
+    /// stay shut until the guide opens them (OpenAllUnReadySceneItem); the fire trap starts its cooldown.
     /// </summary>
     public void AddSceneItem(SceneItemSystemBase item)
     {
@@ -50,7 +50,7 @@ public class GameMaster : MonoBehaviourPun
             _keys.Add(key);
         }
         _sceneItems[key] = item;
-        SceneItemCD_Dict[key] = GameDataManager.GuideLevel < 2 ? float.MaxValue : 0f;
+        SceneItemCD_Dict[key] = GameDataManager.GuideLevel < 2 ? float.MaxValue : item is SceneItem_FireAuto ? item.sceneItemData.sceneItemCD : 0f;
     }
 
     private void Update()
@@ -65,8 +65,18 @@ public class GameMaster : MonoBehaviourPun
             }
             cd -= Time.deltaTime;
             SceneItemCD_Dict[key] = cd;
+            // The fire trap is not captured: it goes off by itself, for no one, at the end of each
+            // cooldown.
+            if (cd <= 0 && _sceneItems[key] is SceneItem_FireAuto)
+            {
+                SceneItemCD_Dict[key] = _sceneItems[key].sceneItemData.sceneItemCD;
+                if (PhotonNetwork.IsMasterClient)
+                {
+                    photonView.RPC(SceneItemSystemBase.Method_RPC_SceneItemEvent, RpcTarget.All, key, (int)SceneItemActionEnum.CapturedByPlayer, "0");
+                }
+            }
             // The master tells everyone when a cooldown is over.
-            if (cd <= 0 && PhotonNetwork.IsMasterClient)
+            else if (cd <= 0 && PhotonNetwork.IsMasterClient)
             {
                 photonView.RPC(SceneItemSystemBase.Method_RPC_SceneItemEvent, RpcTarget.All, key, (int)SceneItemActionEnum.Ready, string.Empty);
             }

@@ -968,6 +968,16 @@ public class GameMode_WarlockBattle : GameModeBasic
             {
                 LaunchManager.instance.allPlayerDataList.Add(this.allDeathDataList[key]);
             }
+            // The players still alive take the places above the dead, in scoreboard order.
+            int rank = 0;
+            foreach (PlayerPrivateData data in RoomDataManager.instance.getSortedPlayPrivateDataList())
+            {
+                if (!this.allDeathDataList.ContainsKey(data.PlayerID))
+                {
+                    data.Rank = ++rank;
+                    LaunchManager.instance.allPlayerDataList.Add(data);
+                }
+            }
             LaunchManager.instance.SetGameOverDelegate();
             TimerSystem.Inst.AddTimer(900, new Callback(MyGameManager.Instance.LeaveRoom));
         });

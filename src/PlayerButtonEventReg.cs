@@ -1,15 +1,16 @@
 using System.Collections.Generic;
 using CustomInput;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
 /// The local player's battle controls (on the joystick prefab): the stick walks the player, one button per
-/// active skill ("Skill_" + id, cloned from txtSkillTemplate) casts it at the auto-aim target (or straight
-/// ahead) when it is off cooldown, and the passive panel hands out passive skills. Silence greys the skill
-/// buttons.
+/// active skill ("Skill_" + id, cloned from txtSkillTemplate) casts it on release at the auto-aim target (or
+/// straight ahead) when it is off cooldown; holding the weapon's skill charges it (PlayerCtrl.PressTime, shown
+/// by the scene's PressIconLogic). The passive panel hands out passive skills. Silence greys the skill buttons.
 /// </summary>
-public class PlayerButtonEventReg : MonoBehaviour
+public class PlayerButtonEventReg : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 {
     public static PlayerButtonEventReg instance;
 
@@ -29,6 +30,8 @@ public class PlayerButtonEventReg : MonoBehaviour
     private bool _moving;
     private List<RuneSkillData> _skills = new List<RuneSkillData>();
     private List<Text> _skillBtns = new List<Text>();
+    private RuneSkillData _held;
+    private bool _charging;
 
     private void Awake()
     {
@@ -63,8 +66,7 @@ public class PlayerButtonEventReg : MonoBehaviour
             GameObject obj = CommonFunction.GetItemWnd(skillRoot.gameObject, txtSkillTemplate.gameObject);
             obj.name = "Skill_" + dt.SkillId;
             obj.SetActive(true);
-            CommonFunction.SetButtonClick(obj, _obj => CastSkill(dt));
-            obj.GetComponent<Button>().interactable = !inSilence;
+            obj.AddComponent<Button>().interactable = !inSilence;
             _skills.Add(dt);
             _skillBtns.Add(obj.GetComponent<Text>());
         }
@@ -85,6 +87,43 @@ public class PlayerButtonEventReg : MonoBehaviour
         {
             btn.GetComponent<Button>().interactable = !silence;
         }
+    }
+
+    /// <summary>
+    /// A finger goes down on a skill button: the weapon's skill starts charging.
+    /// </summary>
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        int i = _skillBtns.FindIndex(btn => btn.gameObject == eventData.rawPointerPress);
+        if (i < 0 || !_skillBtns[i].GetComponent<Button>().interactable)
+        {
+            return;
+        }
+        _held = _skills[i];
+        SkillEntityCharge charge = _pc.SkillComponent.SkillEntityCharge;
+        _charging = charge != null && charge.SkillId == _held.SkillId;
+        if (_charging)
+        {
+            MyGameMgr_Extensions_Normal.instance.PressIconLogic.MoveStart(eventData.position);
+        }
+    }
+
+    /// <summary>
+    /// The finger comes up: the held skill is cast with the charge gathered.
+    /// </summary>
+    public void OnPointerUp(PointerEventData eventData)
+    {
+        if (_held == null)
+        {
+            return;
+        }
+        if (_charging)
+        {
+            MyGameMgr_Extensions_Normal.instance.PressIconLogic.End(true);
+        }
+        CastSkill(_held);
+        _held = null;
+        _charging = false;
     }
 
     private void CastSkill(RuneSkillData dt)
@@ -128,6 +167,10 @@ public class PlayerButtonEventReg : MonoBehaviour
         {
             _moving = false;
             _pc.JoyStickMoveEnd(true);
+        }
+        if (_charging)
+        {
+            _pc.PressTime = Mathf.Min(_pc.PressTime + Time.deltaTime, PlayerCtrl.MaxPressTime);
         }
         for (int i = 0; i < _skills.Count; i++)
         {

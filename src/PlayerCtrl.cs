@@ -1522,7 +1522,15 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable {
     #endregion
     #region 机器人专用
     private IEnumerator ShoveNewAdd(SkillEffect se) {
-        yield return null;
+        CharacterBaseCtrl shoter = RoomDataManager.instance.GetPlayerCtrl(se.shoterID);
+        Vector3 dir = transform.position - shoter.transform.position;
+        dir.y = 0;
+        dir.Normalize();
+        _buffManager.AddBuff(SkillTrigger.Buff.BuffFactory.Create(se, this, shoter, se.shoterID + "_" + (int)se.effectType));
+        while (!HasDead && _buffManager.IsBuffExistByType(SkillEffectType.WarlockShove)) {
+            ConstraintMove(dir, se.effectValue);
+            yield return null;
+        }
     }
     #endregion
     #region 脸型
@@ -2504,7 +2512,7 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable {
             }
             AI_Init();
             RemoveCanMoveBuff();
-        } else {
+        } else if (isRobot) {
             DebugGame.LogWarning("机器人清空", DebugColor.Custom_PurplePlus);
             RemoveAIComponents();
         }
@@ -3047,11 +3055,21 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable {
         if (HasDead) {
             return;
         }
+        SkillEffect se = new SkillEffect();
+        se.shoterID = _playerId;
+        se.effectType = SkillEffectType.WarlockShove;
+        se.SuperpositionMax = 1;
+        se.effectInterval = -1;
+        se.effectTime = 0.3f;
+        se.effectValue = _damageValue * MyGameManager.Instance.playerNewShoveValue;
+        StopCoroutine(Method_NewShoveStateAdd);
+        StartCoroutine(Method_NewShoveStateAdd, se);
     }
     #endregion
     #region 脸型
     [PunRPC]
     public void RPC_FaceShow(int type) {
+        StartCoroutine(Method_FaceShow, type);
     }
     #endregion
     [PunRPC]

@@ -5,8 +5,8 @@ using UnityEngine;
 /// <summary>
 /// The hit check of a rune skill object (CheckCollider): from its delay on, every physics step, the
 /// sphere of the object is checked against its layers. Each fighter of the skill's target kind found
-/// is reported (again only after the interval); anything else on those layers (a wall) blocks it. A
-/// single check (Once) stops after its first step.
+/// is reported (again only after the interval); anything else solid on those layers that rises above
+/// the object (a wall) blocks it. A single check (Once) stops after its first step.
 /// </summary>
 public class SkillCollider : MonoBehaviour
 {
@@ -40,6 +40,7 @@ public class SkillCollider : MonoBehaviour
     private float _startTime;
     private bool _running;
     private Dictionary<CharacterBaseCtrl, float> _hitTime = new Dictionary<CharacterBaseCtrl, float>();
+    private SceneItem_HitBox _hitBox;
 
     public ColliderInfo Info
     {
@@ -56,6 +57,7 @@ public class SkillCollider : MonoBehaviour
         _onChecked = onChecked;
         _startTime = Time.time + info.Delay;
         _hitTime.Clear();
+        _hitBox = null;
         _running = true;
     }
 
@@ -101,7 +103,15 @@ public class SkillCollider : MonoBehaviour
             CharacterBaseCtrl target = cols[i].gameObject.GetComponentInParent<CharacterBaseCtrl>();
             if (target == null)
             {
-                blocked |= !cols[i].isTrigger;
+                // A treasure box takes one hit from each skill object, for its caster.
+                SceneItem_HitBox box = cols[i].GetComponent<SceneItem_HitBox>();
+                if (box != null && box != _hitBox)
+                {
+                    _hitBox = box;
+                    box.OnHit(_caster.OwnerID);
+                }
+                // Solid ground under the object (the floor) does not stop it; a wall rises above it.
+                blocked |= !cols[i].isTrigger && cols[i].bounds.max.y > transform.position.y;
                 continue;
             }
             if (target.HasDead || target.Health <= 0 || !IsTarget(_caster, target, _targetType))

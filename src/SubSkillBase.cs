@@ -55,7 +55,11 @@ public class SubSkillBase
     private const float CosmeticTime = 1f;
     private const float ChargeFxTime = 0.5f;
     private const float CurveTime = 0.5f;
-    private const float HomingTurnSpeed = 240f;
+    /// <summary>
+    /// Degrees a second a homing missile turns: at its speed of 16 it turns within 1.3 units, inside
+    /// its reach, so it cannot circle a target it passes.
+    /// </summary>
+    private const float HomingTurnSpeed = 720f;
     private const float WallGap = 0.5f;
 
     /// <summary>

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Millisecond timers ticked by the frame loop. A timer runs its interval callback every interval
 /// and its callback when its life ends. Mode timers belong to the current battle mode and are
-/// dropped together by RemoveAllModeList.
+/// dropped together by RemoveAllModeList. The timers live in the scene that made them and go with it.
 /// </summary>
 public class TimerSystem : MonoBehaviour
 {
@@ -29,7 +29,6 @@ public class TimerSystem : MonoBehaviour
             if (_inst == null)
             {
                 GameObject go = new GameObject("TimerSystem");
-                DontDestroyOnLoad(go);
                 _inst = go.AddComponent<TimerSystem>();
             }
             return _inst;

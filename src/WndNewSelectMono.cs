@@ -1,10 +1,11 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
 /// Inspector references of the hero picker (WndNewSelect).
 /// </summary>
-public class WndNewSelectMono : BaseMono
+public class WndNewSelectMono : BaseMono, IDragHandler, IEndDragHandler
 {
     public GameObject btnClose;
     public GameObject btnSelect;
@@ -23,4 +24,18 @@ public class WndNewSelectMono : BaseMono
     public Text txtParams_1;
     public Text txtParams_2;
     public Text txtParams_3;
+
+    /// <summary>
+    /// The carousel scrolls with a horizontal drag; letting go asks the window to snap to the hero
+    /// nearest objParent.
+    /// </summary>
+    public void OnDrag(PointerEventData eventData)
+    {
+        objGrid.GetComponent<RectTransform>().anchoredPosition += new Vector2(eventData.delta.x, 0f);
+    }
+
+    public void OnEndDrag(PointerEventData eventData)
+    {
+        MgrBroadCast.SendBroadCast(BroadCastType.UIRefreshHeroSelect);
+    }
 }

@@ -83,9 +83,8 @@ namespace AI
                     }
                     else
                     {
-                        // A direction scaled to the skill distance, relative to the bot rather
-                        // than a world point.
-                        target = (_curLand.Vec.position - _ctrl.transform.position).normalized * _runeSkillDt.Distance;
+                        // The skill distance from the bot toward the ground, as a world point.
+                        target = _ctrl.transform.position + (_curLand.Vec.position - _ctrl.transform.position).normalized * _runeSkillDt.Distance;
                     }
                     if (sr.Type == 2)
                     {

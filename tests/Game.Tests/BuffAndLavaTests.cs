@@ -142,5 +142,144 @@ namespace Game.Tests
             Host.RunFor(1.5f);
             Assert.True(fire.sceneItemReady);
         }
+
+        /// <summary>The bar over the tower the local hero stands on (a tap on it opens the tower).</summary>
+        static GameObject TowerBar(PlayerCtrl hero, SceneItemSystemBase tower)
+        {
+            hero.transform.position = tower.transform.position;
+            Host.Frames(2);
+            return GameObject.Find("SliderBar_" + tower.barType + "_" + tower.sceneItemData.SceneItemKey);
+        }
+
+        [Fact]
+        public void AHeroOnTheNeedleTowerPaysACrystalThroughItsBarAndTheTowerShootsTheOthers()
+        {
+            PlayerCtrl hero = StartRound();
+            SceneItem_Dark tower = Host.All<SceneItem_Dark>().Single();
+            hero.AddCrystalNum(1);
+            Assert.True(HostInput.Click(TowerBar(hero, tower)));
+            Assert.Equal(0, hero.playerCrystalNum);
+            Assert.False(tower.sceneItemReady);
+            Host.Frames(1);
+            Assert.Null(GameObject.Find("SliderBar_ColorfulOpen_1"));
+
+            Host.RunFor(2f);
+            Assert.Contains(Host.All<PlayerCtrl>(), p => p.isRobot && p.ppData.DamageList.ContainsKey(hero.OwnerID));
+        }
+
+        [Fact]
+        public void WithoutACrystalTheTowerBarStaysAndTheTowerStaysReady()
+        {
+            PlayerCtrl hero = StartRound();
+            SceneItem_Ice tower = Host.All<SceneItem_Ice>().Single();
+            GameObject bar = TowerBar(hero, tower);
+            Assert.True(HostInput.Click(bar));
+            Assert.True(tower.sceneItemReady);
+            Assert.NotNull(GameObject.Find(bar.name));
+
+            // leaving takes the bar away
+            hero.transform.position = tower.transform.position + new Vector3(0f, 0f, 4f);
+            Host.Frames(2);
+            Assert.Null(GameObject.Find(bar.name));
+        }
+
+        [Fact]
+        public void TheFireTrapGoesOffByItselfEachCooldownAndBurnsWhoStandsInItsJet()
+        {
+            PlayerCtrl hero = StartRound();
+            SceneItem_FireAuto trap = Host.All<SceneItem_FireAuto>().Single();
+            Vector3 at = trap.transform.position;
+            while (trap.autoActive_T.gameObject.activeSelf) Host.Frame();
+            hero.transform.position = new Vector3(at.x, 0.95f, at.z + 6f);
+            while (!trap.autoActive_T.gameObject.activeSelf) Host.Frame();
+            int h = hero.Health;
+            Host.Frames(2);
+            Assert.True(h - hero.Health >= 15, "took " + (h - hero.Health));
+            Host.RunFor(trap.activeTime + 0.1f);
+            Assert.False(trap.autoActive_T.gameObject.activeSelf);
+            Assert.InRange(GameMaster.instance.SceneItemCD_Dict[trap.sceneItemData.SceneItemKey], 0f, trap.sceneItemData.sceneItemCD);
+        }
+
+        [Fact]
+        public void ThunderStrikesTheHeroThatEnteredItsZoneWhereverItGoes()
+        {
+            PlayerCtrl hero = StartRound();
+            ItemTrigger_Thunder zone = Host.All<ItemTrigger_Thunder>().Single();
+            hero.transform.position = zone.transform.position;
+            Host.Frames(2);
+            Vector3 away = new Vector3(zone.transform.position.x - 8f, 0.95f, zone.transform.position.z);
+            hero.transform.position = away;
+            int h = hero.Health;
+            Host.RunFor(0.55f);
+            GameObject strike = GameObject.Find(WeaponPoolType.SKILL_THUNDER_PUNISH.ToString());
+            Assert.Equal(away.x, strike.transform.position.x, 1);
+            Assert.True(hero.Health < h);
+        }
+
+        [Fact]
+        public void SkillHitsBreakTheTreasureBoxWhichClosesForItsCooldown()
+        {
+            PlayerCtrl hero = StartRound();
+            SceneItem_HitBox box = Host.All<SceneItem_HitBox>().Single();
+            Vector3 at = box.transform.position - new Vector3(3f, 0f, 0f);
+            for (int i = 0; i < box.hpMax; i++)
+            {
+                Assert.True(box.sceneItemReady);
+                hero.transform.position = at;
+                hero.SkillComponent.UseSkill("3002", new SkillTarget(new Vector3(0f, 90f, 0f), box.transform.position, "0", SkillTargetEnum.Enemy, false));
+                Host.RunFor(1f);
+            }
+            Assert.False(box.sceneItemReady);
+            Assert.False(box.GetComponent<Collider>().enabled);
+            Assert.True(GameMaster.instance.SceneItemCD_Dict[box.sceneItemData.SceneItemKey] > 0f);
+        }
+
+        [Fact]
+        public void ABeanFliesToTheHeroThatPassesAndGivesItsExpWithAPopup()
+        {
+            PlayerCtrl hero = StartRound();
+            int exp = hero.ppData.PlayerExp;
+            MyGameManager.Instance.CreateBeanForPosition(hero.transform.position, BuildingPoolType.BEAN_1, false);
+            Assert.Single(MyGameManager.Instance.AllBeansPosDic_public);
+            Host.RunFor(1f);
+            Assert.Empty(MyGameManager.Instance.AllBeansPosDic_public);
+            Assert.True(hero.ppData.PlayerExp > exp);
+            Assert.Equal("+1", hero.GetComponentInChildren<OnDestory>().text.text);
+        }
+
+        [Fact]
+        public void ACrystalKeyBeanGivesTheHeroACrystal()
+        {
+            PlayerCtrl hero = StartRound();
+            MyGameManager.Instance.CreateBeanForPosition(hero.transform.position, BuildingPoolType.BEAN_6_CrystalKey, false);
+            Host.RunFor(1f);
+            Assert.Equal(1, hero.playerCrystalNum);
+        }
+
+        [Fact]
+        public void TheSlowingGroundHalvesTheSpeedOfTheHeroOnItUntilItStepsOff()
+        {
+            PlayerCtrl hero = StartRound();
+            LavaGround tile = TileUnder(hero);
+            float speed = hero.MoveSpeed;
+            tile.CreateBuffObjNew(3);
+            Host.Frames(2);
+            Assert.True(hero.MoveSpeed < speed * 0.6f);
+            Assert.Equal(1, hero.playerStateNum[(int)PlayerState.Slow]);
+
+            hero.transform.position += new Vector3(0f, 0f, 6f);
+            Host.Frames(2);
+            Assert.Equal(speed, hero.MoveSpeed, 3);
+            Assert.Equal(0, hero.playerStateNum[(int)PlayerState.Slow]);
+        }
+
+        [Fact]
+        public void AHeroPastTheDeadLineDies()
+        {
+            PlayerCtrl hero = StartRound();
+            hero.transform.position = Host.All<LavaDeadLine>().Single().transform.position;
+            Host.Frames(2);
+            Assert.True(hero.HasDead);
+        }
     }
 }

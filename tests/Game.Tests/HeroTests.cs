@@ -21,10 +21,30 @@ namespace Game.Tests
             return Host.All<PlayerCtrl>().Single(p => !p.isRobot);
         }
 
+        /// <summary>Keeps the robots from pushing the hero: each gets the standing AI of the tutorial's robots (config 21,
+        /// as the program sets one) and, with away, is moved by its own RPC_ChangePos to a tile out of the hero's search range.</summary>
+        static List<PlayerCtrl> StillRobots(PlayerCtrl hero, bool away)
+        {
+            // the robots join a second apart
+            for (int i = 0; i < 20 && Host.All<PlayerCtrl>().Count(p => p.isRobot && p.InitDown) < LaunchManager.instance.RobotIDs.Count; i++) Host.RunFor(0.5f);
+            List<PlayerCtrl> robots = Host.All<PlayerCtrl>().Where(p => p.isRobot).ToList();
+            List<LavaGround> far = MyGameMgr_Extensions_Normal.instance.GetComponent<WarLockScene>().DropAreaList
+                .OrderByDescending(g => Flat(g.transform.position - hero.transform.position)).ToList();
+            for (int i = 0; i < robots.Count; i++)
+            {
+                robots[i].SetAIConfig(21);
+                robots[i].AI_Init();
+                if (away) robots[i].photonView.RPC("RPC_ChangePos", Photon.Pun.RpcTarget.All, new Vector3(far[i].transform.position.x, 1.1f, far[i].transform.position.z), false);
+            }
+            Host.Frames(2);
+            return robots;
+        }
+
         [Fact]
         public void HeroWalksWhileTheStickIsHeldAndStopsOnRelease()
         {
             PlayerCtrl hero = StartRound();
+            StillRobots(hero, true);
             Vector3 start = hero.transform.position;
             Vector2 toCentre = new Vector2(-start.x, -start.z).normalized;
             GameObject stick = PlayerButtonEventReg.instance.joyStick.gameObject;
@@ -44,16 +64,42 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void HoldingTheWeaponButtonChargesTheReleasedCast()
+        {
+            PlayerCtrl hero = StartRound();
+            StillRobots(hero, true);
+            string weapon = hero.SkillComponent.SkillEntityCharge.SkillId;
+            GameObject button = PlayerButtonEventReg.instance.skillRoot.Find("Skill_" + weapon).gameObject;
+            GameObject icon = MyGameMgr_Extensions_Normal.instance.PressIconLogic.gameObject;
+
+            // the weapon's skill jumps the hero forward by its reach, lengthened by the charge
+            Vector3 start = hero.transform.position;
+            HostInput.PointerDown(button, new Vector2(900, 100));
+            Host.RunFor(1.5f);
+            Assert.True(icon.activeSelf);
+            Assert.True(hero.transform.localScale.x > 1.2f);
+            float charge = 1 + SkillEntityCharge.ChargePerSecond * hero.TrullyPressTime;
+            HostInput.PointerUp();
+            Host.RunFor(1f);
+            float charged = (hero.transform.position - start).magnitude;
+
+            Assert.False(icon.activeSelf);
+            Assert.Equal(hero.InitPressTime, hero.PressTime);
+            Assert.True(charge > 1.2f);
+            Assert.InRange(charged, hero.SkillComponent.SkillEntityCharge.Data.Distance * (charge - 0.05f), hero.SkillComponent.SkillEntityCharge.Data.Distance * (charge + 0.05f));
+        }
+
+        [Fact]
         public void SkillButtonCastsAtTheAimedRobotAndLowersItsHealthOnItsBar()
         {
             PlayerCtrl hero = StartRound();
             SearchSystem search = hero.search_T.GetComponent<SearchSystem>();
-            List<PlayerCtrl> robots = Host.All<PlayerCtrl>().Where(p => p.isRobot).ToList();
+            List<PlayerCtrl> robots = StillRobots(hero, false);
             Transform root = PlayerButtonEventReg.instance.skillRoot;
             GameObject button = Enumerable.Range(0, root.childCount).Select(i => root.GetChild(i).gameObject).First(b => b.activeSelf);
             string skillId = button.name.Substring("Skill_".Length);
 
-            // the robots walk and dodge: walk to the aimed one with the stick and cast when it is in reach, until one is hit
+            // walk to the aimed robot with the stick and cast when it is in reach, until one is hit
             GameObject stick = PlayerButtonEventReg.instance.joyStick.gameObject;
             PlayerCtrl hit = null;
             for (int i = 0; i < 300 && hit == null && !hero.HasDead; i++)
@@ -82,20 +128,27 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void KilledHeroRevivesThroughTheVideoInWndReborn()
+        public void KilledHeroLeavesATombstoneScoresItsKillerAndRevivesThroughTheVideoAfterTheCountdown()
         {
             PlayerCtrl hero = StartRound();
             PlayerCtrl killer = Host.All<PlayerCtrl>().First(p => p.isRobot && !p.HasDead);
+            int score = killer.PlayerScore, kills = killer.ppData.ScoreArray[0], level = killer.ppData.Level;
+            Vector3 at = hero.transform.position;
 
             hero.OnDamage(100000, killer.OwnerID, null, 0);
             Host.Frames(2);
             Assert.True(hero.HasDead);
-            Assert.StartsWith("1@", killer.ppDataScoreStr);
+            Assert.Contains(Host.All<TombstoneCom>(), t => t.gameObject.activeSelf && Flat(t.transform.position - at) < 0.01f);
+            Assert.StartsWith(kills + 1 + "@", killer.ppDataScoreStr);
+            Assert.Equal(score + 1, killer.PlayerScore);
+            Assert.Equal("Lv." + Mathf.Min(level + 1, 5), GameObject.Find("HpUIRoot/Hp_" + killer.OwnerID + "/txtLevel").GetComponent<Text>().text);
             WndReborn reborn = MyGameMgr_Extensions_Normal.instance.WndReborn;
             Assert.True(reborn.gameObject.activeInHierarchy);
             Assert.Equal(GameModeBase.ModeState.Pause, GameModeManager.Instance.GameMode.ModeState1);
 
             Assert.True(HostInput.Click(reborn.RebornBtn));
+            Assert.Equal("3", GameObject.Find("Canvas_RebornCountDown(Clone)/txtNum").GetComponent<Text>().text);
+            Assert.True(hero.HasDead);
             Host.RunFor(6f);
 
             Assert.False(hero.HasDead);
@@ -103,6 +156,34 @@ namespace Game.Tests
             Assert.False(reborn.gameObject.activeSelf);
             Assert.Equal(2, LaunchManager.instance.gameRoomCanReviveForAdsNum);
             Assert.Equal(GameModeBase.ModeState.Start, GameModeManager.Instance.GameMode.ModeState1);
+        }
+
+        [Fact]
+        public void WithoutTheVideoTheRevivePromptsCountdownEndsTheRound()
+        {
+            PlayerCtrl hero = StartRound();
+            hero.OnDamage(100000, "0", null, 0);
+            Host.RunFor(7f);
+            WndReborn reborn = MyGameMgr_Extensions_Normal.instance.WndReborn;
+            Assert.Equal("1", reborn.CountDownTxt.text);
+            Assert.Equal(GameModeBase.ModeState.Pause, GameModeManager.Instance.GameMode.ModeState1);
+            Host.RunFor(1.5f);
+            Assert.True(hero.HasDead);
+            Assert.Equal(GameModeBase.ModeState.End, GameModeManager.Instance.GameMode.ModeState1);
+        }
+
+        [Fact]
+        public void AfterAMasterSwitchTheHeroStillCastsAndTheRobotsRestartTheirAi()
+        {
+            PlayerCtrl hero = StartRound();
+            string weapon = hero.SkillComponent.SkillEntityCharge.SkillId;
+            foreach (PlayerCtrl p in Host.All<PlayerCtrl>()) p.OnMasterClientSwitched(Photon.Pun.PhotonNetwork.LocalPlayer);
+            Host.Frames(2);
+
+            Assert.All(Host.All<PlayerCtrl>().Where(p => p.isRobot && p.InitDown && !p.HasDead), r => Assert.NotNull(r.AiComponent));
+            Assert.True(HostInput.Click(PlayerButtonEventReg.instance.skillRoot.Find("Skill_" + weapon).gameObject));
+            Host.Frame();
+            Assert.Equal(weapon, hero.SkillComponent.CurUseSkillId);
         }
 
         [Fact]
@@ -122,6 +203,134 @@ namespace Game.Tests
             Assert.Contains(robots, r => (r.transform.position - start[r]).magnitude > 2f);
             Assert.NotEmpty(cast);
             Assert.All(cast, r => Assert.IsType<AI.AISkillComponent>(r.SkillComponent));
+        }
+            [Fact]
+        public void EatenBeanLevelsTheHeroAndTheBossBallArmourWearsDownAndFallsOff()
+        {
+            PlayerCtrl hero = StartRound();
+            StillRobots(hero, true);
+            string weapon = hero.SkillComponent.SkillEntityCharge.SkillId;
+            Animator model = hero.characterAni;
+
+            // a big bean (16) counts twice as exp for a hero: 32 fills level 1 (20) and leaves 12
+            MyGameManager.Instance.CreateBeanForPosition(hero.transform.position, BuildingPoolType.BEAN_3);
+            Host.RunFor(1f);
+            Assert.Equal(2, hero.PlayerLevel);
+            Assert.Equal(2, hero.ppData.Level);
+            Assert.Equal(12, hero.ppData.PlayerExp);
+
+            MyGameManager.Instance.CreateBeanForPosition(hero.transform.position, BuildingPoolType.BEAN_7_BossBall);
+            Host.RunFor(1f);
+            RobotComponent armour = hero.GetComponentInChildren<RobotComponent>();
+            Assert.NotNull(armour);
+            Assert.Same(armour.charAni, hero.characterAni);
+            Assert.False(model.gameObject.activeSelf);
+            Assert.NotNull(PlayerButtonEventReg.instance.skillRoot.Find("Skill_2000011"));
+            int health = armour.Health;
+            Host.RunFor(3f);
+            Assert.InRange(health - armour.Health, 10, 15);
+
+            // worn to nothing (as its ticks do): the hero gets its model and skills back, the armour is gone
+            armour.OnDamage(armour.Health);
+            Host.Frames(2);
+            Assert.Same(model, hero.characterAni);
+            Assert.True(model.gameObject.activeSelf);
+            Assert.NotNull(PlayerButtonEventReg.instance.skillRoot.Find("Skill_" + weapon));
+            Host.RunFor(2.5f);
+            Assert.True(armour == null);
+        }
+
+        [Fact]
+        public void RobotInLavaFlashesAndWalksToTheSafeTile()
+        {
+            PlayerCtrl hero = StartRound();
+            // the robot farthest out gets its own AI back; the others stand
+            PlayerCtrl robot = StillRobots(hero, true).Where(r => !r.HasDead).OrderByDescending(r => Flat(r.transform.position)).First();
+            robot.ResumeConfigId();
+            robot.AI_Init();
+            // one tile is left safe (the mode marks the others Down): one along the edge, 7 to 10 away
+            Vector3 at = robot.transform.position;
+            List<LavaGround> tiles = MyGameMgr_Extensions_Normal.instance.GetComponent<WarLockScene>().DropAreaList;
+            LavaGround safe = tiles.Where(g => Flat(g.transform.position - at) > 7f && Flat(g.transform.position - at) < 10f)
+                .OrderBy(g => Mathf.Abs(Vector3.Dot((g.transform.position - at).normalized, at.normalized))).First();
+            foreach (LavaGround g in tiles) if (g != safe) g.State = LavaState.Down;
+            // it stands in lava, as the lava's trigger marks it
+            robot.InUnsafeArea = true;
+
+            bool flashed = false;
+            for (int i = 0; i < 50; i++)
+            {
+                Host.Frame();
+                flashed |= robot.SkillComponent.CurUseSkillId == "6001";
+            }
+            Assert.True(flashed);
+            Assert.True(Flat(safe.transform.position - robot.transform.position) < Flat(safe.transform.position - at) - 4.5f, "flashed from " + at + " to " + robot.transform.position + ", safe " + safe.transform.position);
+            // then it walks onto the tile (its run aims up to 2 units off the centre)
+            Host.RunFor(4f);
+            Assert.True(Flat(safe.transform.position - robot.transform.position) < 3f, "at " + robot.transform.position);
+        }
+
+        static float Flat(Vector3 v)
+        {
+            return new Vector2(v.x, v.z).magnitude;
+        }
+
+        [Fact]
+        public void RobotHitsAreScaledByItsModelAndExpOverTheLevelsNeedCarriesOn()
+        {
+            PlayerCtrl hero = StartRound();
+            PlayerCtrl robot = Host.All<PlayerCtrl>().First(p => p.isRobot);
+            int health = hero.Health;
+            hero.OnDamage(40, robot.OwnerID, null, 0, robot.transform);
+            Assert.Equal(health - Mathf.RoundToInt(40 * (0.5f + robot.ppData.ModelId * 0.01f)), hero.Health);
+            health = hero.Health;
+            hero.OnDamage(40, "0", null, 0);
+            Assert.Equal(health - 40, hero.Health);
+
+            // level 1 needs 20 exp, level 2 needs 40
+            hero.AddScore(25);
+            Host.Frame();
+            Assert.Equal(2, hero.ppData.Level);
+            Assert.Equal(5, hero.ppData.PlayerExp);
+            hero.AddScore(34);
+            Host.Frame();
+            Assert.Equal(2, hero.ppData.Level);
+            hero.AddScore(1);
+            Host.Frame();
+            Assert.Equal(3, hero.ppData.Level);
+            Assert.Equal(0, hero.ppData.PlayerExp);
+        }
+
+        [Fact]
+        public void AiRowRunsOnlyWhenItsConditionsHoldAndInterruptsOnlyTheActionItNames()
+        {
+            StartRound();
+            PlayerCtrl robot = Host.All<PlayerCtrl>().First(p => p.isRobot && p.AiComponent != null && !p.HasDead);
+            AIDataList rows = BaseRefDataSingleton<AIDataList>.Instance;
+            AI.AIBase Row(int id)
+            {
+                AI.AIBase ai = new AI.AIBase();
+                ai.Init(robot.AiComponent, rows.GetDataByID(id));
+                return ai;
+            }
+            AI.AIBase flee = Row(1), goLand = Row(2), skill = Row(3), getScore = Row(15);
+
+            // row 1 flashes out of lava with 6001: in lava and 6001 off cooldown
+            robot.InUnsafeArea = false;
+            Assert.False(flee.CheckCondition());
+            robot.InUnsafeArea = true;
+            Assert.True(flee.CheckCondition());
+            robot.SkillComponent.GetSkillItemBySkillId("6001").GoToCD(true);
+            Assert.False(flee.CheckCondition());
+            Assert.True(goLand.CheckCondition());
+
+            // -1 interrupts every action, another type only the action of that type, and only an interruptible one
+            Assert.True(flee.CanInterruptOtherAI(skill) && flee.CanInterruptOtherAI(goLand));
+            Assert.True(skill.CanInterruptOtherAI(getScore));
+            Assert.False(skill.CanInterruptOtherAI(goLand));
+            Assert.True(getScore.ActionPart.CanInterrupt());
+            Assert.False(goLand.ActionPart.CanInterrupt());
+            Assert.False(getScore.CanInterruptOtherAI(skill));
         }
     }
 }

@@ -1,9 +1,12 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using GameServer;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Game.Tests
@@ -38,6 +41,56 @@ namespace Game.Tests
             }
             Application.logMessageReceived -= keep;
             return server;
+        }
+
+        /// <summary>Starts a LaveSeason round from the challenge window's battle button and runs it until every player is in and the round has begun.</summary>
+        static PlayerCtrl StartSeasonRound()
+        {
+            HostInput.Click(WndNewChallenge.Instance.mono.btnBattle);
+            if (WndNewStartBuff.Instance.isOpen) HostInput.Click(WndNewStartBuff.Instance.mono.objClose);
+            else HostInput.Click(WndNewStartUpgrade.Instance.mono.objClose);
+            for (int i = 0; i < 40 && (Host.All<PlayerCtrl>().Count < 10 || GameModeManager.Instance.GameMode.ModeState1 != GameModeBase.ModeState.Start); i++) Host.RunFor(0.5f);
+            Assert.IsType<GameMode_WarlockSeason>(GameModeManager.Instance.GameMode);
+            return Host.All<PlayerCtrl>().Single(p => !p.isRobot);
+        }
+
+        static void RunBackToMenu()
+        {
+            for (int i = 0; i < 20 && SceneManager.GetActiveScene().name != Play.Scenes.Menu; i++) Host.RunFor(0.5f);
+            Host.RunFor(0.5f);
+        }
+
+        [Fact]
+        public void SeasonWinMovesTheChallengeToTheNextTierAndALossOffersTheRetry()
+        {
+            GameDataManager.HandGuideLevel = 20;
+            MenuTests.StartMenu();
+            HostInput.Click(WndNewMain.Instance.mono.btnChallenge);
+
+            // the hero outlives the nine robots of tier 1: first place is a win
+            PlayerCtrl hero = StartSeasonRound();
+            foreach (PlayerCtrl robot in Host.All<PlayerCtrl>().Where(p => p.isRobot)) robot.OnDamage(100000, hero.OwnerID, null, 0);
+            RunBackToMenu();
+            WndNewChallengeMono m = WndNewChallenge.Instance.mono;
+            Assert.Equal(1, LaunchManager.instance.allPlayerDataList.Single(d => d.PlayerID == GameDataManager.PlayerID).Rank);
+            Assert.True(WndNewChallenge.Instance.isOpen);
+            Assert.Equal(1, GameDataManager.PlayerSeasonAiLevel);
+            Assert.Equal(1, GameDataManager.PlayerSeasonCanBattle);
+            Assert.True(m.btnBattle.activeSelf);
+            Assert.True(m.item_2.objItemToggle.activeSelf);
+
+            // at tier 2 the hero falls first: tenth place ends the run and the window offers the retry
+            hero = StartSeasonRound();
+            hero.OnDamage(100000, Host.All<PlayerCtrl>().First(p => p.isRobot).OwnerID, null, 0);
+            RunBackToMenu();
+            m = WndNewChallenge.Instance.mono;
+            Assert.Equal(10, LaunchManager.instance.allPlayerDataList.Single(d => d.PlayerID == GameDataManager.PlayerID).Rank);
+            Assert.True(WndNewChallenge.Instance.isOpen);
+            Assert.Equal(1, GameDataManager.PlayerSeasonAiLevel);
+            Assert.Equal(0, GameDataManager.PlayerSeasonCanBattle);
+            Assert.True(m.btnAds.activeSelf);
+            Assert.False(m.btnBattle.activeSelf);
+            Assert.Empty(Host.Exceptions);
         }
 
         [Fact]

@@ -169,6 +169,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void BattleSoundTogglesTurnOffTheMenuSettingsMusicAndEffects()
+        {
+            BattleTests.StartRoundFromMenu();
+            MyGameManager game = MyGameManager.Instance;
+            game.OpenSettingWnd();
+            HostInput.Click(game.Tog_MusicBg.gameObject);
+            HostInput.Click(game.Tog_Music.gameObject);
+
+            Assert.False(MgrMusic.Instance.isPlayBGM);
+            Assert.False(MgrMusic.Instance.isPlayClip);
+            Assert.Equal("0", GameDataManager.SystemMusic);
+            Assert.Equal("0", GameDataManager.SystemMusicBg);
+        }
+
+        [Fact]
         public void SelectSnapsTheCarouselToAHeroAndSelectsIt()
         {
             GameDataManager.PlayerMaxModelId = 3;

@@ -17,6 +17,7 @@ namespace SkillTrigger.Buff
             RefreshTime();
             FxInit();
             _addition = new BufferAddition();
+            _additionOnce = new BufferAddition();
         }
 
         public override void IntervalTrigger()
