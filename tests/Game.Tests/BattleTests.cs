@@ -22,6 +22,13 @@ namespace Game.Tests
             HostInput.Click(BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.btnBattle);
             CloseStartOffer();
             Host.RunFor(12f);
+            // a hero the robots have killed meanwhile comes back through the revive window
+            WndReborn reborn = MyGameMgr_Extensions_Normal.instance.WndReborn;
+            for (int i = 0; i < 3 && reborn.gameObject.activeSelf; i++)
+            {
+                HostInput.Click(reborn.RebornBtn);
+                Host.RunFor(6f);
+            }
         }
 
         /// <summary>Closes the start buff or the start upgrade, whichever the battle button offered; closing either starts the round.</summary>
