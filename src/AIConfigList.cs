@@ -4,26 +4,21 @@ using System.Collections.Generic;
 /// Robot AI configurations: a configuration (the room's "AIConfig" id of a robot) is a list of
 /// AIDataList rows.
 /// </summary>
-public class AIConfigList : RefBase
+public class AIConfigList : RefDictBase<AIConfigData>
 {
-	private Dictionary<int, AIConfigData> _dict = new Dictionary<int, AIConfigData>();
 	/// <summary>
 	/// AIData rows of each configuration, resolved on first use.
 	/// </summary>
 	private Dictionary<int, List<AIData>> _aiDataDict = new Dictionary<int, List<AIData>>();
 
-	protected override void ParseData(string _text)
+	protected override int GetKey(AIConfigData _row)
 	{
-		List<AIConfigData> _rows = ParseRows<AIConfigData>(_text);
-		for (int i = 0; i < _rows.Count; i++)
-		{
-			_dict[_rows[i].Id] = _rows[i];
-		}
+		return _row.Id;
 	}
 
 	protected override void ClearData()
 	{
-		_dict.Clear();
+		base.ClearData();
 		_aiDataDict.Clear();
 	}
 

@@ -1,19 +1,6 @@
-using System.Collections.Generic;
-
 /// <summary>
 /// Area runes: the action part of a rune skill of the area kind.
 /// </summary>
-public class RefAreaRuneList : RefBase
+public class RefAreaRuneList : RefListBase<AreaRune>
 {
-	private List<AreaRune> _rows = new List<AreaRune>();
-
-	protected override void ParseData(string _text)
-	{
-		_rows.AddRange(ParseRows<AreaRune>(_text));
-	}
-
-	protected override void ClearData()
-	{
-		_rows.Clear();
-	}
 }

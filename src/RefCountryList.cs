@@ -1,24 +1,11 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// Countries the player can show as a flag. The chosen one is kept in PlayerPrefs.
 /// </summary>
-public class RefCountryList : RefBase
+public class RefCountryList : RefListBase<CountryData>
 {
 	private const string LocalCountryKey = "RefCountryList_LocalCountry";
-
-	public List<CountryData> refList = new List<CountryData>();
-
-	protected override void ParseData(string _text)
-	{
-		refList.AddRange(ParseRows<CountryData>(_text));
-	}
-
-	protected override void ClearData()
-	{
-		refList.Clear();
-	}
 
 	/// <summary>
 	/// The ShortName of the player's country: the saved one, else the first in the table.

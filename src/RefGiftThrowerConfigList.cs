@@ -3,21 +3,15 @@ using System.Collections.Generic;
 /// <summary>
 /// Airdrop and gift settings by egg level (the player's highest hero level, at least 3).
 /// </summary>
-public class RefGiftThrowerConfigList : RefBase
+public class RefGiftThrowerConfigList : RefDictBase<GiftThrowerConfig>
 {
-	public Dictionary<int, GiftThrowerConfig> refDict = new Dictionary<int, GiftThrowerConfig>();
-
-	protected override void ParseData(string _text)
+	public Dictionary<int, GiftThrowerConfig> refDict
 	{
-		List<GiftThrowerConfig> _rows = ParseRows<GiftThrowerConfig>(_text);
-		for (int i = 0; i < _rows.Count; i++)
-		{
-			refDict[_rows[i].Id] = _rows[i];
-		}
+		get { return _dict; }
 	}
 
-	protected override void ClearData()
+	protected override int GetKey(GiftThrowerConfig _row)
 	{
-		refDict.Clear();
+		return _row.Id;
 	}
 }

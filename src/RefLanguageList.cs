@@ -1,25 +1,13 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// The game's texts by language id, in the three languages the settings offer.
 /// </summary>
-public class RefLanguageList : RefBase
+public class RefLanguageList : RefDictBase<LanguageData>
 {
-	private Dictionary<int, LanguageData> _dict = new Dictionary<int, LanguageData>();
-
-	protected override void ParseData(string _text)
+	protected override int GetKey(LanguageData _row)
 	{
-		List<LanguageData> _rows = ParseRows<LanguageData>(_text);
-		for (int i = 0; i < _rows.Count; i++)
-		{
-			_dict[_rows[i].Id] = _rows[i];
-		}
-	}
-
-	protected override void ClearData()
-	{
-		_dict.Clear();
+		return _row.Id;
 	}
 
 	/// <summary>

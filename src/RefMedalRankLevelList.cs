@@ -1,24 +1,11 @@
-using System.Collections.Generic;
-
 /// <summary>
 /// Rewards of a battle by finishing place.
 /// </summary>
-public class RefMedalRankLevelList : RefBase
+public class RefMedalRankLevelList : RefDictBase<RefMedalRankLevel>
 {
-	private Dictionary<int, RefMedalRankLevel> _dict = new Dictionary<int, RefMedalRankLevel>();
-
-	protected override void ParseData(string _text)
+	protected override int GetKey(RefMedalRankLevel _row)
 	{
-		List<RefMedalRankLevel> _rows = ParseRows<RefMedalRankLevel>(_text);
-		for (int i = 0; i < _rows.Count; i++)
-		{
-			_dict[_rows[i].level] = _rows[i];
-		}
-	}
-
-	protected override void ClearData()
-	{
-		_dict.Clear();
+		return _row.level;
 	}
 
 	/// <summary>
@@ -26,8 +13,6 @@ public class RefMedalRankLevelList : RefBase
 	/// </summary>
 	public RefMedalRankLevel GetDtByLevel(int _place)
 	{
-		RefMedalRankLevel _data;
-		_dict.TryGetValue(_place, out _data);
-		return _data;
+		return GetDataByID(_place);
 	}
 }

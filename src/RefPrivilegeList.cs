@@ -4,31 +4,11 @@ using System.Collections.Generic;
 /// Privileges bought with diamonds, one row per level: gain rows (itemType 1, id 100 + level)
 /// raise gold income, discount rows (itemType 0, id 200 + level) lower hero prices.
 /// </summary>
-public class RefPrivilegeList : RefBase
+public class RefPrivilegeList : RefDictBase<PrivilegeData>
 {
-	private List<PrivilegeData> _rows = new List<PrivilegeData>();
-	private Dictionary<int, PrivilegeData> _dict = new Dictionary<int, PrivilegeData>();
-
-	protected override void ParseData(string _text)
+	protected override int GetKey(PrivilegeData _row)
 	{
-		_rows.AddRange(ParseRows<PrivilegeData>(_text));
-		for (int i = 0; i < _rows.Count; i++)
-		{
-			_dict[_rows[i].id] = _rows[i];
-		}
-	}
-
-	protected override void ClearData()
-	{
-		_rows.Clear();
-		_dict.Clear();
-	}
-
-	public PrivilegeData GetDataByID(int _id)
-	{
-		PrivilegeData _data;
-		_dict.TryGetValue(_id, out _data);
-		return _data;
+		return _row.id;
 	}
 
 	/// <summary>
@@ -36,7 +16,7 @@ public class RefPrivilegeList : RefBase
 	/// </summary>
 	public List<PrivilegeData> GetListSort()
 	{
-		List<PrivilegeData> _list = new List<PrivilegeData>(_rows);
+		List<PrivilegeData> _list = new List<PrivilegeData>(refList);
 		_list.Sort((a, b) => a.id.CompareTo(b.id));
 		return _list;
 	}
@@ -46,7 +26,7 @@ public class RefPrivilegeList : RefBase
 	/// </summary>
 	public List<PrivilegeData> GetListSort2()
 	{
-		List<PrivilegeData> _list = new List<PrivilegeData>(_rows);
+		List<PrivilegeData> _list = new List<PrivilegeData>(refList);
 		_list.Sort((a, b) =>
 		{
 			int _levelA = a.id % 100;

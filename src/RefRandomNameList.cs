@@ -5,19 +5,13 @@ using UnityEngine;
 /// Names for the player to pick and for robots. Names handed out are not handed out again until
 /// Reset (a new battle) or until every name has been used.
 /// </summary>
-public class RefRandomNameList : RefBase
+public class RefRandomNameList : RefListBase<RandomNameData>
 {
-	private List<RandomNameData> _rows = new List<RandomNameData>();
 	private HashSet<int> _usedIds = new HashSet<int>();
-
-	protected override void ParseData(string _text)
-	{
-		_rows.AddRange(ParseRows<RandomNameData>(_text));
-	}
 
 	protected override void ClearData()
 	{
-		_rows.Clear();
+		base.ClearData();
 		_usedIds.Clear();
 	}
 
@@ -26,20 +20,20 @@ public class RefRandomNameList : RefBase
 	/// </summary>
 	public string GetRandomNewName()
 	{
-		if (_rows.Count == 0)
+		if (refList.Count == 0)
 		{
 			return string.Empty;
 		}
-		if (_usedIds.Count >= _rows.Count)
+		if (_usedIds.Count >= refList.Count)
 		{
 			_usedIds.Clear();
 		}
 		List<RandomNameData> _free = new List<RandomNameData>();
-		for (int i = 0; i < _rows.Count; i++)
+		for (int i = 0; i < refList.Count; i++)
 		{
-			if (!_usedIds.Contains(_rows[i].Id))
+			if (!_usedIds.Contains(refList[i].Id))
 			{
-				_free.Add(_rows[i]);
+				_free.Add(refList[i]);
 			}
 		}
 		RandomNameData _pick = _free[Random.Range(0, _free.Count)];

@@ -1,21 +1,12 @@
-using System.Collections.Generic;
-
 /// <summary>
 /// Rank tiers by rank points (GameDataManager.PlayerRank). itemId is the tier number 1..Count.
 /// </summary>
-public class RefRankList : RefBase
+public class RefRankList : RefListBase<RefNewRank>
 {
-	public List<RefNewRank> refList = new List<RefNewRank>();
-
 	protected override void ParseData(string _text)
 	{
-		refList.AddRange(ParseRows<RefNewRank>(_text));
+		base.ParseData(_text);
 		refList.Sort((a, b) => a.itemId.CompareTo(b.itemId));
-	}
-
-	protected override void ClearData()
-	{
-		refList.Clear();
 	}
 
 	/// <summary>
@@ -23,14 +14,7 @@ public class RefRankList : RefBase
 	/// </summary>
 	public RefNewRank GetCurrRank(int _rankPoints)
 	{
-		for (int i = 0; i < refList.Count; i++)
-		{
-			if (_rankPoints >= refList[i].minRank && _rankPoints <= refList[i].maxRank)
-			{
-				return refList[i];
-			}
-		}
-		return null;
+		return refList.Find(r => _rankPoints >= r.minRank && _rankPoints <= r.maxRank);
 	}
 
 	/// <summary>
@@ -38,13 +22,6 @@ public class RefRankList : RefBase
 	/// </summary>
 	public RefNewRank GetNewRankByItemId(int _itemId)
 	{
-		for (int i = 0; i < refList.Count; i++)
-		{
-			if (refList[i].itemId == _itemId)
-			{
-				return refList[i];
-			}
-		}
-		return null;
+		return refList.Find(r => r.itemId == _itemId);
 	}
 }

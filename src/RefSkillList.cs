@@ -3,29 +3,16 @@ using System.Collections.Generic;
 /// <summary>
 /// Skills by id with their tags (Projectile, Channel, Move...).
 /// </summary>
-public class RefSkillList : RefBase
+public class RefSkillList : RefDictBase<RefSkill>
 {
-	private Dictionary<int, RefSkill> _dict = new Dictionary<int, RefSkill>();
-
-	protected override void ParseData(string _text)
+	protected override int GetKey(RefSkill _row)
 	{
-		List<RefSkill> _rows = ParseRows<RefSkill>(_text);
-		for (int i = 0; i < _rows.Count; i++)
-		{
-			_dict[_rows[i].skillId] = _rows[i];
-		}
-	}
-
-	protected override void ClearData()
-	{
-		_dict.Clear();
+		return _row.skillId;
 	}
 
 	public RefSkill GetRefSkillBySkillId(int _skillId)
 	{
-		RefSkill _data;
-		_dict.TryGetValue(_skillId, out _data);
-		return _data;
+		return GetDataByID(_skillId);
 	}
 
 	/// <summary>

@@ -1,36 +1,11 @@
-using System.Collections.Generic;
-
 /// <summary>
 /// Weapons: each gives its holder one skill.
 /// </summary>
-public class RefWeaponList : RefBase
+public class RefWeaponList : RefDictBase<WeaponData>
 {
-	public List<WeaponData> refList = new List<WeaponData>();
-	private Dictionary<int, WeaponData> _dict = new Dictionary<int, WeaponData>();
-
-	protected override void ParseData(string _text)
+	protected override int GetKey(WeaponData _row)
 	{
-		refList.AddRange(ParseRows<WeaponData>(_text));
-		for (int i = 0; i < refList.Count; i++)
-		{
-			_dict[refList[i].Id] = refList[i];
-		}
-	}
-
-	protected override void ClearData()
-	{
-		refList.Clear();
-		_dict.Clear();
-	}
-
-	/// <summary>
-	/// The row with this Id, or null.
-	/// </summary>
-	public WeaponData GetDataByID(int _id)
-	{
-		WeaponData _data;
-		_dict.TryGetValue(_id, out _data);
-		return _data;
+		return _row.Id;
 	}
 
 	/// <summary>
@@ -38,13 +13,6 @@ public class RefWeaponList : RefBase
 	/// </summary>
 	public bool IsWeapon(string _skillId)
 	{
-		for (int i = 0; i < refList.Count; i++)
-		{
-			if (refList[i].SkillId == _skillId)
-			{
-				return true;
-			}
-		}
-		return false;
+		return refList.Exists(r => r.SkillId == _skillId);
 	}
 }

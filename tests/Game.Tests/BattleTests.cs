@@ -176,9 +176,11 @@ namespace Game.Tests
             Assert.IsType<GameMode_WarlockGuide>(GameModeManager.Instance.GameMode);
             Assert.Equal(Lang(101401), panel.TipsTxt.text);
 
-            // the guide's enemy falls to the player: the next tile warns, sinks, and the guide is done
+            // the hero's AI shoots the guide's enemy into the lava: the next tile warns, sinks, and the guide is done
             PlayerCtrl enemy = Host.All<PlayerCtrl>().Single(p => p != PlayerCtrl.LocalPlayerInstance);
-            enemy.OnDamage(100000, PlayerCtrl.LocalPlayerInstance.OwnerID, null, 0);
+            for (int i = 0; i < 100 && !enemy.HasDead; i++) Host.RunFor(0.1f);
+            Assert.Equal(PlayerCtrl.LocalPlayerInstance.OwnerID, enemy.ppData.lastHitPlayerID);
+            int left = int.Parse(panel.TxtCountDownTime.text);
             Host.RunFor(0.5f);
             Assert.Equal(Lang(101402), panel.TipsTxt.text);
             Host.RunFor(3f);
@@ -190,7 +192,7 @@ namespace Game.Tests
             Host.RunFor(3f);
             Assert.Equal(Lang(101405), panel.TipsTxt.text);
             Assert.True(tile.transform.position.y < GameMode_WarlockBattle.NormalHeight - 1f);
-            Assert.InRange(int.Parse(panel.TxtCountDownTime.text), 5, 6);
+            Assert.InRange(int.Parse(panel.TxtCountDownTime.text), left - 10, left - 8);
             Assert.False(panel.CloseBtn.activeSelf);
 
             Host.RunFor(8.5f);
