@@ -170,7 +170,7 @@ public class PlayerButtonEventReg : MonoBehaviour, IPointerDownHandler, IPointer
         }
         if (_charging)
         {
-            _pc.PressTime = Mathf.Min(_pc.PressTime + Time.deltaTime, PlayerCtrl.MaxPressTime);
+            _pc.PressTime = Mathf.Min(_pc.PressTime + Time.deltaTime, _pc.InitPressTime + PlayerCtrl.MaxPressTime);
         }
         for (int i = 0; i < _skills.Count; i++)
         {

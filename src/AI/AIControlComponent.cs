@@ -5,7 +5,7 @@ namespace AI
 {
     /// <summary>
     /// A robot's hands, added by AI_Init: on the master client it holds the charge of its hero
-    /// while the robot is ready to fire, and UseSkill turns the model to the aim and casts.
+    /// (up to MaxPressTime past its level's start) while the robot is ready to fire, and UseSkill turns the model to the aim and casts.
     /// </summary>
     public class AIControlComponent : MonoBehaviour
     {
@@ -33,7 +33,7 @@ namespace AI
             AISkillComponent skill = pc.SkillComponent as AISkillComponent;
             if (skill != null && skill.ReadyFire)
             {
-                pc.PressTime = Mathf.Min(pc.PressTime + Time.deltaTime, PlayerCtrl.MaxPressTime);
+                pc.PressTime = Mathf.Min(pc.PressTime + Time.deltaTime, pc.InitPressTime + PlayerCtrl.MaxPressTime);
             }
         }
 

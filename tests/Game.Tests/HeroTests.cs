@@ -302,6 +302,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ARobotAtTheTopLevelStillChargesPastItsLevelsStart()
+        {
+            PlayerCtrl hero = StartRound();
+            PlayerCtrl robot = StillRobots(hero, true).First(r => !r.HasDead);
+            // a killer's level, capped at 5: the charge starts at 5 s and the robot can still hold it longer
+            robot.photonView.RPC(PlayerCtrl.Method_RPC_RefreshLevel, Photon.Pun.RpcTarget.All, 5);
+            Host.RunFor(1f);
+            Assert.Equal(5f, robot.InitPressTime);
+            Assert.True(robot.TrullyPressTime > 0.5f, "charge " + robot.TrullyPressTime);
+        }
+
+        [Fact]
         public void AiRowRunsOnlyWhenItsConditionsHoldAndInterruptsOnlyTheActionItNames()
         {
             StartRound();
