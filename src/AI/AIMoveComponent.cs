@@ -5,7 +5,8 @@ namespace AI
 {
     /// <summary>
     /// Walks a robot to a destination over the ground, one frame per OnUpdate (master client),
-    /// through the fighter's SmartMove. On arrival, or once the walk has taken clearly longer than
+    /// through the fighter's SmartMove, keeping to the floor tiles as an agent keeps to the floor
+    /// its NavMesh was baked on. On arrival, or once the walk has taken clearly longer than
     /// the distance needs (blocked), it stops and calls the arrival callback.
     /// </summary>
     public class AIMoveComponent
@@ -14,6 +15,11 @@ namespace AI
         /// Distance under which a destination counts as reached when no stop distance is given.
         /// </summary>
         private const float ArriveDistance = 0.3f;
+
+        /// <summary>
+        /// How far from the floor's edge the robot keeps (its width).
+        /// </summary>
+        private const float AgentRadius = 0.5f;
 
         private CharacterBaseCtrl _ctrl;
         private bool _moving;
@@ -77,7 +83,28 @@ namespace AI
                 }
                 return;
             }
+            // A step past the floor's edge goes along the edge, or waits.
+            Vector3 pos = _ctrl.transform.position;
+            if (OverFloor(pos) && !OverFloor(pos + offset.normalized * AgentRadius))
+            {
+                Vector3 alongX = new Vector3(offset.x, 0f, 0f);
+                Vector3 alongZ = new Vector3(0f, 0f, offset.z);
+                offset = OverFloor(pos + alongX.normalized * AgentRadius) ? alongX : (OverFloor(pos + alongZ.normalized * AgentRadius) ? alongZ : Vector3.zero);
+                if (offset.sqrMagnitude < 1e-6f)
+                {
+                    return;
+                }
+            }
             _ctrl.SmartMove(offset);
+        }
+
+        /// <summary>
+        /// A floor tile (the "Wall" layer, risen or sunk) lies under the point.
+        /// </summary>
+        private static bool OverFloor(Vector3 point)
+        {
+            RaycastHit hit;
+            return Physics.Raycast(point + Vector3.up, Vector3.down, out hit, 20f, 1 << LayerMask.NameToLayer("Wall"));
         }
 
         public void Clear()

@@ -302,6 +302,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ARobotSentPastTheFloorsEdgeWalksToTheEdgeAndNoFurther()
+        {
+            PlayerCtrl hero = StartRound();
+            PlayerCtrl robot = StillRobots(hero, true).First(r => !r.HasDead);
+            robot.AiComponent.Clear();
+            robot.photonView.RPC("RPC_ChangePos", Photon.Pun.RpcTarget.All, new Vector3(3f, 1.1f, 0f), false);
+            // the open ground of the NavMesh goes on past the tiles (the row ends at 13.5), as a point a saunter picks can
+            robot.AiMoveComponent.Move(new Vector3(40f, 0f, 0f), 0f, null);
+            Host.RunFor(5f);
+            Assert.False(robot.HasDead);
+            Assert.False(robot.InUnsafeArea);
+            Assert.InRange(robot.transform.position.x, 11f, 13.5f);
+        }
+
+        [Fact]
         public void ARobotAtTheTopLevelStillChargesPastItsLevelsStart()
         {
             PlayerCtrl hero = StartRound();
