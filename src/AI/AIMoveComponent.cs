@@ -85,7 +85,7 @@ namespace AI
             }
             // A step past the floor's edge goes along the edge, or waits.
             Vector3 pos = _ctrl.transform.position;
-            if (OverFloor(pos) && !OverFloor(pos + offset.normalized * AgentRadius))
+            if (!OverFloor(pos + offset.normalized * AgentRadius) && OverFloor(pos))
             {
                 Vector3 alongX = new Vector3(offset.x, 0f, 0f);
                 Vector3 alongZ = new Vector3(0f, 0f, offset.z);
