@@ -5,7 +5,8 @@ namespace AI
 {
     /// <summary>
     /// A robot's hands, added by AI_Init: on the master client it holds the charge of its hero
-    /// (up to MaxPressTime past its level's start) while the robot is ready to fire, and UseSkill turns the model to the aim and casts.
+    /// (up to MaxPressTime past its level's start) while the round runs and the robot is ready to
+    /// fire, and UseSkill turns the model to the aim and casts.
     /// </summary>
     public class AIControlComponent : MonoBehaviour
     {
@@ -26,7 +27,7 @@ namespace AI
         private void Update()
         {
             PlayerCtrl pc = Ctrl as PlayerCtrl;
-            if (pc == null || pc.AiComponent == null || pc.HasDead || !PhotonNetwork.IsMasterClient)
+            if (pc == null || pc.AiComponent == null || pc.HasDead || !PhotonNetwork.IsMasterClient || GameModeManager.Instance.GameMode.ModeState1 != GameModeBase.ModeState.Start)
             {
                 return;
             }

@@ -12,8 +12,9 @@ namespace Game.Tests
 {
     public class BattleTests : EngineTest
     {
-        /// <summary>A LavaRank round started from the menu's battle button, run for 12 s.</summary>
-        internal static void StartRoundFromMenu()
+        /// <summary>A LavaRank round started from the menu's battle button, run for 12 s; with still, its robots stand away
+        /// from the hero (HeroTests.StillRobots) from the start of the round on.</summary>
+        internal static void StartRoundFromMenu(bool still = true)
         {
             GameDataManager.HandGuideLevel = 20;
             MenuTests.StartMenu();
@@ -21,7 +22,10 @@ namespace Game.Tests
             HostInput.Click(BaseWndSingleton<WndNewBattle, WndNewBattleMono>.Instance.mono.objBtn_1);
             HostInput.Click(BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.btnBattle);
             CloseStartOffer();
-            Host.RunFor(12f);
+            float lead = 12f;
+            for (; still && (GameModeManager.Instance == null || GameModeManager.Instance.GameMode.ModeState1 != GameModeBase.ModeState.Start); lead -= 0.2f) Host.RunFor(0.2f);
+            if (still) HeroTests.StillRobots(PlayerCtrl.LocalPlayerInstance, true);
+            Host.RunFor(lead);
             // a hero the robots have killed meanwhile comes back through the revive window
             WndReborn reborn = MyGameMgr_Extensions_Normal.instance.WndReborn;
             for (int i = 0; i < 3 && reborn.gameObject.activeSelf; i++)
@@ -67,7 +71,7 @@ namespace Game.Tests
         [Fact]
         public void LavaRankRoundFromTheMenuDropsTheFloorEndsAndShowsThePlayersInTheResult()
         {
-            StartRoundFromMenu();
+            StartRoundFromMenu(false);
 
             Assert.Equal(Play.BattleScene.Map, SceneManager.GetActiveScene().name);
             Assert.IsType<GameMode_WarlockBattle>(GameModeManager.Instance.GameMode);

@@ -156,9 +156,11 @@ namespace Game.Tests
             Assert.True(hero.Health - health >= 20);
             Assert.Equal(0, hero.playerStateNum[(int)State.StateNotBlultTreat]);
 
+            // in the middle, clear of the floor's edge, and apart enough for the robots grown by their held charges
+            owner.transform.position = new Vector3(0f, owner.transform.position.y, 0f);
             mate.ppData.TeamID = owner.SideID;
-            mate.transform.position = owner.transform.position + new Vector3(1f, 0f, 0f);
-            other.transform.position = owner.transform.position + new Vector3(-1f, 0f, 0f);
+            mate.transform.position = owner.transform.position + new Vector3(2.5f, 0f, 0f);
+            other.transform.position = owner.transform.position + new Vector3(-2.5f, 0f, 0f);
             int[] before = { owner.Health, mate.Health, other.Health };
             Send(owner, SkillEffectType.GroupDot, 40f, 0.2f, 0, -1, hero.OwnerID, 3f);
             Host.RunFor(0.25f);

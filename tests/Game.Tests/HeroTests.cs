@@ -23,10 +23,14 @@ namespace Game.Tests
 
         /// <summary>Keeps the robots from pushing the hero: each gets the standing AI of the tutorial's robots (config 21,
         /// as the program sets one) and, with away, is moved by its own RPC_ChangePos to a tile out of the hero's search range.</summary>
-        static List<PlayerCtrl> StillRobots(PlayerCtrl hero, bool away)
+        internal static List<PlayerCtrl> StillRobots(PlayerCtrl hero, bool away)
         {
-            // the robots join a second apart
+            // the robots join a second apart; they hold still while the round is paused, until the last of them is in
+            GameModeBase mode = GameModeManager.Instance.GameMode;
+            GameModeBase.ModeState state = mode.ModeState1;
+            mode.ModeState1 = GameModeBase.ModeState.Pause;
             for (int i = 0; i < 20 && Host.All<PlayerCtrl>().Count(p => p.isRobot && p.InitDown) < LaunchManager.instance.RobotIDs.Count; i++) Host.RunFor(0.5f);
+            mode.ModeState1 = state;
             List<PlayerCtrl> robots = Host.All<PlayerCtrl>().Where(p => p.isRobot).ToList();
             List<LavaGround> far = MyGameMgr_Extensions_Normal.instance.GetComponent<WarLockScene>().DropAreaList
                 .OrderByDescending(g => Flat(g.transform.position - hero.transform.position)).ToList();

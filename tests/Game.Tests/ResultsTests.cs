@@ -49,7 +49,11 @@ namespace Game.Tests
             HostInput.Click(WndNewChallenge.Instance.mono.btnBattle);
             if (WndNewStartBuff.Instance.isOpen) HostInput.Click(WndNewStartBuff.Instance.mono.objClose);
             else HostInput.Click(WndNewStartUpgrade.Instance.mono.objClose);
-            for (int i = 0; i < 40 && (Host.All<PlayerCtrl>().Count < 10 || GameModeManager.Instance.GameMode.ModeState1 != GameModeBase.ModeState.Start); i++) Host.RunFor(0.5f);
+            for (int i = 0; i < 1000 && (Host.All<PlayerCtrl>().Count == 0 || GameModeManager.Instance.GameMode.ModeState1 != GameModeBase.ModeState.Start); i++) Host.Frame();
+            // the robots hold still while the round is paused, until the last of them is in
+            GameModeManager.Instance.GameMode.ModeState1 = GameModeBase.ModeState.Pause;
+            for (int i = 0; i < 30 && Host.All<PlayerCtrl>().Count(p => p.InitDown) < 10; i++) Host.RunFor(0.5f);
+            GameModeManager.Instance.GameMode.ModeState1 = GameModeBase.ModeState.Start;
             Assert.IsType<GameMode_WarlockSeason>(GameModeManager.Instance.GameMode);
             return Host.All<PlayerCtrl>().Single(p => !p.isRobot);
         }

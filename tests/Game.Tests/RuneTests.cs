@@ -88,7 +88,7 @@ namespace Game.Tests
 
         [Theory]
         [InlineData("8005", new[] { 1, 0, 1, 1, 1 })]  // ring of 8 at 45° steps: the first robot on each line
-        [InlineData("80151", new[] { 1, 1, 0, 0, 0 })] // the shot splits at robot 0 into a fan; its middle child passes it and hits robot 1
+        [InlineData("80151", new[] { 1, 1, 1, 0, 0 })] // the shot splits at robot 0 into a fan; its middle child passes it and hits robot 1, a side one robot 2 (the robots stand grown by their held charges)
         public void VolleyAndSplitRunesSpawnTheirShots(string skillId, int[] hits)
         {
             PlayerCtrl hero = Round(new[] { skillId }, out List<PlayerCtrl> robots);

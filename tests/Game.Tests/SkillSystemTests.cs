@@ -55,6 +55,7 @@ namespace Game.Tests
         public void JumpAndFlashRunesMoveTheHeroAndHitOnTheWay(string skillId)
         {
             PlayerCtrl hero = StartWithRunes(skillId);
+            HeroTests.StillRobots(hero, true);
             PlayerCtrl robot = RobotAhead(hero, 3f);
             Vector3 start = hero.transform.position;
             int hp = robot.Health;
