@@ -5,8 +5,8 @@ namespace AI
 {
     /// <summary>
     /// A robot's hands, added by AI_Init: on the master client it holds the charge of its hero
-    /// (up to MaxPressTime past its level's start) while the round runs and the robot is ready to
-    /// fire, and UseSkill turns the model to the aim and casts.
+    /// (up to MaxPressTime past its level's start) while the round runs and the robot has a skill
+    /// and is ready to fire, and UseSkill turns the model to the aim and casts.
     /// </summary>
     public class AIControlComponent : MonoBehaviour
     {
@@ -32,7 +32,7 @@ namespace AI
                 return;
             }
             AISkillComponent skill = pc.SkillComponent as AISkillComponent;
-            if (skill != null && skill.ReadyFire)
+            if (skill != null && skill.Skills.Count > 0 && skill.ReadyFire)
             {
                 pc.PressTime = Mathf.Min(pc.PressTime + Time.deltaTime, pc.InitPressTime + PlayerCtrl.MaxPressTime);
             }

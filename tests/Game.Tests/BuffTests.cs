@@ -156,7 +156,7 @@ namespace Game.Tests
             Assert.True(hero.Health - health >= 20);
             Assert.Equal(0, hero.playerStateNum[(int)State.StateNotBlultTreat]);
 
-            // in the middle, clear of the floor's edge, and apart enough for the robots grown by their held charges
+            // in the middle, clear of the floor's edge, and apart
             owner.transform.position = new Vector3(0f, owner.transform.position.y, 0f);
             mate.ppData.TeamID = owner.SideID;
             mate.transform.position = owner.transform.position + new Vector3(2.5f, 0f, 0f);

@@ -325,11 +325,19 @@ namespace Game.Tests
         {
             PlayerCtrl hero = StartRound();
             PlayerCtrl robot = StillRobots(hero, true).First(r => !r.HasDead);
+            // its own AI again, with its skills, far from the hero
+            robot.ResumeConfigId();
+            robot.AI_Init();
             // a killer's level, capped at 5: the charge starts at 5 s and the robot can still hold it longer
             robot.photonView.RPC(PlayerCtrl.Method_RPC_RefreshLevel, Photon.Pun.RpcTarget.All, 5);
-            Host.RunFor(1f);
+            float charge = 0;
+            for (int i = 0; i < 50; i++)
+            {
+                Host.Frame();
+                charge = Mathf.Max(charge, robot.TrullyPressTime);
+            }
             Assert.Equal(5f, robot.InitPressTime);
-            Assert.True(robot.TrullyPressTime > 0.5f, "charge " + robot.TrullyPressTime);
+            Assert.True(charge > 0.5f, "charge " + charge);
         }
 
         [Fact]

@@ -78,17 +78,18 @@ namespace Game.Tests
             wall.transform.position = new Vector3(0, 0, 5.5f);
             wall.transform.localScale = new Vector3(6, 6, 0.5f);
             wall.AddComponent<BoxCollider>();
+            robots[2].transform.position += new Vector3(-0.6f, 0, 0);
 
             Cast(hero, "8006", new Vector3(0, 0, 4));
             Host.RunFor(1.5f);
 
-            // half again as wide, it grazes robot 2 too
+            // half again as wide, it grazes robot 2 (1.4 off its line) too
             Assert.Equal(new[] { Hit(hero, "8006"), 0, Hit(hero, "8006"), 0, 0 }, Taken(hero, robots));
         }
 
         [Theory]
         [InlineData("8005", new[] { 1, 0, 1, 1, 1 })]  // ring of 8 at 45° steps: the first robot on each line
-        [InlineData("80151", new[] { 1, 1, 1, 0, 0 })] // the shot splits at robot 0 into a fan; its middle child passes it and hits robot 1, a side one robot 2 (the robots stand grown by their held charges)
+        [InlineData("80151", new[] { 1, 1, 0, 0, 0 })] // the shot splits at robot 0 into a fan; its middle child passes it and hits robot 1
         public void VolleyAndSplitRunesSpawnTheirShots(string skillId, int[] hits)
         {
             PlayerCtrl hero = Round(new[] { skillId }, out List<PlayerCtrl> robots);
