@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Offline income prompt (MgrNewMain.CheckOffline, WndNewCommon.OnData on login): the gold the board
-/// earned in the seconds away, collected as it is or doubled by a rewarded video.
+/// earned in the seconds away with the wing's offline gain, collected as it is or doubled by a rewarded video.
 /// </summary>
 public class WndNewOffline : BaseWndSingleton<WndNewOffline, WndNewOfflineMono>
 {
@@ -31,7 +31,7 @@ public class WndNewOffline : BaseWndSingleton<WndNewOffline, WndNewOfflineMono>
     /// </summary>
     public void OnData(long _sec)
     {
-        _gold = CommonFunction.GetIncomeFormLastTimeToNowBak((int)_sec, false);
+        _gold = CommonFunction.GetIncomeByPrice(CommonFunction.GetIncomeFormLastTimeToNowBak((int)_sec, false), 1, WndNewWingsSelect.GetWingsOfflineGain());
         CommonFunction.SetText(mono.txtTime, (_sec / 3600).ToString("D2") + ":" + (_sec % 3600 / 60).ToString("D2") + ":" + (_sec % 60).ToString("D2"));
         CommonFunction.SetText(mono.txtGold, _gold);
         CommonFunction.SetText(mono.txtGet_Language, BaseRefDataSingleton<RefLanguageList>.Instance.GetNewLanguage(1040));

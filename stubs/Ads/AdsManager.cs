@@ -1,6 +1,6 @@
 // Stand-in for the ad network's manager, written for this project (the ad network is not rebuilt).
-// It shows no ad: a rewarded video counts as watched at once, so its reward code runs; an
-// interstitial closes at once. Compiled into the game (src/Game.csproj) since it takes the game's types.
+// It shows no ad: a rewarded video counts as watched at once, so the wings' video count rises and its
+// reward code runs; an interstitial closes at once. Compiled into the game (src/Game.csproj) since it takes the game's types.
 using System.Collections.Generic;
 
 public class AdsManager
@@ -18,6 +18,7 @@ public class AdsManager
     public void ShowRewardVideo(ADType _type, Callback _onRewarded)
     {
         Shown.Add(_type.ToString());
+        WndNewWingsSelect.AddAdCount();
         if (_onRewarded != null) _onRewarded();
     }
 

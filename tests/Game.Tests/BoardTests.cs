@@ -167,6 +167,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheEquippedWingsOfflineGainRaisesTheOfflineIncomeAndItsDouble()
+        {
+            WndNewWingsSelect.SetWings(1);
+            GameDataManager.PlayerCurrWingsId = 1;
+            StartBoard("{\"1\":1,\"5\":3}");
+            Host.Reset();
+            GameDataManager.PlayerLastIncomeTimeStamp -= 1000;
+
+            MenuTests.StartMenu();
+
+            WndNewOffline offline = BaseWndSingleton<WndNewOffline, WndNewOfflineMono>.Instance;
+            string[] hms = offline.mono.txtTime.text.Split(':');
+            int seconds = int.Parse(hms[1]) * 60 + int.Parse(hms[2]);
+            // 10 gold a second, +5 % for wing 1
+            Assert.Equal((seconds * 10.5 / 1000).ToString("0.##") + "k", offline.mono.txtGold.text);
+            GameDataManager.PlayerCurrencyDT = "0";
+            HostInput.Click(offline.mono.btnDoubleGet);
+            Assert.Equal((seconds * 21.0 / 1000).ToString("0.##") + "k", GameDataManager.PlayerCurrencyDT);
+        }
+
+        [Fact]
         public void BoughtAutoMergeMergesPairsEachSecondUntilItsTimeRunsOut()
         {
             GameDataManager.PlayerMaxModelId = 4;

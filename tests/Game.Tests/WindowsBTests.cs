@@ -219,16 +219,24 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void WingsForVideosAreGrantedOnceTheCountIsReached()
+        public void WingsForVideosAreGrantedOnceTheCountOfWatchedVideosIsReached()
         {
             StartMenu();
-            WingsData video = BaseRefDataSingleton<RefWingsList>.Instance.refList.First(w => w.GetType == 3 || w.GetType == 4);
-            for (int i = 0; i < video.GetTypeParam; i++) WndNewWingsSelect.AddAdCount();
+            WndNewWingsSelect wings = Wnd<WndNewWingsSelect, WndNewWingsSelectMono>();
+            WndNewEnergy.Instance.OnOpen();
+            HostInput.Click(WndNewEnergy.Instance.mono.videoBtn);
+            WndAdsGold.Instance.OnOpen();
+            HostInput.Click(WndAdsGold.Instance.mono.btnAds);
 
-            Wnd<WndNewWingsSelect, WndNewWingsSelectMono>().OnOpen();
-            Wnd<WndNewWingsSelect, WndNewWingsSelectMono>().OnSelectData(video.Id);
+            wings.OnOpen();
+            wings.OnSelectData(4);
+            Assert.EndsWith("(2/3)", wings.mono.conditionText.text);
+            Assert.False(WndNewWingsSelect.HasWings(4));
 
-            Assert.True(WndNewWingsSelect.HasWings(video.Id));
+            HostInput.Click(WndNewEnergy.Instance.mono.videoBtn);
+            wings.OnSelectData(4);
+            Assert.True(WndNewWingsSelect.HasWings(4));
+            Assert.True(wings.mono.btnSelect.activeSelf);
         }
 
         [Fact]
