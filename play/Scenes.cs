@@ -20,6 +20,7 @@ namespace Play
             SceneBuilder.Counts["WndNewLottery3Mono.lstRewardRecv"] = 5;
             SceneBuilder.Counts["WndNewLottery3Mono.goRewards"] = 6;
             SceneBuilder.Counts["WndNewLottery3Mono.txtRewards"] = 6;
+            SceneBuilder.Counts["WndNewLottery3Mono.spriteMultiple"] = 3;
             SceneBuilder.Counts["WndNewRewardShowMono.showImageList"] = 6;
             SceneBuilder.Counts["WndNewRewardShowMono.showTextList"] = 6;
             SceneBuilder.Counts["WndNewWaitMono._infoList"] = 10;
@@ -99,12 +100,40 @@ namespace Play
             GuideSteps(wndMono.wndNewbieMono);
             wndMono.wndNewMainMono.btnTimeShop.transform.SetParent(wndMono.wndNewMainMono.objMenu.transform, false);
             wndMono.wndNewMainMono.objMenu.SetActive(false);
+            wndMono.wndNewMainMono.wndNewBattleMono.gameObject.SetActive(false);
+            wndMono.wndNewMainMono.btnAdsGold.SetActive(false);
+            wndMono.WndNewGuidePanelMono.ExitBtn.SetActive(false);
+            wndMono.wndNewCommonMono.autoCombineText.transform.SetParent(wndMono.wndNewCommonMono.autoCombineText_Root.transform, false);
+            ChestPanels(wndMono.wndNewLottery3Mono);
             Template(wndMono.wndNewResultMono.objItem, typeof(WndNewResultItemMono));
             Template(wndMono.wndNewResultMono2.objItem, typeof(WndNewResultItemMono));
             GameObject flag = new GameObject("Subitem");
             flag.transform.SetParent(wndMono.wndNewCountrySelectMono.transform, false);
             Template(flag, typeof(WndNewCountrySelectItemMono));
             wndMono.wndNewCountrySelectMono.LoopScrollView.ItemPrefabDataList.Add(new SuperScrollView.GridViewItemPrefabConfData { mItemPrefab = flag });
+        }
+
+        /// <summary>The lottery's chest preview and chest prize panels, each holding its rows (the multiplier's image and text, the gold, the diamonds),
+        /// and the prize window (hidden until a prize shows) holding its claim button, the wheel's prizes and the chest panel.</summary>
+        static void ChestPanels(WndNewLottery3Mono lottery)
+        {
+            Row(lottery.goChestInfoMultiple, lottery.imgChestMultiple, lottery.txtChestMultipleDesc);
+            Row(lottery.goChestInfoDiamond, lottery.txtChestDiamond);
+            Row(lottery.goChestInfo, lottery.goChestPoint.transform, lottery.goChestInfoMultiple.transform, lottery.txtChestGold, lottery.goChestInfoDiamond.transform);
+            Row(new GameObject("goChestMultiple2"), lottery.imgChestMultiple2, lottery.txtChestMultipleDesc2);
+            Row(new GameObject("goChestDiamond2"), lottery.txtChestDiamond2);
+            Row(lottery.goChestPanel, lottery.imgChestMultiple2.transform.parent, lottery.txtChestGold2, lottery.txtChestDiamond2.transform.parent);
+            for (int i = 0; i < lottery.goRewards.Count; i++) Row(lottery.goRewards[i], lottery.txtRewards[i]);
+            foreach (GameObject prize in lottery.goRewards) prize.transform.SetParent(lottery.goRewardPanel.transform, false);
+            Row(lottery.btnRewardClose, lottery.txtRewardClose);
+            Row(lottery.goRewardShow, lottery.btnRewardClose.transform, lottery.goRewardPanel.transform, lottery.goChestPanel.transform);
+            Row(lottery.goMultiple, lottery.txtMultiple);
+            lottery.goRewardShow.SetActive(false);
+        }
+
+        static void Row(GameObject row, params Component[] parts)
+        {
+            foreach (Component c in parts) c.transform.SetParent(row.transform, false);
         }
 
         /// <summary>A picker's strip: items 100 wide and 412 apart, so the window's 512 a step from -100 brings item N onto the centre marker.</summary>

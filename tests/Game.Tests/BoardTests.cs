@@ -207,6 +207,7 @@ namespace Game.Tests
                 Host.RunFor(3f);
                 Assert.Matches("^\\{\"1\":4,\"[23]\":2\\}$", Board);
                 Assert.True(top.autoCombineName_Root.activeSelf);
+                Assert.False(top.autoCombineText.gameObject.activeInHierarchy);
             }
             finally
             {

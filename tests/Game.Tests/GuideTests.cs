@@ -56,8 +56,11 @@ namespace Game.Tests
             Assert.Equal("", Steps());
             Assert.Equal(RoomType.LavaGuide, GameDataManager.RoomType);
 
-            Host.RunFor(5.1f);
+            Host.RunFor(1f);
+            Assert.False(WndNewGuidePanel.Instance.mono.ExitBtn.activeSelf);
+            Host.RunFor(4.1f);
             Assert.True(WndNewHandGuide.Instance.mono.gameObject.activeSelf);
+            Assert.True(WndNewGuidePanel.Instance.mono.ExitBtn.activeSelf);
             HostInput.Click(WndNewGuidePanel.Instance.mono.ExitBtn);
 
             Assert.Equal(1, GameDataManager.HandGuideLevel);

@@ -32,6 +32,8 @@ namespace Game.Tests
             Assert.True(guide.gameObject.activeSelf);
             Assert.True(guide.Step1.activeSelf);
             Assert.False(guide.Step2.activeSelf);
+            Assert.False(BaseWndSingleton<WndNewBattle, WndNewBattleMono>.Instance.isOpen);
+            Assert.False(BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.mono.btnAdsGold.activeSelf);
             Assert.Empty(Host.Exceptions);
         }
 

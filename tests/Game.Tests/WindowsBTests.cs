@@ -275,8 +275,34 @@ namespace Game.Tests
             Host.RunFor(5.2f);
             HostInput.Click(wheel.mono.btnRewardClose);
 
-            Assert.True(wheel.mono.goChestPanel.activeSelf);
+            Assert.True(wheel.mono.gameObject.activeSelf);
+            Assert.True(wheel.mono.goChestPanel.activeInHierarchy);
             Assert.True(wheel.mono.lstRewardRecv[0].activeSelf);
+            Assert.Empty(Host.Exceptions);
+        }
+
+        [Fact]
+        public void LotteryThirdChestShowsAndPaysItsMultiplierAndDiamonds()
+        {
+            StartMenu();
+            WndNewLottery3 wheel = Wnd<WndNewLottery3, WndNewLottery3Mono>();
+            wheel.OnOpen();
+            HostInput.Click(wheel.mono.goReward3);
+            Assert.Equal("+20", wheel.mono.txtChestDiamond.text);
+            Assert.True(wheel.mono.txtChestDiamond.gameObject.activeInHierarchy);
+            HostInput.Click(wheel.mono.goChestInfo);
+            WndNewLottery3.LotteryPlayCount = 29;
+
+            wheel.PlayOnClick(null);
+            Host.RunFor(5.2f);
+            HostInput.Click(wheel.mono.btnRewardClose);
+            Assert.True(wheel.mono.txtChestDiamond2.gameObject.activeInHierarchy);
+            int diamonds = GameDataManager.PlayerCurrencyCT;
+            int multiple = WndNewLottery3.RewardMultiple;
+            HostInput.Click(wheel.mono.btnRewardClose);
+
+            Assert.Equal(diamonds + 20, GameDataManager.PlayerCurrencyCT);
+            Assert.Equal(2, WndNewLottery3.RewardMultiple - multiple);
             Assert.Empty(Host.Exceptions);
         }
 
