@@ -95,6 +95,15 @@ namespace AI
                     return;
                 }
             }
+            // On a sunk tile (in the lava) the robot climbs the side of a standing tile ahead that is lower
+            // than itself, as an agent keeps to the floor its NavMesh was baked on.
+            Bounds body = _ctrl.characterController.bounds;
+            Vector3 step = pos + offset.normalized * (body.extents.x + AgentRadius);
+            RaycastHit top;
+            if (_ctrl.CanMove && OverFloor(pos) && Physics.Raycast(new Vector3(step.x, body.max.y, step.z), Vector3.down, out top, 2f * body.extents.y, 1 << LayerMask.NameToLayer("Wall")))
+            {
+                _ctrl.characterController.Move(Vector3.up * (top.point.y - body.min.y));
+            }
             _ctrl.SmartMove(offset);
         }
 

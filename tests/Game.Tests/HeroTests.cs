@@ -274,6 +274,27 @@ namespace Game.Tests
             Assert.True(Flat(safe.transform.position - robot.transform.position) < 3f, "at " + robot.transform.position);
         }
 
+        [Fact]
+        public void ARobotOnASunkTileLeavesTheLavaForAStandingTileByItsAi()
+        {
+            PlayerCtrl hero = StartRound();
+            PlayerCtrl robot = StillRobots(hero, true).Where(r => !r.HasDead).OrderByDescending(r => Flat(r.transform.position - hero.transform.position)).First();
+            // its tile as a drop leaves it, sunk into the lava; the robot on it runs its own AI again
+            LavaGround tile = MyGameMgr_Extensions_Normal.instance.GetComponent<WarLockScene>().DropAreaList.OrderBy(g => Flat(g.transform.position - robot.transform.position)).First();
+            tile.State = LavaState.Down;
+            tile.transform.position = new Vector3(tile.transform.position.x, GameMode_WarlockBattle.MinHeight, tile.transform.position.z);
+            robot.photonView.RPC("RPC_ChangePos", Photon.Pun.RpcTarget.All, new Vector3(tile.transform.position.x, -1f, tile.transform.position.z), false);
+            robot.ResumeConfigId();
+            robot.AI_Init();
+            Host.Frames(2);
+            Assert.True(robot.InUnsafeArea);
+
+            for (int i = 0; i < 300 && robot.InUnsafeArea; i++) Host.Frame();
+            Assert.False(robot.HasDead);
+            Assert.False(robot.InUnsafeArea);
+            Assert.True(robot.transform.position.y > 0.5f, "at " + robot.transform.position);
+        }
+
         static float Flat(Vector3 v)
         {
             return new Vector2(v.x, v.z).magnitude;
