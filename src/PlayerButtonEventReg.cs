@@ -122,6 +122,7 @@ public class PlayerButtonEventReg : MonoBehaviour, IPointerDownHandler, IPointer
             MyGameMgr_Extensions_Normal.instance.PressIconLogic.End(true);
         }
         CastSkill(_held);
+        _pc.PressTime = _pc.InitPressTime;
         _held = null;
         _charging = false;
     }
@@ -143,7 +144,6 @@ public class PlayerButtonEventReg : MonoBehaviour, IPointerDownHandler, IPointer
         }
         _pc.SkillComponent.UseSkill(dt.SkillId, new SkillTarget(model.eulerAngles, aim, target != null ? target.OwnerID : "0", (SkillTargetEnum)dt.RuneFxData.SkillTarget, false));
         _pc.SkillComponent.GetSkillItemBySkillId(dt.SkillId).GoToCD(true);
-        _pc.PressTime = _pc.InitPressTime;
     }
 
     private void Update()

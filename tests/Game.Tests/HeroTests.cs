@@ -94,6 +94,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AReleaseRefusedWhileTheWeaponCoolsDownDropsItsChargeAndTheNextTapJumpsUncharged()
+        {
+            PlayerCtrl hero = StartRound();
+            StillRobots(hero, true);
+            string weapon = hero.SkillComponent.SkillEntityCharge.SkillId;
+            GameObject button = PlayerButtonEventReg.instance.skillRoot.Find("Skill_" + weapon).gameObject;
+            Assert.True(HostInput.Click(button));
+            Host.Frame();
+            Assert.True(hero.SkillComponent.InSkillCD(weapon));
+
+            // held while the weapon cools down: the release is refused and the charge goes
+            HostInput.PointerDown(button, new Vector2(900, 100));
+            Host.RunFor(1f);
+            HostInput.PointerUp();
+            Assert.True(hero.SkillComponent.InSkillCD(weapon));
+            Assert.Equal(hero.InitPressTime, hero.PressTime);
+
+            while (hero.SkillComponent.InSkillCD(weapon)) Host.Frame();
+            Vector3 start = hero.transform.position;
+            Assert.True(HostInput.Click(button));
+            Host.RunFor(1f);
+            Assert.Equal(hero.SkillComponent.SkillEntityCharge.Data.Distance, (hero.transform.position - start).magnitude, 1);
+        }
+
+        [Fact]
         public void SkillButtonCastsAtTheAimedRobotAndLowersItsHealthOnItsBar()
         {
             PlayerCtrl hero = StartRound();
