@@ -5,7 +5,8 @@ namespace CustomInput
 {
     /// <summary>
     /// On-screen stick. Dragging on its object sets the shared direction: the drag's offset from
-    /// the press point divided by Radius, at most length 1. Letting go sets it back to zero.
+    /// the press point divided by Radius, at most length 1. Letting go, or the stick going away, sets it
+    /// back to zero.
     /// </summary>
     public class CubeInput : MonoBehaviour, IDragHandler, IEndDragHandler
     {
@@ -23,6 +24,11 @@ namespace CustomInput
         }
 
         public void OnEndDrag(PointerEventData eventData)
+        {
+            _axis = Vector2.zero;
+        }
+
+        private void OnDisable()
         {
             _axis = Vector2.zero;
         }

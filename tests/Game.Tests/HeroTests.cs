@@ -320,6 +320,24 @@ namespace Game.Tests
             Assert.True(robot.transform.position.y > 0.5f, "at " + robot.transform.position);
         }
 
+        [Fact]
+        public void ARoundLeftWithTheStickHeldStartsTheNextWithTheHeroStandingStill()
+        {
+            PlayerCtrl hero = StartRound();
+            HostInput.PointerDown(PlayerButtonEventReg.instance.joyStick.gameObject, new Vector2(500, 300));
+            HostInput.DragTo(new Vector2(600, 300));
+            // the hero falls with the stick held; the revive prompt counts down and the round is left
+            hero.OnDamage(100000, "0", null, 0);
+            for (int i = 0; i < 30 && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != Play.Scenes.Menu; i++) Host.RunFor(0.5f);
+            HostInput.PointerUp();
+
+            hero = StartRound();
+            StillRobots(hero, true);
+            Vector3 start = hero.transform.position;
+            Host.RunFor(0.5f);
+            Assert.True((hero.transform.position - start).magnitude < 0.05f, "walked from " + start + " to " + hero.transform.position);
+        }
+
         static float Flat(Vector3 v)
         {
             return new Vector2(v.x, v.z).magnitude;
