@@ -141,23 +141,18 @@ namespace Play
             }
         }
 
-        /// <summary>One of each scene item in a row on a ledge south of the floor (off the lava path), each with its own
+        /// <summary>One of each scene item in a row on the floor's south tiles, by their south edge, each with its own
         /// key: the towers and the trap are triggers a hero stands in, the box is solid on layer 13, which the skills
         /// check; each hitting part sits in the part that fires it (the flame and the trap's jet reach 10 north over
-        /// the floor, the ice needle flies north). A thunder zone at the ledge's east end; a portal on the middle tile.</summary>
+        /// the floor, the ice needle flies north). A thunder zone on a tile north of the row; a portal on the middle tile.</summary>
         static void BuildSceneItems(Transform root)
         {
-            GameObject ledge = Root("ItemLedge", root);
-            ledge.transform.position = new Vector3(0f, GameMode_WarlockBattle.NormalHeight, -15f);
-            ledge.transform.localScale = new Vector3(36f, 12f, 6f);
-            ledge.layer = WallLayer;
-            ledge.AddComponent<BoxCollider>();
             System.Type[] items = { typeof(SceneItem_Dark), typeof(SceneItem_Fire), typeof(SceneItem_FireAuto), typeof(SceneItem_Ice), typeof(SceneItem_HitBox) };
             SceneItemSystemBase[] built = new SceneItemSystemBase[items.Length];
             for (int i = 0; i < items.Length; i++)
             {
                 GameObject go = Root(items[i].Name, root);
-                go.transform.position = new Vector3(-12f + i * 6f, 1.1f, -15f);
+                go.transform.position = new Vector3(-6f + i * 3f, 1.1f, -11.4f);
                 go.AddComponent<BoxCollider>().isTrigger = items[i] != typeof(SceneItem_HitBox);
                 built[i] = (SceneItemSystemBase)SceneBuilder.Fill(go, items[i]);
                 built[i].sceneItemData.SceneItemKey = i + 1;
@@ -173,7 +168,7 @@ namespace Play
             ((SceneItem_Ice)built[3]).active_T.gameObject.SetActive(false);
             built[4].gameObject.layer = 13;
             GameObject thunder = Root("ItemTrigger_Thunder", root);
-            thunder.transform.position = new Vector3(16f, 1.1f, -15f);
+            thunder.transform.position = new Vector3(4.5f, 1.1f, -7.79f);
             thunder.transform.localScale = new Vector3(3f, 2f, 3f);
             thunder.AddComponent<BoxCollider>().isTrigger = true;
             thunder.AddComponent<ItemTrigger_Thunder>();

@@ -265,6 +265,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AHeroWalkingSouthOffTheTilesFallsAsOffAnyOtherEdge()
+        {
+            StartRoundFromMenu();
+            PlayerCtrl hero = PlayerCtrl.LocalPlayerInstance;
+            // on the south row between the first two scene items, walking south
+            hero.photonView.RPC("RPC_ChangePos", RpcTarget.All, new Vector3(-4.5f, 1.1f, -9.5f), false);
+            HostInput.PointerDown(PlayerButtonEventReg.instance.joyStick.gameObject, new Vector2(500, 300));
+            HostInput.DragTo(new Vector2(500, 200));
+            Host.RunFor(2f);
+            HostInput.PointerUp();
+
+            Assert.True(hero.HasDead);
+            Assert.True(hero.transform.position.y < -2f && hero.transform.position.z < -11.5f, "at " + hero.transform.position);
+        }
+
+        [Fact]
         public void TilesStillSinkingWhenTheRoundIsLeftGoWithTheMap()
         {
             GameMode_WarlockBattle mode = StartRound(RoomType.LavaRank, GameModeBase.ModeState.Start);
