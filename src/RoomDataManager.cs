@@ -73,7 +73,7 @@ public class RoomDataManager : MonoBehaviourPunCallbacks
                     DebugGame.Log("RoomDataInit获取到房间初始化列表数据：\n" + ppDataJson);
                     JsonValue jsonValue = JsonUtilityPlus.ToObjectFromJS(ppDataJson);
                     PlayerPrivateData p = new PlayerPrivateData(jsonValue);
-                    allInitPlayer_Dic.Add(key, p);
+                    allInitPlayer_Dic.Add(p.PlayerID, p);
                 }
                 else
                 {
@@ -909,7 +909,7 @@ public class RoomDataManager : MonoBehaviourPunCallbacks
         get
         {
             int returnCount = TrulyPlayerCount;
-            string[] leftArray = null;
+            string[] leftArray = allPlayer_Dic.Values.Where(p => !p.isRobot && p.BaseCtrl == null).Select(p => p.PlayerID).ToArray();
             for (int i = 0; i < leftArray.Length; i++)
             {
                 if (leftArray[i] != null && leftArray[i] != string.Empty)
@@ -1094,7 +1094,7 @@ public class RoomDataManager : MonoBehaviourPunCallbacks
             if (_list[i].BaseCtrl.characterType == CharacterType.Player)
             {
                 if (Vector3.Distance(targetPos, _list[i].BaseCtrl.transform.position) < distance &&
-                    !safeNames.Contains(_list[i].BaseCtrl.OwnerID))
+                    !safeNames.Split('|').Contains(_list[i].BaseCtrl.OwnerID))
                 {
                     DebugGame.Log("确认添加 + " + Vector3.Distance(targetPos, _list[i].BaseCtrl.transform.position));
                     tmpList.Add(_list[i].BaseCtrl);
@@ -1103,7 +1103,7 @@ public class RoomDataManager : MonoBehaviourPunCallbacks
             else if (_list[i].BaseCtrl.characterType == CharacterType.Boss && includeBoss)
             {
                 if (Vector3.Distance(targetPos, _list[i].BaseCtrl.transform.position) < distance &&
-                    !safeNames.Contains(_list[i].BaseCtrl.OwnerID))
+                    !safeNames.Split('|').Contains(_list[i].BaseCtrl.OwnerID))
                 {
                     DebugGame.Log("确认添加 + " + Vector3.Distance(targetPos, _list[i].BaseCtrl.transform.position));
                     tmpList.Add(_list[i].BaseCtrl);
@@ -1129,7 +1129,7 @@ public class RoomDataManager : MonoBehaviourPunCallbacks
             DebugGame.Log("GetPhoton.Realtime.PlayerByPlayerID   ppdata.playerCtrl == null", DebugColor.Custom_PurplePlus);
         }
 
-        if (ppdata.BaseCtrl.photonView == null)
+        else if (ppdata.BaseCtrl.photonView == null)
         {
             DebugGame.Log("GetPhoton.Realtime.PlayerByPlayerID   ppdata.playerCtrl.photonView == null", DebugColor.Custom_PurplePlus);
         }

@@ -1,3 +1,4 @@
+using System.Linq;
 using ExitGames.Client.Photon;
 using Photon.Pun;
 using Photon.Realtime;
@@ -30,6 +31,19 @@ namespace Game.Tests
             Assert.Equal(5, room.GetRoomRobotNum());
             Assert.Equal("Lava", room.GetRoomMapName());
             Assert.NotNull(listener.Changed);
+        }
+
+        [Fact]
+        public void TheRoundsPlayersAreLookedUpByTheirPlainIds()
+        {
+            BattleTests.StartRoundFromMenu();
+            RoomDataManager data = RoomDataManager.instance;
+            string hero = PlayerCtrl.LocalPlayerInstance.OwnerID;
+            PlayerCtrl robot = Host.All<PlayerCtrl>().First(p => p.isRobot);
+
+            Assert.True(data.IsTeamMate(hero, hero));
+            Assert.False(data.IsTeamMate(hero, robot.OwnerID));
+            Assert.Equal(1, data.TrulyPlayerOnLineCount);
         }
     }
 }
