@@ -701,7 +701,7 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable {
             characterController.Move(movementDir);
         }
         else {
-            photonView.RPC(Method_RPC_ConstraintMove, RpcTarget.AllBuffered, movementDir);
+            photonView.RPC(Method_RPC_ConstraintMove, RpcTarget.All, movementDir);
         }
     }
 
@@ -2046,7 +2046,6 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable {
         if (!HasDead && health > 0) {
             if (photonView.IsMine) {
                 _initExp = Mathf.FloorToInt(_initExp * (1 + ppData.playerExpRate + _totalAddition.Add.ExpSpeed));
-                playerExp += _initExp;
                 if (!isRobot) {
                     playerExp += _initExp;
                     playerScore += _initExp;

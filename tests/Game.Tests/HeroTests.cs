@@ -241,7 +241,10 @@ namespace Game.Tests
             string weapon = hero.SkillComponent.SkillEntityCharge.SkillId;
             Animator model = hero.characterAni;
 
-            // a big bean (16) counts twice as exp for a hero: 32 fills level 1 (20) and leaves 12
+            // a big bean gives a hero 16 exp, once: two fill level 1 (20) and leave 12
+            MyGameManager.Instance.CreateBeanForPosition(hero.transform.position, BuildingPoolType.BEAN_3);
+            Host.RunFor(1f);
+            Assert.Equal(16, hero.ppData.PlayerExp);
             MyGameManager.Instance.CreateBeanForPosition(hero.transform.position, BuildingPoolType.BEAN_3);
             Host.RunFor(1f);
             Assert.Equal(2, hero.PlayerLevel);
