@@ -112,11 +112,19 @@ namespace Game.Tests
             Assert.Equal(0, hero.playerStateNum[11]);
             Assert.False(hero.BuffManager.IsBuffExistByType(SkillEffectType.Haul));
 
-            // the pull ends once the position is within one unit
+            // the pull ends on the position once within one unit of it, or where it stands with a wall before the position
             Send(hero, SkillEffectType.HaulToPosition, 10f, 3f, 0, 0f, "", 0f, new Vector3(-1f, 0f, 4f));
             Host.RunFor(0.5f);
-            Assert.InRange(hero.transform.position.z, 2.7f, 4f);
+            Assert.Equal(4f, hero.transform.position.z, 2);
             Assert.Equal(0, hero.playerStateNum[36]);
+            GameObject pen = new GameObject("Wall");
+            pen.layer = LayerMask.NameToLayer("Wall");
+            pen.transform.position = new Vector3(-3.4f, 1.5f, 4f);
+            pen.transform.localScale = new Vector3(0.2f, 3f, 3f);
+            pen.AddComponent<BoxCollider>();
+            Send(hero, SkillEffectType.HaulToPosition, 10f, 3f, 0, 0f, "", 0f, new Vector3(-4f, 0f, 4f));
+            Host.RunFor(0.5f);
+            Assert.InRange(hero.transform.position.x, -3.3f, -2.7f);
 
             // a flash of 3 toward a wall one unit wide ends before the wall
             GameObject wall = new GameObject("Wall");

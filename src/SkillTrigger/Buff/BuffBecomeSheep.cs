@@ -56,9 +56,9 @@ namespace SkillTrigger.Buff
             {
                 this._owner.playerStateNum[(int)PlayerState.Type.NormalSkillCanNotUse]--;
             }
-            if (this._owner.playerStateNum[(int)PlayerState.Type.S1BanAndGreatSkillInvalid] > 0)
+            if (this._owner.playerStateNum[(int)PlayerState.Type.FunctionSkillCanNotUse] > 0)
             {
-                this._owner.playerStateNum[(int)PlayerState.Type.S1BanAndGreatSkillInvalid]--;
+                this._owner.playerStateNum[(int)PlayerState.Type.FunctionSkillCanNotUse]--;
             }
             //表现
             GamePool.instance.RecycleGO(Sheep.name, Sheep.transform);

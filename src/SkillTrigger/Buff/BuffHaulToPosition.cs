@@ -41,12 +41,12 @@ namespace SkillTrigger.Buff
                 _dir = (_targetPos - _owner.transform.position).normalized;
                 _dir.y = 0;
                 Vector3 newPos = _owner.transform.position + _dir * _buffValue * Time.deltaTime;
-                // Arrival means within 1 unit. The player snaps onto the target only if a Wall
-                // lies within 1 unit back along the pull from it; otherwise it stops where it
+                // Arrival means within 1 unit. The player snaps onto the target unless a Wall
+                // lies within 1 unit back along the pull from it; then it stops where it
                 // stands.
                 if (Vector3.Distance(newPos, _targetPos) < 1f)
                 {
-                    if (Physics.Raycast(new Ray(_targetPos, -_dir), out _hit, 1f, 1 << LayerMask.NameToLayer("Wall")))
+                    if (!Physics.Raycast(new Ray(_targetPos, -_dir), out _hit, 1f, 1 << LayerMask.NameToLayer("Wall")))
                     {
                         _owner.transform.position = _targetPos;
                         Finish();

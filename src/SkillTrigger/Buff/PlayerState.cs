@@ -62,11 +62,9 @@ namespace SkillTrigger.Buff
             /// </summary>
             Stun = 28,
             /// <summary>
-            /// Function (rune) skills blocked; the sheep raises it under this name and lowers it
-            /// under the other, so both name one slot.
+            /// Function (rune) skills blocked.
             /// </summary>
             FunctionSkillCanNotUse = 29,
-            S1BanAndGreatSkillInvalid = FunctionSkillCanNotUse,
             StateMaxHealthUp = 32,
         }
     }
