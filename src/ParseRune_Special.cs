@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 using System.Collections.Generic;
 using UnityEngine;
@@ -23,6 +24,10 @@ public class ParseRune_Special : ParseRuneBase
         // sub-skill ids. Set after GetSubSkillString, those ids would carry whatever owner this
         // parser held from its previous call.
         _ownerId = ownerId;
+        // The recipes join floats into the scripts as text, so they are built under the invariant
+        // culture: a decimal comma would split one argument into two.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         List<SubSkillBase> skillList = new List<SubSkillBase>();
         SpecialRuneData specialRuneData = runeSkillData.ActionData as SpecialRuneData;
         // A SpecialId with no case leaves skillList empty, so the skill is initialised with zero
@@ -40,6 +45,7 @@ public class ParseRune_Special : ParseRuneBase
         {
             skill.SetSkillThird(SetThirdSkill(runeSkillData));
         }
+        CultureInfo.CurrentCulture = culture;
         return skill;
     }
     public SubSkillBase[] SetSecondSkill(RuneSkillData runeSkillData)
@@ -1381,8 +1387,8 @@ public class ParseRune_Special : ParseRuneBase
         stringBuilder.Append("PlayFly(103, , , , , ").Append(1).Append(",").Append(dt.Speed).Append(",").Append(dt.Distance).Append(", , , );\n");
         stringBuilder.Append("CheckCollider(103, , , , , 1, 10|12|13, 0, 999, 0, 0);\n");
         stringBuilder.Append("HitTarget(103, , , , ,").Append((int)dt.DamageType).Append(",").Append(dt.Damage).Append(", 1, " + dt.RuneFxData.Hit + ", " + dt.Thrust + ");\n");
-        // The id uses the offset string, not shotCount.
-        subSkill1.Init(dt.SkillId, _ownerId + dt.SkillId + offset, stringBuilder.ToString());
+        // The id uses shotCount, as the offset string is shared by every shot on one side.
+        subSkill1.Init(dt.SkillId, _ownerId + dt.SkillId + "_" + shotCount, stringBuilder.ToString());
         subSkill1.SkillPerf = new SkillPerfFlyBase(subSkill1);
         subSkill1.SetStartParam(delayTime);
     }

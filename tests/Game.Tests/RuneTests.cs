@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -154,6 +155,27 @@ namespace Game.Tests
             Host.RunFor(0.1f);
             BufferAddition add = hero.TotalAddition.Add;
             Assert.Equal(Mathf.RoundToInt(10 * (1 + add.AddSkillDamage) * (1 + add.SkillDamagePer)), Taken(hero, robots)[0]);
+        }
+
+        [Fact]
+        public void RuneScriptsKeepTheirFractionsOnADeviceWithADecimalComma()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            comma.NumberFormat.NumberDecimalSeparator = ",";
+            CultureInfo.CurrentCulture = comma;
+            try
+            {
+                // the sprint 2001 spawns its object at once, for its duration of 0.6 s, at its size of 1.2
+                SubSkillBase.SkillCommand fx = SkillTrigger.ParseSkillTxt.Instance.GetSkillMain("1", "2001").GetStage(0)[0].Commands.First(c => c.Name == "PlayStartFx");
+                Assert.Equal(0f, fx.Delay);
+                Assert.Equal(0.6f, fx.Float(3), 3);
+                Assert.Equal(1.2f, fx.Float(5), 3);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
