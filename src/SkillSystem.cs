@@ -222,8 +222,8 @@ public class SkillSystem : MonoBehaviour
                 () =>
                 {
                     speedRate = 0.3f;
-                    // Only the first tween is kept in mySpeedTweener, which OnDisable kills.
-                    DOTween.To(() => speedRate, x => speedRate = x, 0.2f, SSP.stayTime * 0.6f).SetEase(Ease.Linear);
+                    // The second tween replaces the first in mySpeedTweener, which OnDisable kills.
+                    mySpeedTweener = DOTween.To(() => speedRate, x => speedRate = x, 0.2f, SSP.stayTime * 0.6f).SetEase(Ease.Linear);
                 }
                 );
 
