@@ -727,7 +727,7 @@ public class GameMode_WarlockBattle : GameModeBasic
             MyGameManager.Instance.GetAliveCountText().text = (this._maxPlayer - this.allDeathDataList.Count).ToString();
         } else
         {
-            MyGameManager.Instance.GetAliveCountText().text = (this._maxPlayer - this.allDeathDataList.Count-1).ToString();
+            MyGameManager.Instance.GetAliveCountText().text = (this._maxPlayer - this.allDeathDataList.Count).ToString();
         }
         // The local player's own death returns here because PlayerDie ends the round for it.
         if (data.PlayerID == GameDataManager.PlayerID)

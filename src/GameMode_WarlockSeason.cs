@@ -41,10 +41,9 @@ public class GameMode_WarlockSeason : GameMode_WarlockBattle
     }
     protected override void ChooseAILevel()
     {
-        // The tier selects the row and is also the first position read. For example, tier 2 reads
-        // {3,3,3,...} from index 2. The tier must be 0–4.
-        _curAIIndex = GameDataManager.PlayerSeasonAiLevel;
-        _curAILevels = AINewListArr[_curAIIndex]; 
+        // The tier selects the row, read from its first entry. The tier must be 0–4.
+        _curAIIndex = 0;
+        _curAILevels = AINewListArr[GameDataManager.PlayerSeasonAiLevel]; 
     }
     protected override void AddNotify()
     {

@@ -397,12 +397,12 @@ public class MyGameManager : MonoBehaviourPunCallbacks
         if (!isDeath)
         {
             int lastID = beanCreateID;
-            beanCreateID = lastLength + beansIdArray.Length;
             if (lastID > lastLength)
             {
                 DebugGame.LogWarning("无视落后的全场豆豆创建请求", DebugColor.Null);
                 return;
             }
+            beanCreateID = lastLength + beansIdArray.Length;
         }
 
         var getLength = beansIdArray.Length;
@@ -1244,6 +1244,7 @@ private IEnumerator CreateOne(bool needRandom = false)
         var _data = JsonUtilityPlus.ToObjectFromJS(_js);
         var _ppData = new PlayerPrivateData(_data);
         _ppData.isCreated = true;
+        _ppData.ModelId = modelId;
         _data = _ppData.ToJson();
 
         var _robotIDuse = PhotonNetwork.CurrentRoom.GetRoomRobotNum();

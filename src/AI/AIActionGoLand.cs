@@ -15,7 +15,10 @@ namespace AI
 
         public AIActionGoLand(CharacterBaseCtrl ctrl, string param, int interrupt, string interruptParam) : base(ctrl, param, interrupt, interruptParam)
         {
-            _warlockScene = MyGameMgr_Extensions_Normal.instance.GetComponent<WarLockScene>();
+            if (MyGameMgr_Extensions_Normal.instance != null)
+            {
+                _warlockScene = MyGameMgr_Extensions_Normal.instance.GetComponent<WarLockScene>();
+            }
         }
         public override void Action()
         {

@@ -17,7 +17,10 @@ namespace AI
         private RuneSkillData _runeSkillDt = null;
         public AIActionUseMoveSkill(CharacterBaseCtrl ctrl, string param, int interrupt, string interruptParam) : base(ctrl, param, interrupt, interruptParam)
         {
-            _warlockScene = MyGameMgr_Extensions_Normal.instance.GetComponent<WarLockScene>();
+            if (MyGameMgr_Extensions_Normal.instance != null)
+            {
+                _warlockScene = MyGameMgr_Extensions_Normal.instance.GetComponent<WarLockScene>();
+            }
             string[] strs = CommonFunction.ParseString(param);
             _runeSkillDt = SkillTrigger.ParseSkillTxt.Instance.AddRuneSkillData(strs[0]);
             _skillIdStr = strs[0];
@@ -63,6 +66,12 @@ namespace AI
                 {
                     safeLandList.Add(_warlockScene.DropAreaList[i]);
                 }
+            }
+            // With no idle ground left there is nowhere to go.
+            if (safeLandList.Count == 0)
+            {
+                Finish();
+                return;
             }
             // A random idle ground, not the nearest; the int Random.Range excludes the max.
             int landIndex = UnityEngine.Random.Range(0, safeLandList.Count);

@@ -123,8 +123,8 @@ namespace Game.Tests
             for (int i = 0; i < 30 && Host.All<PlayerCtrl>().Count(p => p.InitDown) < 10; i++) Host.RunFor(0.5f);
 
             Assert.IsType<GameMode_WarlockSeason>(GameModeManager.Instance.GameMode);
-            // tier 2 reads its row {3,3,3,3,3,4,...} from the third place on
-            Assert.Equal(new[] { 3, 3, 3, 4, 4, 4, 4, 4, 4 }, Host.All<PlayerCtrl>().Where(p => p.isRobot).Select(p => p.AiLevel).OrderBy(l => l));
+            // tier 2 reads its row {3,3,3,3,3,4,...} from the start
+            Assert.Equal(new[] { 3, 3, 3, 3, 3, 4, 4, 4, 4 }, Host.All<PlayerCtrl>().Where(p => p.isRobot).Select(p => p.AiLevel).OrderBy(l => l));
             Assert.Empty(Host.Exceptions);
         }
 
@@ -167,6 +167,26 @@ namespace Game.Tests
             Assert.True(BaseWndSingleton<WndNewResult2, WndNewResultMono>.Instance.isOpen);
             PlayerPrivateData self = LaunchManager.instance.allPlayerDataList.Single(d => d.PlayerID == GameDataManager.PlayerID);
             Assert.Equal(self.PlayerScore.ToString(), GameDataManager.PlayerRecordsMax);
+            Assert.Empty(Host.Exceptions);
+        }
+
+        [Fact]
+        public void ARobotMadeForAModelGetsThatModelWhateverItsSeatHeld()
+        {
+            StartRound(RoomType.LavaRankDeadFight, GameModeBase.ModeState.Start);
+            for (int i = 0; i < 30 && Robots().Count == 0; i++) Host.RunFor(0.5f);
+            PlayerCtrl robot = Robots()[0];
+            string id = robot.OwnerID;
+            Vector3 at = robot.transform.position;
+            int model = robot.ppData.ModelId == 1 ? 2 : 1;
+            // the seat's robot is taken away, as the endless mode takes a dead one, and a robot of another model is made for the seat
+            RoomDataManager.instance.RemoveGamePlayer(robot);
+            PhotonNetwork.Destroy(robot.gameObject);
+            Host.Frame();
+            MyGameManager.Instance.CreateRobotByModelId(model, int.Parse(id), at);
+            Host.Frames(2);
+
+            Assert.Equal(model, Host.All<PlayerCtrl>().Single(p => p.OwnerID == id).ppData.ModelId);
             Assert.Empty(Host.Exceptions);
         }
 

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using Photon.Pun;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -300,6 +302,31 @@ namespace Game.Tests
             // then it walks onto the tile (its run aims up to 2 units off the centre)
             Host.RunFor(4f);
             Assert.True(Flat(safe.transform.position - robot.transform.position) < 3f, "at " + robot.transform.position);
+        }
+
+        [Fact]
+        public void ARobotInTheLavaWithNoStandingTileLeftRunsItsAiOn()
+        {
+            PlayerCtrl hero = StartRound();
+            PlayerCtrl robot = StillRobots(hero, true).First(r => !r.HasDead);
+            robot.ResumeConfigId();
+            robot.AI_Init();
+            // every tile is marked down and the robot stands in the lava: its flash has no tile to aim at
+            foreach (LavaGround g in MyGameMgr_Extensions_Normal.instance.GetComponent<WarLockScene>().DropAreaList) g.State = LavaState.Down;
+            robot.InUnsafeArea = true;
+            Host.Frames(50);
+            Assert.Empty(Host.Exceptions);
+        }
+
+        [Fact]
+        public void ABeanRequestThatArrivesBehindTheCountIsIgnoredAndKeepsTheCount()
+        {
+            StartRound();
+            PhotonView view = MyGameManager.Instance.photonView;
+            // beans 1-3 made from the count 0 take it to 3; a request made from 0 as well arrives after them
+            view.RPC(MyGameManager.Method_RPC_MyManagerAddBeans, RpcTarget.All, new[] { "1", "2", "3" }, new Vector2[3], "0", 0, (int)BuildingPoolType.BEAN_1, false, Vector3.zero);
+            view.RPC(MyGameManager.Method_RPC_MyManagerAddBeans, RpcTarget.All, new[] { "1" }, new Vector2[1], "0", 0, (int)BuildingPoolType.BEAN_1, false, Vector3.zero);
+            Assert.Equal(3, typeof(MyGameManager).GetField("beanCreateID", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(MyGameManager.Instance));
         }
 
         [Fact]
