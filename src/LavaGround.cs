@@ -72,8 +72,9 @@ public class LavaGround : MonoBehaviour
             objBuffFx.GetComponent<DownSpeedSystem>()._aredId = AreaId;
             // After 10 seconds, remove the debuff if it is still there and tell the mode that the
             // area's buff is gone.
+            GameObject debuff = objBuffFx;
             TimerSystem.Inst.AddTimer(10000, () => {
-                if (objBuffFx != null)
+                if (objBuffFx != null && objBuffFx == debuff)
                 {
                     Destroy(objBuffFx);
                     (GameModeManager.Instance.GameMode as GameMode_WarlockBattle).DeleteFxBuff(AreaId);

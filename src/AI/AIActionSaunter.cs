@@ -44,12 +44,12 @@ namespace AI
         /// </summary>
         public Vector3 RandomNavmeshLocation()
         {
-            Vector3 point = Vector3.zero;
+            Vector3 point = _ctrl.transform.position;
             // In lava rooms, picks a random idle ground; otherwise, or when no ground is idle,
             // falls back to a walk within the radius.
             if (GameDataManager.RoomType == RoomType.LavaRank || GameDataManager.RoomType == RoomType.LavaRankDeadFight)
             {
-                // With no instance the result stays Vector3.zero.
+                // With no instance the result stays the bot's own position.
                 if (MyGameMgr_Extensions_Normal.instance != null)
                 {
                     WarLockScene lavaGround = MyGameMgr_Extensions_Normal.instance.GetComponent<WarLockScene>();
@@ -69,7 +69,7 @@ namespace AI
                             LavaGround land = idleGround[UnityEngine.Random.Range(0, idleGround.Count)];
                             NavMeshHit hit;
                             // Samples from height 1.4 within 4 units; on failure the result stays
-                            // Vector3.zero.
+                            // the bot's own position.
                             if (NavMesh.SamplePosition(new Vector3(land.Vec.position.x, 1.4f, land.Vec.position.z), out hit, 4, 1))
                             {
                                 point = hit.position;
@@ -102,7 +102,7 @@ namespace AI
 
         private Vector3 Saunter()
         {
-            Vector3 point = Vector3.zero;
+            Vector3 point = _ctrl.transform.position;
             // Horizontal offset up to _radius, then sampled within _radius, so the point can lie
             // up to twice the radius away (radius 5 gives up to 10).
             Vector3 randomDirection = UnityEngine.Random.insideUnitSphere * _radius;
@@ -113,7 +113,7 @@ namespace AI
             {
                 point = hit.position;
             }
-            // Vector3.zero when sampling fails; the caller still moves there.
+            // The bot's own position when sampling fails, so the bot stays where it is.
             return point;
         }
     }
