@@ -287,6 +287,11 @@ namespace Play
             pc.PlayerJoyStickPrefab = Resources.Load<GameObject>("PlayerJoyStick");
             pc.AimAtTarget_T = new GameObject("AimAtTarget").transform;
             pc.AimAtTarget_T.SetParent(go.transform, false);
+            // the model holds the effect mount and the shot point, as ResumeCharacter finds them after an armour or the sheep
+            pc.effectObjInPlayerAni = new GameObject("effectStay");
+            pc.effectObjInPlayerAni.transform.SetParent(model.transform, false);
+            pc.bulletShotPoint_T = new GameObject("bulletShotPoint").transform;
+            pc.bulletShotPoint_T.SetParent(model.transform, false);
             SceneBuilder.Fill(go, typeof(PlayerCtrl));
             pc.beanCollector.gameObject.layer = PlayerLayer;
             return go;

@@ -272,6 +272,9 @@ namespace Game.Tests
             Assert.NotNull(PlayerButtonEventReg.instance.skillRoot.Find("Skill_" + weapon));
             Host.RunFor(2.5f);
             Assert.True(armour == null);
+            // the model's shot point is back: a hit on the hero shows its effect
+            hero.CreateOneHitEffect(hero.transform.position, HitPoolType.SKILL_ID_1001, "");
+            Assert.Empty(Host.Exceptions);
         }
 
         [Fact]
