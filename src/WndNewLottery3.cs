@@ -590,8 +590,8 @@ public class WndNewLottery3 : BaseWndSingleton<WndNewLottery3, WndNewLottery3Mon
 
         if (System.Text.RegularExpressions.Regex.IsMatch(a, @"^[+-]?\d*[.]?\d*$"))
         {
-            count = decimal.Parse(a);
-            theme = _strPrice.Replace(count.ToString(), "");
+            count = decimal.Parse(a, System.Globalization.CultureInfo.InvariantCulture);
+            theme = _strPrice.Replace(count.ToString(System.Globalization.CultureInfo.InvariantCulture), "");
         }
 
         if (theme == string.Empty)
@@ -622,7 +622,7 @@ public class WndNewLottery3 : BaseWndSingleton<WndNewLottery3, WndNewLottery3Mon
             return count.ToString();
         }
         count = Math.Round(count, 2);
-        var str = (count) + Enum.GetName(typeof(CurrencyType), exp).ToLower();
+        var str = count.ToString(System.Globalization.CultureInfo.InvariantCulture) + Enum.GetName(typeof(CurrencyType), exp).ToLower();
         return str;
     }
     #endregion

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -278,6 +279,33 @@ namespace Game.Tests
             Assert.True(wheel.mono.gameObject.activeSelf);
             Assert.True(wheel.mono.goChestPanel.activeInHierarchy);
             Assert.True(wheel.mono.lstRewardRecv[0].activeSelf);
+            Assert.Empty(Host.Exceptions);
+        }
+
+        [Fact]
+        public void LotteryChestGoldIsShownAndPaidUnderACommaDecimalLocale()
+        {
+            StartMenu();
+            WndNewLottery3 wheel = Wnd<WndNewLottery3, WndNewLottery3Mono>();
+            wheel.OnOpen();
+            WndNewLottery3.LotteryPlayCount = 9;
+            CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            comma.NumberFormat.NumberDecimalSeparator = ",";
+            comma.NumberFormat.NumberGroupSeparator = ".";
+            CultureInfo.CurrentCulture = comma;
+            try
+            {
+                wheel.PlayOnClick(null);
+                Host.RunFor(5.2f);
+                HostInput.Click(wheel.mono.btnRewardClose);
+                Assert.Equal("+242.87k", wheel.mono.txtChestGold2.text);
+                HostInput.Click(wheel.mono.btnRewardClose);
+                Assert.Equal("248.23k", GameDataManager.PlayerCurrencyDT);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            }
             Assert.Empty(Host.Exceptions);
         }
 
