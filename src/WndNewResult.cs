@@ -187,6 +187,10 @@ public class WndNewResult : BaseWndSingleton<WndNewResult, WndNewResultMono>
             Android2Unity.instance.AppLog_UmengReport("Combat_All_Result_Ads");
 
             CommonFunction.SetObjActive(mono.objLuckRoot, true);
+            // The spin pays when its timer ends, so neither Return nor a second spin can be pressed
+            // meanwhile (Return would pay the base reward as well).
+            CommonFunction.SetObjActive(mono.objAdsToLuck, false);
+            CommonFunction.SetObjActive(mono.objReturn, false);
 
             float _temp_1 = 0;
             // The int overload of Random.Range excludes its upper bound, so the multiplier is 5 to

@@ -387,6 +387,8 @@ namespace Game.Tests
             Assert.False(result.mono.objAdsToLottery.activeSelf);
 
             HostInput.Click(result.mono.objAdsToLuck);
+            HostInput.Click(result.mono.objReturn);
+            Assert.Equal(0, GameDataManager.PlayerCurrencyCT);
             Host.RunFor(4.5f);
 
             Assert.InRange(GameDataManager.PlayerCurrencyCT, 150, 300);
