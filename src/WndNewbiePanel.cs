@@ -102,7 +102,10 @@ public class WndNewbiePanel : BaseWndSingleton<WndNewbiePanel, WndNewbieMono>
 
         //当前段位
         RefNewRank rank = BaseRefDataSingleton<RefRankList>.Instance.GetCurrRank(GameDataManager.PlayerRank);
-        CommonFunction.SetText(mono.RankTxt, rank.GetName());
+        if (rank != null)
+        {
+            CommonFunction.SetText(mono.RankTxt, rank.GetName());
+        }
 
         //绘制前往购买Item的Icon和文字。
         JsonValue PlayerModelRecords = JsonUtilityPlus.ToObject(GameDataManager.PlayerModelRecords);

@@ -49,6 +49,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ARankPastTheLastTierStillShowsTheFirstStep()
+        {
+            GameDataManager.PlayerRank = 1000000;
+            StartMenu(0, 1, 0);
+
+            Assert.Equal("1", Steps());
+            Assert.Empty(Host.Exceptions);
+        }
+
+        [Fact]
         public void StepOneStartsTheGuideBattleWithItsHandGuideAndLeavingItStartsARankedRound()
         {
             MenuTests.StartMenu();
