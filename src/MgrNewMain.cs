@@ -243,7 +243,7 @@ public class MgrNewMain : MonoBehaviour
     public void OnUpdatePlayerKillNumData(int _playerKillNum)
     {
         GameDataManager.PlayerKillNum = _playerKillNum;
-        string time = System.DateTime.Now.ToString("yyyyMMddHhmmssfff");
+        string time = System.DateTime.Now.ToString("yyyyMMddHHmmssfff");
         var d = JsonValue.Object();
         d.Add("DeviceUniqueId", MgrGameDataLogin.DeviceUniqueId);
         d.Add("PlayerName", GameDataManager.PlayerNickname);
@@ -263,7 +263,7 @@ public class MgrNewMain : MonoBehaviour
     public void OnUpdatePlayerParamsData(int _paramsType, int _paramsValue)
     {
         if (GameDataManager.IsTempData == 1) return;
-        string time = System.DateTime.Now.ToString("yyyyMMddHhmmssfff");
+        string time = System.DateTime.Now.ToString("yyyyMMddHHmmssfff");
         var d = JsonValue.Object();
         d.Add("DeviceUniqueId", MgrGameDataLogin.DeviceUniqueId);
         d.Add("ParamsType", _paramsType);
@@ -283,7 +283,7 @@ public class MgrNewMain : MonoBehaviour
     public void OnUpdatePlayerRecordsData(int _paramsType, int _paramsValue)
     {
         if (GameDataManager.IsTempData == 1) return;
-        string time = System.DateTime.Now.ToString("yyyyMMddHhmmssfff");
+        string time = System.DateTime.Now.ToString("yyyyMMddHHmmssfff");
         var d = JsonValue.Object();
         d.Add("DeviceUniqueId", MgrGameDataLogin.DeviceUniqueId);
         d.Add("ParamsType", _paramsType);
@@ -303,7 +303,7 @@ public class MgrNewMain : MonoBehaviour
     public void OnUpdatePlayerData(int _dataType, Action<string> _ac = null)
     {
         if (GameDataManager.IsTempData == 1) return;
-        string time = System.DateTime.Now.ToString("yyyyMMddHhmmssfff");
+        string time = System.DateTime.Now.ToString("yyyyMMddHHmmssfff");
         var d = JsonValue.Object();
         d.Add("DeviceUniqueId", MgrGameDataLogin.DeviceUniqueId);
         d.Add("Timestamp", time);
@@ -347,7 +347,7 @@ public class MgrNewMain : MonoBehaviour
 
     public void OnGetPlayerData()
     {
-        string time = System.DateTime.Now.ToString("yyyyMMddHhmmssfff");
+        string time = System.DateTime.Now.ToString("yyyyMMddHHmmssfff");
         var d = JsonValue.Object();
         d.Add("DeviceUniqueId", MgrGameDataLogin.DeviceUniqueId);
         d.Add("Timestamp", time);

@@ -55,13 +55,13 @@ public class WndNewChallengeItem : BaseSubWndItem<WndNewChallengeItemMono>
                     {
                         {"coin_type","钻石"},
                         {"method","挑战赛"},
-                        {"coin_num",mono.itemValue/3}
+                        {"coin_num",mono.itemValue}
                     });
                     EventReportManager.Ins.Report(ReportEvent.UserGetCurrency, new GH_JSON.JSONObject
                     {
                         {"coin_type","钻石"},
                         {"method","挑战赛广告加倍"},
-                        {"coin_num",mono.itemValue/3*2}
+                        {"coin_num",mono.itemValue*2}
                     });
                 }
                 // This sets the same claimed flags as the plain claim, so either button locks the

@@ -250,7 +250,7 @@ public class WndNewWingsSelect : BaseWndSingleton<WndNewWingsSelect, WndNewWings
                 // Gold wings show the formatted price until owned, then text 1115.
                 case 1:
                     {
-                        if (wingsValue.Contains(_lvl.ToString()))
+                        if (wingsValue.Contains("|" + _lvl + "|"))
                         {
                             CommonFunction.SetText(mono.conditionText, BaseRefDataSingleton<RefLanguageList>.Instance.GetNewLanguage(1115));
                         }
@@ -264,7 +264,7 @@ public class WndNewWingsSelect : BaseWndSingleton<WndNewWingsSelect, WndNewWings
                     break;
                 case 2:
                     {
-                        if (wingsValue.Contains(_lvl.ToString()))
+                        if (wingsValue.Contains("|" + _lvl + "|"))
                         {
                             CommonFunction.SetText(mono.conditionText, BaseRefDataSingleton<RefLanguageList>.Instance.GetNewLanguage(1115));
                         }
@@ -278,7 +278,7 @@ public class WndNewWingsSelect : BaseWndSingleton<WndNewWingsSelect, WndNewWings
                 case 3:
                 case 4:
                     {
-                        if (wingsValue.Contains(_lvl.ToString()))
+                        if (wingsValue.Contains("|" + _lvl + "|"))
                         {
                             CommonFunction.SetText(mono.conditionText, BaseRefDataSingleton<RefLanguageList>.Instance.GetNewLanguage(1115));
                         }
@@ -301,7 +301,7 @@ public class WndNewWingsSelect : BaseWndSingleton<WndNewWingsSelect, WndNewWings
                     break;
                 case 5:
                     {
-                        if (wingsValue.Contains(_lvl.ToString()))
+                        if (wingsValue.Contains("|" + _lvl + "|"))
                         {
                             CommonFunction.SetText(mono.conditionText, BaseRefDataSingleton<RefLanguageList>.Instance.GetNewLanguage(1115));
                         }
@@ -317,7 +317,7 @@ public class WndNewWingsSelect : BaseWndSingleton<WndNewWingsSelect, WndNewWings
             wingsValue = PlayerPrefs.GetString(WingsKey, "|");
             if (_lvl != GameDataManager.PlayerCurrWingsId)
             {
-                if (wingsValue.Contains(_lvl.ToString()))
+                if (wingsValue.Contains("|" + _lvl + "|"))
                 {
                     CommonFunction.SetObjActive(mono.btnSelect, true);
                 }
@@ -374,7 +374,7 @@ public class WndNewWingsSelect : BaseWndSingleton<WndNewWingsSelect, WndNewWings
     public static void SetWings(int tarLvl)
     {
         string wingsValue = PlayerPrefs.GetString(WingsKey, "|");
-        if (!wingsValue.Contains(tarLvl.ToString()))
+        if (!wingsValue.Contains("|" + tarLvl + "|"))
         {
             PlayerPrefs.SetString(WingsKey, wingsValue + tarLvl.ToString() + "|");
         }
@@ -392,7 +392,7 @@ public class WndNewWingsSelect : BaseWndSingleton<WndNewWingsSelect, WndNewWings
     public static bool HasWings(int tarLvl)
     {
         string wingsValue = PlayerPrefs.GetString(WingsKey, "|");
-        return wingsValue.Contains(tarLvl.ToString());
+        return wingsValue.Contains("|" + tarLvl + "|");
     }
 
     public static void AddAdCount()

@@ -44,7 +44,7 @@ public class WndReborn : MonoBehaviour
         // The live button needs both revives left and a ready ad. The disabled button means
         // revives remain but no ad is ready.
         CommonFunction.SetObjActive(RebornBtn_Disable, false);
-        if (LaunchManager.instance.gameRoomCanReviveForAdsNum > 0 && AdsManager.instance.IsCustomVideoReady(ADType.NO_1))
+        if (LaunchManager.instance.gameRoomCanReviveForAdsNum > 0 && AdsManager.instance.IsCustomVideoReady(ADType.NO_8))
         {
             CommonFunction.SetObjActive(RebornBtn, true);
 
