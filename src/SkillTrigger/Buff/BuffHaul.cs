@@ -22,7 +22,7 @@ namespace SkillTrigger.Buff
             if (_owner.CanMove || _owner.playerStateNum[20] > 0)
             {
                 // Set to 1 rather than counted, and Finish resets it to 0.
-                _owner.playerStateNum[11]=1;//牵引状态
+                _owner.playerStateNum[(int)global::PlayerState.MoveLock]=1;//牵引状态
                 _targetPos = _info.targetPos;
                 //贴地处理
                 _targetPos.y = _owner.transform.position.y;
@@ -67,9 +67,9 @@ namespace SkillTrigger.Buff
 
         public override void Finish()
         {
-            if (_owner.playerStateNum[11] > 0)
+            if (_owner.playerStateNum[(int)global::PlayerState.MoveLock] > 0)
             {
-                _owner.playerStateNum[11] = 0;
+                _owner.playerStateNum[(int)global::PlayerState.MoveLock] = 0;
             }
             base.Finish();
         }
