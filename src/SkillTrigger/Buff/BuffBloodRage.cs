@@ -26,7 +26,7 @@ namespace SkillTrigger.Buff
             _owner.TotalAddition.RemoveProperty(_addition, false);
             // Missing-health share times 100 times _buffValue: max 1000, health 600 and value 0.5
             // give 20.
-            _addition.SkillDamagePer = (_owner.maxHealth - _owner.Health) * 1f / (_owner.maxHealth) * 1f * 100 * _buffValue;
+            _addition.SkillDamagePer = (_owner.maxHealth - _owner.Health) * 1f / (_owner.maxHealth) * 100 * _buffValue;
             _owner.TotalAddition.AddProperty(_addition);
         }
 
