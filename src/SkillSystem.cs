@@ -1118,11 +1118,11 @@ public class SkillSystem : MonoBehaviour
                                     float nextZ1 = pos.z + 2 * Mathf.Sin(hudu);
 
                                     Vector3 midPos = new Vector3(nextX1, pos.y, nextZ1);
-                                    Vector3 sss1 = midPos - pos;
+                                    Vector3 midDir = midPos - pos;
 
-                                    Quaternion target1 = Quaternion.LookRotation(sss1);
+                                    Quaternion target1 = Quaternion.LookRotation(midDir);
                                     DebugGame.DrawLine(pos, midPos, Color.green, 2);
-                                    ShotAgain(pos + sss1.normalized * 0.1f, target1.eulerAngles);
+                                    ShotAgain(pos + midDir.normalized * 0.1f, target1.eulerAngles);
 
                                     float hudu11 = (angle - 45) * Mathf.PI / 180;
 
@@ -1130,12 +1130,12 @@ public class SkillSystem : MonoBehaviour
                                     float nextZ11 = pos.z + 2 * Mathf.Sin(hudu11);
 
                                     Vector3 midPos1 = new Vector3(nextX11, pos.y, nextZ11);
-                                    Vector3 sss11 = midPos1 - pos;
+                                    Vector3 midDir1 = midPos1 - pos;
 
-                                    Quaternion target11 = Quaternion.LookRotation(sss11);
+                                    Quaternion target11 = Quaternion.LookRotation(midDir1);
 
                                     DebugGame.DrawLine(pos, midPos1, Color.green, 2);
-                                    ShotAgain(pos + sss11.normalized * 0.1f, target11.eulerAngles);
+                                    ShotAgain(pos + midDir1.normalized * 0.1f, target11.eulerAngles);
 
                                 }
 
