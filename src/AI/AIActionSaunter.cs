@@ -52,16 +52,16 @@ namespace AI
                 // With no instance the result stays the bot's own position.
                 if (MyGameMgr_Extensions_Normal.instance != null)
                 {
-                    WarLockScene lavaGround = MyGameMgr_Extensions_Normal.instance.GetComponent<WarLockScene>();
-                    if (lavaGround != null)
+                    WarLockScene warlockScene = MyGameMgr_Extensions_Normal.instance.GetComponent<WarLockScene>();
+                    if (warlockScene != null)
                     {
-                        int count = lavaGround.DropAreaList.Count;
+                        int count = warlockScene.DropAreaList.Count;
                         List<LavaGround> idleGround = new List<LavaGround>();
                         for (int i = 0; i < count; i++)
                         {
-                            if (lavaGround.DropAreaList[i].State == LavaGroundStateEnum.Idle)
+                            if (warlockScene.DropAreaList[i].State == LavaGroundStateEnum.Idle)
                             {
-                                idleGround.Add(lavaGround.DropAreaList[i]);
+                                idleGround.Add(warlockScene.DropAreaList[i]);
                             }
                         }
                         if (idleGround.Count > 0)
