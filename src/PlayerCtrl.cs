@@ -3081,25 +3081,25 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable {
                     GameObject tempArmour = PhotonNetwork.Instantiate("Robot_001", Vector3.zero, Quaternion.identity, 0);
                     tempArmour.GetComponent<RobotComponent>().belongPlayerID = OwnerID;
 
-                    SkillEffect se_Effect_lhkkkk = new SkillEffect();
-                    se_Effect_lhkkkk.skillId = "10086";
-                    se_Effect_lhkkkk.effectType = SkillEffectType.Vacuum;
-                    se_Effect_lhkkkk.buffTarget = SkillEffect.BuffTargetType.Atker;
-                    se_Effect_lhkkkk.effectInterval = -1;
-                    se_Effect_lhkkkk.effectTime = 2f;
-                    se_Effect_lhkkkk.buffProbability = 100;
-                    se_Effect_lhkkkk.FxName = string.Empty;
-                    se_Effect_lhkkkk.SuperpositionMax = 1;
+                    SkillEffect se_Effect_vacuum = new SkillEffect();
+                    se_Effect_vacuum.skillId = "10086";
+                    se_Effect_vacuum.effectType = SkillEffectType.Vacuum;
+                    se_Effect_vacuum.buffTarget = SkillEffect.BuffTargetType.Atker;
+                    se_Effect_vacuum.effectInterval = -1;
+                    se_Effect_vacuum.effectTime = 2f;
+                    se_Effect_vacuum.buffProbability = 100;
+                    se_Effect_vacuum.FxName = string.Empty;
+                    se_Effect_vacuum.SuperpositionMax = 1;
 
-                    SkillEffect se_Effect_wrkkkk = new SkillEffect();
-                    se_Effect_wrkkkk.skillId = "10087";
-                    se_Effect_wrkkkk.effectType = SkillEffectType.Invincible;
-                    se_Effect_wrkkkk.buffTarget = SkillEffect.BuffTargetType.Atker;
-                    se_Effect_wrkkkk.effectInterval = -1;
-                    se_Effect_wrkkkk.effectTime = 2f;
-                    se_Effect_wrkkkk.buffProbability = 100;
-                    se_Effect_wrkkkk.FxName = string.Empty;
-                    se_Effect_wrkkkk.SuperpositionMax = 1;
+                    SkillEffect se_Effect_invincible = new SkillEffect();
+                    se_Effect_invincible.skillId = "10087";
+                    se_Effect_invincible.effectType = SkillEffectType.Invincible;
+                    se_Effect_invincible.buffTarget = SkillEffect.BuffTargetType.Atker;
+                    se_Effect_invincible.effectInterval = -1;
+                    se_Effect_invincible.effectTime = 2f;
+                    se_Effect_invincible.buffProbability = 100;
+                    se_Effect_invincible.FxName = string.Empty;
+                    se_Effect_invincible.SuperpositionMax = 1;
 
                     SkillEffect se_Effect_canUse = new SkillEffect();
                     se_Effect_canUse.skillId = OwnerID + "_" + 23.ToString();
@@ -3112,8 +3112,8 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable {
                     se_Effect_canUse.SuperpositionMax = 1;
 
                     List<SkillEffect> selfSESkillEffectList = new List<SkillEffect>();
-                    selfSESkillEffectList.Add(se_Effect_lhkkkk);
-                    selfSESkillEffectList.Add(se_Effect_wrkkkk);
+                    selfSESkillEffectList.Add(se_Effect_vacuum);
+                    selfSESkillEffectList.Add(se_Effect_invincible);
                     selfSESkillEffectList.Add(se_Effect_canUse);
                     SkillEffectSelfCheck(selfSESkillEffectList);
                 }
