@@ -286,7 +286,7 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable {
     #region 工具方法
     private void Awake() {
         //characterType
-        @characterType = CharacterType.Player;
+        characterType = CharacterType.Player;
         ppData.BaseCtrl = this;
         ppData.isConnected = true;
 
@@ -2760,7 +2760,7 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable {
         if (b) {
             onRebornHide = false;
         }
-        float val = (float)Health / (float)maxHealth;
+        float val = (float)Health / maxHealth;
         if (val > 1) {
             val = 1;
         }
@@ -3417,8 +3417,7 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable {
     /// </summary>
     public long GetBulletID() {
         System.DateTime myDate = System.TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1, 0, 0, 0, 0));
-        long currentDate_ms = (System.DateTime.Now.Ticks - myDate.Ticks) / 10000;
-        return currentDate_ms;
+        return (System.DateTime.Now.Ticks - myDate.Ticks) / 10000;
     }
 
     #region 翅膀
