@@ -208,7 +208,7 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable {
     }
     public float TrullyPressTime {
         get {
-            return System.Math.Round(PressTime, 2) - InitPressTime >= 0.35f ? PressTime - ReloadTime : 0;
+            return System.Math.Round(PressTime, 2) - InitPressTime >= ReloadTime ? PressTime - ReloadTime : 0;
         }
     }
 
