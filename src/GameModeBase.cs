@@ -275,10 +275,10 @@ public class GameModeBase : MonoBehaviourPun
     /// </summary>
     private void DealLowFpsBySkillNum()
     {
-        int @int = PlayerPrefs.GetInt("skillNum", 3);
+        int skillNum = PlayerPrefs.GetInt("skillNum", 3);
         for (int i = 0; i < this.LaunchFreq.Length; i++)
         {
-            if (i <= @int)
+            if (i <= skillNum)
             {
                 this.LaunchFreq[i] = 4;
             }
@@ -356,7 +356,7 @@ public class GameModeBase : MonoBehaviourPun
         {
             fastNum = this.LaunchFreq.Length - 1;
         }
-        float fireInterval = 1f / (float)this.LaunchFreq[fastNum];
+        float fireInterval = 1f / this.LaunchFreq[fastNum];
         PlayerCtrl.LocalPlayerInstance.weaponCtrl.FireInterval = fireInterval;
     }
 
@@ -369,7 +369,7 @@ public class GameModeBase : MonoBehaviourPun
     public static bool InValueArrFlag(int frameCount, float percent, int prime = 71)
     {
         int num = frameCount * prime % 100;
-        return (float)num >= 100f * percent;
+        return num >= 100f * percent;
     }
 
     public virtual int GetMaxHurtDelay()
