@@ -504,11 +504,11 @@ public class GameMode_WarlockBattle : GameModeBasic
                     LavaGround lavaGround = this._warlockScene.DropAreaList[i];
                     if (lavaGround.State != LavaState.Normal)
                     {
-                        GameObject gameObject = this._warlockScene.DropAreaList[i].FxGround;
-                        gameObject.SetActive(true);
-                        Vector3 position = gameObject.transform.position;
+                        GameObject fxGround = this._warlockScene.DropAreaList[i].FxGround;
+                        fxGround.SetActive(true);
+                        Vector3 position = fxGround.transform.position;
                         position.y = -0.4f;
-                        gameObject.transform.position = position;
+                        fxGround.transform.position = position;
                     }
                 }
             }
@@ -536,19 +536,19 @@ public class GameMode_WarlockBattle : GameModeBasic
         {
             for (int i = 0; i < 4; i++)
             {
-                bool flag = false;
+                bool slotTaken = false;
                 using (Dictionary<int, LavaGround>.Enumerator enumerator = this.allBuffDataList.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {
                         if (enumerator.Current.Value.GetCurrIndex() == i)
                         {
-                            flag = true;
+                            slotTaken = true;
                             break;
                         }
                     }
                 }
-                if (!flag)
+                if (!slotTaken)
                 {
                     List<LavaGround> dropAreaList = this._warlockScene.DropAreaList;
                     List<LavaGround> list = new List<LavaGround>();
@@ -563,13 +563,13 @@ public class GameMode_WarlockBattle : GameModeBasic
                         }
                     }
                     // Needs at least one Normal tile, because indexing an empty list throws.
-                    int num = CommonFunction.RandomNum(list.Count);
-                    LavaGround lavaGround2 = list[num];
-                    list.Remove(lavaGround2);
-                    if (!this.allBuffDataList.ContainsKey(lavaGround2.AreaId))
+                    int pick = CommonFunction.RandomNum(list.Count);
+                    LavaGround buffGround = list[pick];
+                    list.Remove(buffGround);
+                    if (!this.allBuffDataList.ContainsKey(buffGround.AreaId))
                     {
-                        this.allBuffDataList.Add(lavaGround2.AreaId, lavaGround2);
-                        lavaGround2.CreateBuffObjNew(i);
+                        this.allBuffDataList.Add(buffGround.AreaId, buffGround);
+                        buffGround.CreateBuffObjNew(i);
                     }
                 }
             }
@@ -810,17 +810,17 @@ public class GameMode_WarlockBattle : GameModeBasic
             {
                 for (int j = 0; j < _warlockScene.DropAreaList.Count; j++)
                 {
-                    LavaGround lavaGround2 = this._warlockScene.DropAreaList[j];
-                    lavaGround2.FxGround.SetActive(false);
+                    LavaGround lavaGround = this._warlockScene.DropAreaList[j];
+                    lavaGround.FxGround.SetActive(false);
                 }
             });
             for (int j = 0; j < this._warlockScene.DropAreaList.Count; j++)
             {
-                LavaGround lavaGround2 = this._warlockScene.DropAreaList[j];
-                if (array[j].Equals('1') && lavaGround2.State != LavaState.Normal)
+                LavaGround lavaGround = this._warlockScene.DropAreaList[j];
+                if (array[j].Equals('1') && lavaGround.State != LavaState.Normal)
                 {
-                    lavaGround2.State = LavaState.Normal;
-                    lavaGround2.GetComponent<LavaCubeSystem>().GoToNormal(1);
+                    lavaGround.State = LavaState.Normal;
+                    lavaGround.GetComponent<LavaCubeSystem>().GoToNormal(1);
                 }
             }
         }
@@ -880,8 +880,8 @@ public class GameMode_WarlockBattle : GameModeBasic
     {
         // Whole seconds elapsed on the game timer. Integer division drops the remainder, so 45,500
         // ms gives 45.
-        int num = (this._gameTime.lifeTime - this._gameTime.surplusTime) / 1000;
-        LaunchManager.instance.GameDurationTimes = num;
+        int elapsedSeconds = (this._gameTime.lifeTime - this._gameTime.surplusTime) / 1000;
+        LaunchManager.instance.GameDurationTimes = elapsedSeconds;
     }
 
     /// <summary>
