@@ -322,10 +322,10 @@ public class GameMode_WarlockBattle : GameModeBasic
         // Handlers for relayed events. ShowWarning and DropArea take (LavaState as int, plan
         // index).
         this._notify.add(402, CheckPlanIndexByMaster);
-        this._notify.add<string>(403, PlayerDie);
-        this._notify.add<int, int>(404, DropArea);
-        this._notify.add<int, int>(405, ShowWarning);
-        this._notify.add(409, CountDownOver);
+        this._notify.add<string>((ushort)MessageType.OnPlayerDeath, PlayerDie);
+        this._notify.add<int, int>(LavaModeEventCommand.SpawnDropArea, DropArea);
+        this._notify.add<int, int>(LavaModeEventCommand.ShowWarning, ShowWarning);
+        this._notify.add(LavaModeEventCommand.CountDownOver, CountDownOver);
         this._notify.add<string>(410, GetDisconnectList);
         this._warlockScene = MyGameMgr_Extensions_Normal.instance.GetComponent<WarLockScene>();
     }

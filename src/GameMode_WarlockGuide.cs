@@ -10,10 +10,10 @@ public class GameMode_WarlockGuide : GameMode_WarlockBattle
 {
     protected override void AddNotify()
     {
-        _notify.Add(409, CountDownOver);
-        _notify.Add<string>(403, PlayerDie);
+        _notify.Add(LavaModeEventCommand.CountDownOver, CountDownOver);
+        _notify.Add<string>((ushort)MessageType.OnPlayerDeath, PlayerDie);
         _warlockScene = MyGameMgr_Extensions_Normal.instance.GetComponent<WarLockScene>();
-        _notify.Add(411, GameOver);
+        _notify.Add((ushort)GameNotifyEvent.ExitGame, GameOver);
     }
     protected override void GameStart(object[] data)
     {

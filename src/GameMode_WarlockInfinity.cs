@@ -72,19 +72,19 @@ public class GameMode_WarlockInfinity : GameMode_WarlockBattle
     {
         if (_dropClockTime == _dropTime - 4)
         {
-            LaunchManager.instance.photonView.RPC("RPC_ShowWarning", RpcTarget.All, 2, _planIndex);
+            LaunchManager.instance.photonView.RPC("RPC_ShowWarning", RpcTarget.All, (int)LavaState.Down, _planIndex);
         }
         if (_dropClockTime == _dropTime - 4)
         {
-            LaunchManager.instance.photonView.RPC("RPC_ShowWarning", RpcTarget.All, 0, _planIndex);
+            LaunchManager.instance.photonView.RPC("RPC_ShowWarning", RpcTarget.All, (int)LavaState.Normal, _planIndex);
         }
         if (_dropClockTime == _dropTime - 1)
         {
-            MyGameManager.Instance.photonView.RPC("DropArea", RpcTarget.All, 0, _planIndex);
+            MyGameManager.Instance.photonView.RPC("DropArea", RpcTarget.All, (int)LavaState.Normal, _planIndex);
         }
         if (_dropClockTime >= _dropTime)
         {
-            MyGameManager.Instance.photonView.RPC("DropArea", RpcTarget.All, 2, _planIndex);
+            MyGameManager.Instance.photonView.RPC("DropArea", RpcTarget.All, (int)LavaState.Down, _planIndex);
             RoomDataExtensions.SetCurAreaIndex(PhotonNetwork.CurrentRoom, _planIndex);
             _planIndex++;
             if (_planIndex >= _planStrs.Length)

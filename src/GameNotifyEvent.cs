@@ -1,7 +1,6 @@
 /// <summary>
 /// Ids of the game mode's own events on GameModeBase.Notify, cast to ushort. The lava modes
-/// register their handlers by number (402-410 in GameMode_WarlockBattle.AddNotify, 411 in
-/// GameMode_WarlockGuide.AddNotify).
+/// register 402 and 410 by number (in GameMode_WarlockBattle.AddNotify).
 /// </summary>
 public enum GameNotifyEvent : ushort
 {

@@ -25,7 +25,7 @@ public class LavaSystem : MonoBehaviour
                 return;
             }
             playerCtrl.InUnsafeArea = true;
-            GameModeManager.Instance.GameMode.Notify.broadcast((ushort)111, SkillTrigger.ConditionType.InGrassOrLava, new PassiveItemParam(null, new SkillTarget(Vector3.zero, transform.position, playerCtrl.OwnerID, SkillTargetEnum.Self, false), "0", playerCtrl.OwnerID));
+            GameModeManager.Instance.GameMode.Notify.broadcast((ushort)MessageType.TriggerPassiveSkill, SkillTrigger.ConditionType.InGrassOrLava, new PassiveItemParam(null, new SkillTarget(Vector3.zero, transform.position, playerCtrl.OwnerID, SkillTargetEnum.Self, false), "0", playerCtrl.OwnerID));
             // Entering resets the damage count and deals one hit right away, before any stay tick.
             playerCtrl.LavaDamageCount = 0;
             playerCtrl.LavaDamage();

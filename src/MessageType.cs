@@ -1,8 +1,7 @@
 /// <summary>
 /// Event ids on the notify buses, cast to ushort: AddScore and CreateSpeedDownArea on a fighter's
 /// own CharacterBaseCtrl.Notify; TriggerPassiveSkill, OnFightTaskEvent and OnPlayerDeath on the
-/// game mode's Notify (403 is the lava modes' PlayerDie handler; 111 is also sent by number by
-/// LavaSystem).
+/// game mode's Notify (403 is the lava modes' PlayerDie handler).
 /// </summary>
 public enum MessageType : ushort
 {
