@@ -136,7 +136,7 @@ public class MyGameManager : MonoBehaviourPunCallbacks
         string getObjStr = "NONE";
         if (getObjStr != "NONE")
         {
-            GameObject getObj = UnityEngine.Object.Instantiate(Resources.Load<GameObject>(getObjStr)) as GameObject;
+            GameObject getObj = UnityEngine.Object.Instantiate(Resources.Load<GameObject>(getObjStr));
             getObj.transform.SetParent(Ins_Layer_Top_3);
             getObj.transform.localScale = Vector3.one;
             getObj.transform.localPosition = Btn_Setting.transform.localPosition + new Vector3(-193, -89, 0);
@@ -159,7 +159,7 @@ public class MyGameManager : MonoBehaviourPunCallbacks
             Tog_MusicBg.isOn = MgrMusic.Instance.isPlayBGM;
             Tog_MusicBg.onValueChanged.AddListener(delegate (bool isOn)
             {
-                MgrMusic.Instance.SoundPlay(3);
+                MgrMusic.Instance.SoundPlay((long)BgmBase.Click);
                 OnMusicBgValueChanged(isOn);
             });
         }
@@ -169,7 +169,7 @@ public class MyGameManager : MonoBehaviourPunCallbacks
             Tog_Music.isOn = MgrMusic.Instance.isPlayClip;
             Tog_Music.onValueChanged.AddListener(delegate (bool isOn)
             {
-                MgrMusic.Instance.SoundPlay(3);
+                MgrMusic.Instance.SoundPlay((long)BgmBase.Click);
                 OnMusicValueChanged(isOn);
             });
         }
@@ -192,7 +192,7 @@ public class MyGameManager : MonoBehaviourPunCallbacks
             Tog_OperationFix.isOn = !MgrMusic.Instance.BattleOpType;
             Tog_OperationFix.onValueChanged.AddListener(delegate (bool isOn)
             {
-                MgrMusic.Instance.SoundPlay(3);
+                MgrMusic.Instance.SoundPlay((long)BgmBase.Click);
                 OnOpFixChanged(isOn);
             });
         }
@@ -207,7 +207,7 @@ public class MyGameManager : MonoBehaviourPunCallbacks
         {
             Tog_Fps.onValueChanged.AddListener(delegate (bool isOn)
             {
-                MgrMusic.Instance.SoundPlay(3);
+                MgrMusic.Instance.SoundPlay((long)BgmBase.Click);
                 OnTog_FpsValueChanged(isOn);
             });
         }
@@ -216,7 +216,7 @@ public class MyGameManager : MonoBehaviourPunCallbacks
         {
             Tog_Ping.onValueChanged.AddListener(delegate (bool isOn)
             {
-                MgrMusic.Instance.SoundPlay(3);
+                MgrMusic.Instance.SoundPlay((long)BgmBase.Click);
                 OnTog_PingValueChanged(isOn);
             });
         }
@@ -702,7 +702,7 @@ public class MyGameManager : MonoBehaviourPunCallbacks
                 {
                     var _bpt = (BuildingPoolType)beanType;
                     var getBean = BuildingPool.instance.GetBuildingGO(_bpt);
-                    getBean.transform.localScale = Vector3.one * 1;
+                    getBean.transform.localScale = Vector3.one;
                     var _pos = new Vector3(addBeansArray[i].x, 0.6f, addBeansArray[i].y);
                     getBean.GetComponent<BeanSystem>().UpdatePosition(_pos, deathPos, isDeath);
                     getBean.GetComponent<BeanSystem>().beanID = beansIdArray[i];
@@ -724,7 +724,7 @@ public class MyGameManager : MonoBehaviourPunCallbacks
             if (!AllBeansObjDic.ContainsKey(beansId))
             {
                 var getBean = BuildingPool.instance.GetBuildingGO((BuildingPoolType)beanType);
-                getBean.transform.localScale = Vector3.one * 1f;
+                getBean.transform.localScale = Vector3.one;
                 var _pos = new Vector3(addBeanPos.x, 0.6f, addBeanPos.y);
                 getBean.GetComponent<BeanSystem>().UpdatePosition(_pos, _pos, needDelay);
                 getBean.GetComponent<BeanSystem>().beanID = beansId;
@@ -747,7 +747,7 @@ public class MyGameManager : MonoBehaviourPunCallbacks
                 var _bpt = (BuildingPoolType)beanType;
                 var getBean = BuildingPool.instance.GetBuildingGO(_bpt);
 
-                getBean.transform.localScale = Vector3.one * 1;
+                getBean.transform.localScale = Vector3.one;
                 var _pos = new Vector3(addBeanPos.x, 0.6f, addBeanPos.y);
                 getBean.GetComponent<BeanSystem>().UpdatePosition(_pos, _pos, needDelay);
                 getBean.GetComponent<BeanSystem>().beanID = beansId;
@@ -793,7 +793,7 @@ public class MyGameManager : MonoBehaviourPunCallbacks
                 if (!AllBeansObjDic.ContainsKey(beansIdArray[i]))
                 {
                     var getBean = BuildingPool.instance.GetBuildingGO(BuildingPoolType.BEAN_1);
-                    getBean.transform.localScale = Vector3.one * 1;
+                    getBean.transform.localScale = Vector3.one;
                     getBean.transform.position = new Vector3(addBeansArray[i].x, 0.6f, addBeansArray[i].y);
                     getBean.GetComponent<BeanSystem>().beanID = beansIdArray[i];
                     AllBeansObjDic.Add(beansIdArray[i], getBean);
@@ -1008,12 +1008,12 @@ public class MyGameManager : MonoBehaviourPunCallbacks
 
     void OnTog_FpsValueChanged(bool _isOn)
     {
-        MgrMusic.Instance.SoundPlayShot(3);
+        MgrMusic.Instance.SoundPlayShot((long)BgmBase.Click);
     }
 
     void OnTog_PingValueChanged(bool _isOn)
     {
-        MgrMusic.Instance.SoundPlayShot(3);
+        MgrMusic.Instance.SoundPlayShot((long)BgmBase.Click);
     }
 
     public Color GetNameColor()
