@@ -658,7 +658,7 @@ public class RoomDataManager : MonoBehaviourPunCallbacks
                 string tmpID_lowestPing = "999999999";
                 string tmpID_lowestPing2 = "999999999";
                 int tmpPing = 9999;
-                bool noMasterExist = false; //用来判断周围是否有真人玩家
+                bool masterExists = false; //用来判断周围是否有真人玩家
                 for (int i = 0; i < _list.Count; i++)
                 {
                     if (_list[i].isRobot)
@@ -696,7 +696,7 @@ public class RoomDataManager : MonoBehaviourPunCallbacks
                         {
                             if (playerPlayerCtrl.photonView.Owner.IsMasterClient)
                             {//房主玩家是ping超过150或连续3次增加了则切换，否则不切换
-                                noMasterExist = true;
+                                masterExists = true;
                                 // The master is replaced when its ping is above 150 or it has had
                                 // 3 unchanged samples. For example, ping 120 with the counter at 3
                                 // still triggers a switch.
@@ -727,7 +727,7 @@ public class RoomDataManager : MonoBehaviourPunCallbacks
                     }
                 }
 
-                if (!noMasterExist)//不存在房主时，设置决定切换
+                if (!masterExists)//不存在房主时，设置决定切换
                 {
                     needChangeMaster = true;
                 }
@@ -756,16 +756,16 @@ public class RoomDataManager : MonoBehaviourPunCallbacks
                     else
                     {//都没选中，则选房间ID最小值
                         DebugGame.Log("[延迟检测]不满足所有选房主条件！切换房主为房间内ID最小玩家",DebugColor.Green);
-                        bool isLastID = true;
+                        bool isLowestID = true;
                         for (int i = 0; i < _list.Count; i++)
                         {
                             if (!_list[i].isRobot && _list[i].BaseCtrl!=null&& _list[i].BaseCtrl.OwnerID.CompareTo(PlayerCtrl.LocalPlayerInstance.OwnerID) < 0)
                             {
-                                isLastID = false;
+                                isLowestID = false;
                                 break;
                             }
                         }
-                        if (isLastID)
+                        if (isLowestID)
                         {//本地玩家在所有玩家中ID最小值时，向服务器请求修改房主
                             DebugGame.Log("[延迟检测]本地主动切换为新房主！", DebugColor.Cyan);
                             PhotonNetwork.SetMasterClient(PlayerCtrl.LocalPlayerInstance.photonView.Owner);
