@@ -88,7 +88,7 @@ public class WndNewChallenge : BaseWndSingleton<WndNewChallenge, WndNewChallenge
         base.OnClose();
     }
 
-    private void OnData(bool _flag)
+    private void OnData(bool _showFx)
     {
         CommonFunction.SetText(mono.txtBattleName, BaseRefDataSingleton<RefLanguageList>.Instance.GetNewLanguage(1081));
         CommonFunction.SetText(mono.txtAdsName, BaseRefDataSingleton<RefLanguageList>.Instance.GetNewLanguage(1082));
@@ -126,11 +126,11 @@ public class WndNewChallenge : BaseWndSingleton<WndNewChallenge, WndNewChallenge
             CommonFunction.SetObjActive(mono.btnAds, true);
         }
 
-        _item_1.SetData(_flag);
-        _item_2.SetData(_flag);
-        _item_3.SetData(_flag);
-        _item_4.SetData(_flag);
-        _item_5.SetData(_flag);
+        _item_1.SetData(_showFx);
+        _item_2.SetData(_showFx);
+        _item_3.SetData(_showFx);
+        _item_4.SetData(_showFx);
+        _item_5.SetData(_showFx);
     }
 
     /// <summary>

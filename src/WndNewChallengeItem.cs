@@ -99,9 +99,9 @@ public class WndNewChallengeItem : BaseSubWndItem<WndNewChallengeItemMono>
     }
 	
     /// <summary>
-    /// When ___flag is true, the highlight effect is shown after a 500 ms delay.
+    /// When showFx is true, the highlight effect is shown after a 500 ms delay.
     /// </summary>
-    public void SetData(bool ___flag = false)    //判断类型
+    public void SetData(bool showFx = false)    //判断类型
     {
         switch (mono.itemIndex)
         {
@@ -153,7 +153,7 @@ public class WndNewChallengeItem : BaseSubWndItem<WndNewChallengeItemMono>
             if (mono.itemIndex == _itemIndex)
             {
                 CommonFunction.SetObjActive(mono.objItemToggle, true);
-                if (___flag)
+                if (showFx)
                 {
                     TimerSystem.Inst.AddTimer(500, () => {
                         CommonFunction.SetObjActive(mono.objItemToggleFx, true);});
@@ -165,7 +165,7 @@ public class WndNewChallengeItem : BaseSubWndItem<WndNewChallengeItemMono>
             if (mono.itemIndex == 1)
             {
                 CommonFunction.SetObjActive(mono.objItemToggle, true);
-                if (___flag)
+                if (showFx)
                 {
                     TimerSystem.Inst.AddTimer(500, () => {
                         CommonFunction.SetObjActive(mono.objItemToggleFx, true);
@@ -175,29 +175,29 @@ public class WndNewChallengeItem : BaseSubWndItem<WndNewChallengeItemMono>
         }
         if (mono.itemValue > 0)
         {
-            bool ___hadGet = false;
+            bool hadGet = false;
             switch (mono.itemIndex)
             {
                 case 3:
                     if (GameDataManager.PlayerSeasonGetReward3 == 1)
                     {
-                        ___hadGet = true;
+                        hadGet = true;
                     }
                     break;
                 case 4:
                     if (GameDataManager.PlayerSeasonGetReward4 == 1)
                     {
-                        ___hadGet = true;
+                        hadGet = true;
                     }
                     break;
                 case 5:
                     if (GameDataManager.PlayerSeasonGetReward5 == 1)
                     {
-                        ___hadGet = true;
+                        hadGet = true;
                     }
                     break;
             }
-            if (___hadGet)
+            if (hadGet)
             {
                 CommonFunction.SetObjActive(mono.objHadGet, true);
             }
