@@ -63,9 +63,8 @@ public class MgrModel : BaseMgrSingleton<MgrModel>
         GameObject obj = Resources.Load<GameObject>(Name);
         if (obj != null)
         {
-            GameObject go = obj;
             UiModelItem it = new UiModelItem();
-            it.obj = go; 
+            it.obj = obj; 
             if (!list.ContainsKey(Name))
             {
                 list.Add(Name, it);
@@ -83,9 +82,8 @@ public class MgrModel : BaseMgrSingleton<MgrModel>
         GameObject obj = Resources.Load<GameObject>("Motion/" + Name);
         if (obj != null)
         {
-            GameObject go = obj;
             UiModelItem it = new UiModelItem();
-            it.obj = go; 
+            it.obj = obj; 
             if (!expressionList.ContainsKey(Name))
             {
                 expressionList.Add(Name, it);
@@ -105,9 +103,8 @@ public class MgrModel : BaseMgrSingleton<MgrModel>
         GameObject obj = Resources.Load<GameObject>("Hero_Weapon/" + name);
         if (obj != null)
         {
-            GameObject go = obj; 
             UiModelItem it = new UiModelItem();
-            it.obj = go; 
+            it.obj = obj; 
             if (!armsList.ContainsKey(name))
             {
                 armsList.Add(name, it);

@@ -142,10 +142,9 @@ public class WndNewChallenge : BaseWndSingleton<WndNewChallenge, WndNewChallenge
         MgrMusic.Instance.ResetIsOn();
         MgrMusic.Instance.BGMPlay(0);
         BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.OnShowAds(true);
-        List<PlayerPrivateData> mPlayer = _dataList;
-        if (mPlayer.Count > 0)
+        if (_dataList.Count > 0)
         {
-            foreach (PlayerPrivateData data in mPlayer)
+            foreach (PlayerPrivateData data in _dataList)
             {
                 if (data != null && GameDataManager.PlayerID == data.PlayerID)
                 {
