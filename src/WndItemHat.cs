@@ -13,11 +13,11 @@ public class WndItemHat : MonoBehaviour
 
     public int Value { get; private set; }
 
-    public void SetData(int value)
+    public void SetData(int tier)
     {
         // Grows by one AddValue step every 10 player levels. For example, tier 2 at level 25 gives
         // 40 + 2 × 20 = 80.
-        Value = BaseValue[value] + Mathf.FloorToInt(GiftThrower.instance.PlayerLvl / 10f) * AddValue[value];
+        Value = BaseValue[tier] + Mathf.FloorToInt(GiftThrower.instance.PlayerLvl / 10f) * AddValue[tier];
         textDiamond.text = "x" + Value;
         SetState(true, 0);
     }

@@ -218,31 +218,31 @@ public class WndNewCapsuleToys : BaseWndSingleton<WndNewCapsuleToys, WndNewCapsu
     /// </summary>
     int GetLevel(int typeID)
     {
-        int rnd = 1;
+        int level = 1;
         int maxLevel = GameDataManager.PlayerMaxModelId;
         switch (typeID)
         {
             case 0:
                 {
-                    rnd = Mathf.Clamp(maxLevel - 3, 1, maxLevel);
+                    level = Mathf.Clamp(maxLevel - 3, 1, maxLevel);
                     break;
                 }
 
             case 1:
                 {
-                    rnd = Mathf.Clamp(maxLevel - 2, 1, maxLevel);
+                    level = Mathf.Clamp(maxLevel - 2, 1, maxLevel);
                     break;
                 }
 
             case 2:
                 {
-                    rnd = Mathf.Clamp(maxLevel - 1, 1, maxLevel);
+                    level = Mathf.Clamp(maxLevel - 1, 1, maxLevel);
                     break;
                 }
 
         }
 
-        return rnd;
+        return level;
     }
     public void RefreshRedDot()
     {
