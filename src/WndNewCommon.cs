@@ -585,14 +585,14 @@ public class WndNewCommon : BaseWndSingleton<WndNewCommon, WndNewCommonMono>
     {
         // tranpTime is in milliseconds; DOTween takes seconds.
         float sec = mono.tranpTime / 1000f;
-        float _tempF = mono.obj3DCamera.transform.localRotation.eulerAngles.y;
+        float _angleY = mono.obj3DCamera.transform.localRotation.eulerAngles.y;
 
         // The tween animates a captured float, not the transform. Each update rebuilds the
         // rotation with X and Z set to zero.
-        DOTween.To(() => { return _tempF; }, x => _tempF = x, _retationY, sec)
+        DOTween.To(() => { return _angleY; }, x => _angleY = x, _retationY, sec)
             .OnUpdate(() =>
             {
-                Vector3 _a = new Vector3(0f, _tempF, 0f);
+                Vector3 _a = new Vector3(0f, _angleY, 0f);
                 Quaternion _q = Quaternion.Euler(_a);
                 mono.obj3DCamera.transform.localRotation = _q;
             });
