@@ -325,7 +325,7 @@ public class WndNewCommon : BaseWndSingleton<WndNewCommon, WndNewCommonMono>
     {
         // Converts the safe area from pixels to 0..1 anchors. For example, position (0,80) and
         // size 1080x2200 on a 1080x2400 screen give anchorMin (0,0.033) and anchorMax (1,0.95).
-        Rect safeArea = RenderOutsideSafeArea.safeArea; // 安全区域
+        Rect safeArea = Screen.safeArea; // 安全区域
         Vector2 anchorMin = safeArea.position;          // a
         Vector2 anchorMax = safeArea.position + safeArea.size;          // b
         anchorMin.x /= Screen.width;
