@@ -97,9 +97,9 @@ public class MgrNewUI : BaseMgrSingleton<MgrNewUI>
     public void AddBaseWnd(BaseWnd _baseWnd)
     {
         //不让列表太长，仅要 前面一个
-        int num = wndList.Count;
+        int prevCount = wndList.Count;
         wndList.Add(_baseWnd);
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < prevCount; i++)
         {
             wndList[i].wnd.SetActive(false);
         }
@@ -110,9 +110,9 @@ public class MgrNewUI : BaseMgrSingleton<MgrNewUI>
         wndList.Remove(_baseWnd);
 
         //不让列表太长，仅要 后面一个
-        int num = wndList.Count - 1;
-        if (num >= 0)
-            wndList[num].wnd.SetActive(true);
+        int lastIndex = wndList.Count - 1;
+        if (lastIndex >= 0)
+            wndList[lastIndex].wnd.SetActive(true);
     }
 
     public void AddOpeningWnd(BaseWnd _baseWnd)
