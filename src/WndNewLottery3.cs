@@ -77,7 +77,7 @@ public class WndNewLottery3 : BaseWndSingleton<WndNewLottery3, WndNewLottery3Mon
                                                       {
                                                           if (isPause)
                                                           {
-                                                              MgrMusic.Instance.SoundPlayShot(3, 1f);
+                                                              MgrMusic.Instance.SoundPlayShot((long)BgmBase.Click, 1f);
                                                               OnClose();
                                                           }
                                                       });
@@ -245,7 +245,7 @@ public class WndNewLottery3 : BaseWndSingleton<WndNewLottery3, WndNewLottery3Mon
 
     private void OnClickPlay(GameObject obj)
     {
-        MgrMusic.Instance.SoundPlayShot(3, 1f);
+        MgrMusic.Instance.SoundPlayShot((long)BgmBase.Click, 1f);
         if (isPause)
         {
             isPause = false;

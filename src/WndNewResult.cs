@@ -73,7 +73,7 @@ public class WndNewResult : BaseWndSingleton<WndNewResult, WndNewResultMono>
 
     private void OnClickReturn(GameObject obj)
     {
-        MgrMusic.Instance.SoundPlayShot(3);
+        MgrMusic.Instance.SoundPlayShot((long)BgmBase.Click);
         OnClose();
 
         if (_addCurrency > 0)
@@ -119,7 +119,7 @@ public class WndNewResult : BaseWndSingleton<WndNewResult, WndNewResultMono>
         {
             return;
         }
-        MgrMusic.Instance.SoundPlayShot(3);
+        MgrMusic.Instance.SoundPlayShot((long)BgmBase.Click);
 
         Android2Unity.instance.AppLog_UmengReport("Combat_Norm_Result_BeforeAds");
         Android2Unity.instance.AppLog_UmengReport("Combat_All_Result_BeforeAds");
@@ -174,7 +174,7 @@ public class WndNewResult : BaseWndSingleton<WndNewResult, WndNewResultMono>
         {
             return;
         }
-        MgrMusic.Instance.SoundPlayShot(3);
+        MgrMusic.Instance.SoundPlayShot((long)BgmBase.Click);
         Android2Unity.instance.AppLog_UmengReport("Combat_Norm_Result_BeforeAds");
         Android2Unity.instance.AppLog_UmengReport("Combat_All_Result_BeforeAds");
 

@@ -280,7 +280,7 @@ public class WndNewResult2 : BaseWndSingleton<WndNewResult2, WndNewResultMono>
     /// </summary>
     private void OnClickReturn(GameObject obj)
     {
-        MgrMusic.Instance.SoundPlayShot(3);
+        MgrMusic.Instance.SoundPlayShot((long)BgmBase.Click);
         OnClose();
         if (_addCurrency > 0)
         {
@@ -315,7 +315,7 @@ public class WndNewResult2 : BaseWndSingleton<WndNewResult2, WndNewResultMono>
     {
         if (_addCurrency > 0 || !string.IsNullOrEmpty(_addGold))
         {
-            MgrMusic.Instance.SoundPlayShot(3);
+            MgrMusic.Instance.SoundPlayShot((long)BgmBase.Click);
 
             Android2Unity.instance.AppLog_UmengReport("Combat_Endless_Result_BeforeAds", null, 0);
             Android2Unity.instance.AppLog_UmengReport("Combat_All_Result_BeforeAds", null, 0);

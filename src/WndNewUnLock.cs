@@ -130,7 +130,7 @@ public class WndNewUnLock : BaseWndSingleton<WndNewUnLock, WndNewUnLockMono> {
 		// Closing always selects the highest unlocked hero before the common hero view refreshes.
 		GameDataManager.PlayerCurrModelId = GameDataManager.PlayerMaxModelId;
 		MgrBroadCast.SendBroadCast(BroadCastType.UIRefreshCommonHero, new object[0]);
-		MgrMusic.Instance.SoundPlayShot(3L, 1f);
+		MgrMusic.Instance.SoundPlayShot((long)BgmBase.Click, 1f);
 		base.OnClose();
 		// OnOpen hid this hero panel, so it is shown again only after the window closes.
 		CommonFunction.SetObjActive(BaseWndSingleton<WndNewCommon, WndNewCommonMono>.Instance.mono.objHeroParanct, true);
