@@ -34,13 +34,13 @@ public class WndNewUpgrade : BaseWndSingleton<WndNewUpgrade, WndNewUpgradeMono> 
 			param.Add("ad_reasonid", "英雄升级");
 			CommonFunction.SendUserJsonToServer("gt_ad_button_click", param);
 			AdsManager.instance.ShowRewardVideo(ADType.NO_2, new Callback(delegate {
-				JsonValue param2 = JsonValue.Object();
-				param2.Add("lev", CommonFunction.GetCurrPlayerLvl());
-				param2.Add("ad_type", "激励视频");
-				param2.Add("ad_position", "免费升级");
-				param2.Add("ad_reason", "英雄升级");
-				param2.Add("ad_reasonid", "英雄升级");
-				CommonFunction.SendUserJsonToServer("gt_ad_show", param2);
+				JsonValue showParam = JsonValue.Object();
+				showParam.Add("lev", CommonFunction.GetCurrPlayerLvl());
+				showParam.Add("ad_type", "激励视频");
+				showParam.Add("ad_position", "免费升级");
+				showParam.Add("ad_reason", "英雄升级");
+				showParam.Add("ad_reasonid", "英雄升级");
+				CommonFunction.SendUserJsonToServer("gt_ad_show", showParam);
 				// Only the two paid paths set the new level before closing.
 				this._currTempLvl = this._currTempNewLvl;
 				this.OnClose();
@@ -91,22 +91,22 @@ public class WndNewUpgrade : BaseWndSingleton<WndNewUpgrade, WndNewUpgradeMono> 
 			CommonFunction.SetText(base.mono.txtHeroLvl_1, "lv." + _lvl);
 		}
 		this._currTempOldLvl = _lvl;
-		int num = 3;
+		int maxRaise = 3;
 		// The target is _lvl + 3, capped first by PlayerMaxModelId and then by the list count.
 		// Example: _lvl 4 with max id 6 gives 6, and _lvl 2 with max id 9 gives 5.
-		int num2 = _lvl + num;
-		if (num2 > GameDataManager.PlayerMaxModelId) {
-			num2 = GameDataManager.PlayerMaxModelId;
+		int newLvl = _lvl + maxRaise;
+		if (newLvl > GameDataManager.PlayerMaxModelId) {
+			newLvl = GameDataManager.PlayerMaxModelId;
 		}
-		if (num2 > BaseRefDataSingleton<RefModelList>.Instance.refList.Count) {
-			num2 = BaseRefDataSingleton<RefModelList>.Instance.refList.Count;
+		if (newLvl > BaseRefDataSingleton<RefModelList>.Instance.refList.Count) {
+			newLvl = BaseRefDataSingleton<RefModelList>.Instance.refList.Count;
 		}
-		this._currTempNewLvl = num2;
-		ModelData modelData2 = BaseRefDataSingleton<RefModelList>.Instance.GetDataByID(num2);
-		if (modelData2 != null) {
-			CommonFunction.SetIcon(base.mono.imgHeroIcon_2, modelData2.IconName);
-			CommonFunction.SetText(base.mono.txtHeroName_2, modelData2.GetName());
-			CommonFunction.SetText(base.mono.txtHeroLvl_2, "lv." + num2);
+		this._currTempNewLvl = newLvl;
+		ModelData newModelData = BaseRefDataSingleton<RefModelList>.Instance.GetDataByID(newLvl);
+		if (newModelData != null) {
+			CommonFunction.SetIcon(base.mono.imgHeroIcon_2, newModelData.IconName);
+			CommonFunction.SetText(base.mono.txtHeroName_2, newModelData.GetName());
+			CommonFunction.SetText(base.mono.txtHeroLvl_2, "lv." + newLvl);
 		}
 		CommonFunction.SetFadeObj(base.mono.objClose);
 	}
