@@ -58,10 +58,10 @@ public class WndNewStartBuff : BaseWndSingleton<WndNewStartBuff, WndNewStartBuff
 		if (GameDataManager.PlayerBattleBuffType > 0 || LaunchManager.instance.adsUpgradeLevel > 0) {
 			c();
 		} else {
-			// Range(int, int) excludes the upper bound, so num is 0 or 1. That gives an even split
+			// Range(int, int) excludes the upper bound, so roll is 0 or 1. That gives an even split
 			// between the upgrade pop-up and this one.
-			int num = UnityEngine.Random.Range(0, 2);
-			if (num < 1) {
+			int roll = UnityEngine.Random.Range(0, 2);
+			if (roll < 1) {
 				BaseWndSingleton<WndNewStartUpgrade, WndNewStartUpgradeMono>.Instance.OpenWithCB(c);
 			} else {
 				// cb is only kept on this branch. OnClose runs it once and then clears it.
@@ -116,14 +116,14 @@ public class WndNewStartBuff : BaseWndSingleton<WndNewStartBuff, WndNewStartBuff
 			CommonFunction.SetText(base.mono.objAds_Disable_CountDown, "00:00");
 		} else {
 			int IntTime = GameDataManager.PlayerLastStartBuffTime;
-			// Example: last ad at 100 and now 104 gives num 4, so 6 seconds remain and the text
+			// Example: last ad at 100 and now 104 gives seconds 4, so 6 seconds remain and the text
 			// reads "00:06".
-			int num = CommonFunction.GetIntTime(DateTime.Now) - IntTime;
-			if (num < 10) {
-				num = 10 - num;
+			int seconds = CommonFunction.GetIntTime(DateTime.Now) - IntTime;
+			if (seconds < 10) {
+				seconds = 10 - seconds;
 				CommonFunction.SetObjActive(base.mono.objAds_Disable, true);
 				CommonFunction.SetObjActive(base.mono.objAds, false);
-				CommonFunction.SetText(base.mono.objAds_Disable_CountDown, (num / 60).ToString("D2") + ":" + (num % 60).ToString("D2"));
+				CommonFunction.SetText(base.mono.objAds_Disable_CountDown, (seconds / 60).ToString("D2") + ":" + (seconds % 60).ToString("D2"));
 			} else {
 				CommonFunction.SetObjActive(base.mono.objAds, true);
 				CommonFunction.SetObjActive(base.mono.objAds_Disable, false);

@@ -59,7 +59,7 @@ public class WndNewTimeShop : BaseWndSingleton<WndNewTimeShop, WndNewTimeShopMon
 	}
 
 	private void OnData() {
-		int num = GameDataManager.PlayerCurrencyCT;
+		int playerCT = GameDataManager.PlayerCurrencyCT;
 		// Every button and its gray copy are hidden first, so the checks below leave exactly one
 		// of each pair visible.
 		CommonFunction.SetObjActive(base.mono.objDiamond_1, false);
@@ -76,19 +76,19 @@ public class WndNewTimeShop : BaseWndSingleton<WndNewTimeShop, WndNewTimeShopMon
 		CommonFunction.SetText(base.mono.txtDiamonGrayValue_3, _diamonds[2].ToString());
 		// A tier is buyable only when the balance covers its price. For example, 250 diamonds
 		// enables the first two tiers and grays the third.
-		if (num >= _diamonds[0]) {
+		if (playerCT >= _diamonds[0]) {
 			CommonFunction.SetObjActive(base.mono.objDiamond_1, true);
 		} else {
 			CommonFunction.SetObjActive(base.mono.objGray_1, true);
 		}
 
-		if (num >= _diamonds[1]) {
+		if (playerCT >= _diamonds[1]) {
 			CommonFunction.SetObjActive(base.mono.objDiamond_2, true);
 		} else {
 			CommonFunction.SetObjActive(base.mono.objGray_2, true);
 		}
 
-		if (num >= _diamonds[2]) {
+		if (playerCT >= _diamonds[2]) {
 			CommonFunction.SetObjActive(base.mono.objDiamond_3, true);
 		} else {
 			CommonFunction.SetObjActive(base.mono.objGray_3, true);

@@ -32,11 +32,11 @@ public class WndNewVideoGift : BaseWndSingleton<WndNewVideoGift, WndNewVideoGift
 		CommonFunction.SetButtonClick(base.mono.closeObj, delegate (GameObject obj) {
 			this.OnClose();
 			BaseWndSingleton<WndNewMain, WndNewMainMono>.Instance.Open4HeroEffect(1);
-			int num = GameDataManager.PlayerMaxModelId;
-			if (num < 3) {
-				num = 3;
+			int currMaxlevel = GameDataManager.PlayerMaxModelId;
+			if (currMaxlevel < 3) {
+				currMaxlevel = 3;
 			}
-			GiftThrowerConfig giftThrowerConfig = BaseRefDataSingleton<RefGiftThrowerConfigList>.Instance.refDict[num];
+			GiftThrowerConfig giftThrowerConfig = BaseRefDataSingleton<RefGiftThrowerConfigList>.Instance.refDict[currMaxlevel];
 			int level = GiftThrower.instance.GetVideoGiftLevel();
 			GiftThrower.instance.PushGift(GiftBoxType.VideoGift, level, 1, "UI_Egg_02");
 		});
