@@ -104,30 +104,30 @@ public class WndNewResult2 : BaseWndSingleton<WndNewResult2, WndNewResultMono>
                         TimerSystem.Inst.AddTimer(300, () =>
                         {
                             this.mono.objItemAni.Play("Endless_ani_end");
-                            int k = 0;
-                            k = ppDt.PlayerScore;
+                            int score = 0;
+                            score = ppDt.PlayerScore;
                             // There are only three digit wheels, so the score is capped at 999 and
                             // split into digits. For example, 57 gives num100 = 0, num10 = 5 and
                             // num1 = 7.
-                            if (k > 999)
-                                k = 999;
+                            if (score > 999)
+                                score = 999;
                             int num100 = 0;
                             int num10 = 0;
                             int num1 = 0;
-                            if (k > 99)
+                            if (score > 99)
                             {
-                                num100 = int.Parse(k.ToString().Substring(0, 1));
-                                num10 = int.Parse(k.ToString().Substring(1, 1));
-                                num1 = int.Parse(k.ToString().Substring(2, 1));
+                                num100 = int.Parse(score.ToString().Substring(0, 1));
+                                num10 = int.Parse(score.ToString().Substring(1, 1));
+                                num1 = int.Parse(score.ToString().Substring(2, 1));
                             }
-                            else if (k > 9)
+                            else if (score > 9)
                             {
-                                num10 = int.Parse(k.ToString().Substring(0, 1));
-                                num1 = int.Parse(k.ToString().Substring(1, 1));
+                                num10 = int.Parse(score.ToString().Substring(0, 1));
+                                num1 = int.Parse(score.ToString().Substring(1, 1));
                             }
                             else
                             {
-                                num1 = k;
+                                num1 = score;
                             }
                             
                             // Each digit becomes a texture offset target. The three tweens start

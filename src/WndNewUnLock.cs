@@ -187,8 +187,8 @@ public class WndNewUnLock : BaseWndSingleton<WndNewUnLock, WndNewUnLockMono> {
 			foreach (Transform transform in this.model.GetComponentsInChildren<Transform>(true)) {
 				list.Add(transform);
 			}
-			foreach (Transform transform2 in list) {
-				transform2.gameObject.layer = 5;
+			foreach (Transform child in list) {
+				child.gameObject.layer = 5;
 			}
 			// This position, rotation and 350x scale fit the model into the UI panel.
 			this.model.transform.localPosition = new Vector3(0f, 100f, -200f);
