@@ -30,7 +30,7 @@ public class WndNewResult2 : BaseWndSingleton<WndNewResult2, WndNewResultMono>
 
         // Whole seconds since LaunchManager._unityGameStartTime, rounded up, so 12.1 s is reported
         // as 13.
-        var serverTime = Mathf.CeilToInt(Time.realtimeSinceStartup - LaunchManager._unityGameStartTime);
+        var battleDuration = Mathf.CeilToInt(Time.realtimeSinceStartup - LaunchManager._unityGameStartTime);
 
         EventReportManager.Ins.Report(
             ReportEvent.Battle_EndlessFinish,
@@ -43,7 +43,7 @@ public class WndNewResult2 : BaseWndSingleton<WndNewResult2, WndNewResultMono>
                     "result","success"
                 },
                 {
-                    "duration",serverTime
+                    "duration",battleDuration
                 }
             });
 

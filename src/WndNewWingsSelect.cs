@@ -123,9 +123,9 @@ public class WndNewWingsSelect : BaseWndSingleton<WndNewWingsSelect, WndNewWings
         {
             if (i > itemCount - 1)
             {
-                GameObject itemPrefab = CommonFunction.GetItemWnd(mono.objGrid.gameObject, mono.objItem.gameObject);
+                GameObject objItem = CommonFunction.GetItemWnd(mono.objGrid.gameObject, mono.objItem.gameObject);
                 WndNewWingsSelectItem item = new WndNewWingsSelectItem();
-                item.Init(itemPrefab);
+                item.Init(objItem);
                 item.Show();
                 item.SetData(i);
                 list.Add(item);
