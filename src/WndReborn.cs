@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Newtonsoft.Json;
 
 /// <summary>
 /// Revive prompt after death. It offers an ad revive while a countdown of initSec seconds runs, and
@@ -55,7 +54,7 @@ public class WndReborn : MonoBehaviour
 
                 if (_currTempIndex <= 30)
                 {
-                    int _modelID = (int)PlayerCtrl.LocalPlayerInstance.ppData.ModelId;
+                    int _modelID = PlayerCtrl.LocalPlayerInstance.ppData.ModelId;
 
                     // The offer is the model two ids higher, capped at the table count. For
                     // example, with 10 models, id 9 offers 10 and id 10 gets no offer.
@@ -150,7 +149,7 @@ public class WndReborn : MonoBehaviour
                 {
                     if (_currTempIndex <= 30)
                     {
-                        int _modelID = (int)PlayerCtrl.LocalPlayerInstance.ppData.ModelId;
+                        int _modelID = PlayerCtrl.LocalPlayerInstance.ppData.ModelId;
                         if (_modelID < BaseRefDataSingleton<RefModelList>.Instance.refList.Count)
                         {
                             CommonFunction.SetObjActive(heroPanel, true);
