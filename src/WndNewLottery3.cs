@@ -622,8 +622,7 @@ public class WndNewLottery3 : BaseWndSingleton<WndNewLottery3, WndNewLottery3Mon
             return count.ToString();
         }
         count = Math.Round(count, 2);
-        var str = count.ToString(System.Globalization.CultureInfo.InvariantCulture) + Enum.GetName(typeof(CurrencyType), exp).ToLower();
-        return str;
+        return count.ToString(System.Globalization.CultureInfo.InvariantCulture) + Enum.GetName(typeof(CurrencyType), exp).ToLower();
     }
     #endregion
 }
