@@ -201,7 +201,7 @@ public class WndHatTrick : BaseWndSingleton<WndHatTrick, WndHatTrickMono>
 
     public override void OnClose()
     {
-        MgrMusic.Instance.SoundPlayShot(3L, 1f);
+        MgrMusic.Instance.SoundPlayShot((long)BgmBase.Click, 1f);
         base.OnClose();
     }
     #endregion

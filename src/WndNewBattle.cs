@@ -14,26 +14,26 @@ public class WndNewBattle : BaseWndSingleton<WndNewBattle, WndNewBattleMono>
 
         CommonFunction.SetButtonClick(mono.objBtn_Back, (GameObject obj) =>
         {
-            MgrMusic.Instance.SoundPlayShot(3L, 1f);
+            MgrMusic.Instance.SoundPlayShot((long)BgmBase.Click, 1f);
             OnClose();
         });
 
         CommonFunction.SetButtonClick(mono.objBtn_Question, (GameObject obj) =>
         {
-            MgrMusic.Instance.SoundPlayShot(3L, 1f);
+            MgrMusic.Instance.SoundPlayShot((long)BgmBase.Click, 1f);
             WndNewGuidePanel.Instance.OnOpen();
         });
 
         CommonFunction.SetButtonClick(mono.objBtn_1, (GameObject obj) =>
         {
-            MgrMusic.Instance.SoundPlayShot(3L, 1f);
+            MgrMusic.Instance.SoundPlayShot((long)BgmBase.Click, 1f);
             WndNewMain.Instance._selectBattleMode = 1;
             OnClose();
         });
 
         CommonFunction.SetButtonClick(mono.objBtn_2, (GameObject obj) =>
         {
-            MgrMusic.Instance.SoundPlayShot(3L, 1f);
+            MgrMusic.Instance.SoundPlayShot((long)BgmBase.Click, 1f);
             WndNewMain.Instance._selectBattleMode = 2;
             OnClose();
         });

@@ -90,7 +90,7 @@ public class WndNewCapsuleToys : BaseWndSingleton<WndNewCapsuleToys, WndNewCapsu
     }
     public override void OnClose()
     {
-        MgrMusic.Instance.SoundPlayShot(3, 1.0f);
+        MgrMusic.Instance.SoundPlayShot((long)BgmBase.Click, 1.0f);
         base.OnClose();
     }
 

@@ -84,7 +84,7 @@ public class WndNewChallenge : BaseWndSingleton<WndNewChallenge, WndNewChallenge
     }
     public override void OnClose()
     {
-        MgrMusic.Instance.SoundPlayShot(3, 1.0f);
+        MgrMusic.Instance.SoundPlayShot((long)BgmBase.Click, 1.0f);
         base.OnClose();
     }
 

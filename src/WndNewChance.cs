@@ -52,7 +52,7 @@ public class WndNewChance : BaseWndSingleton<WndNewChance, WndNewChanceMono>
     public override void OnClose()
     {
         // The close sound is played before the base close runs.
-        MgrMusic.Instance.SoundPlayShot(3, 1f);
+        MgrMusic.Instance.SoundPlayShot((long)BgmBase.Click, 1f);
         base.OnClose();
     }
 
