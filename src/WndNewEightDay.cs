@@ -170,7 +170,7 @@ public class WndNewEightDay : BaseWndSingleton<WndNewEightDay, WndNewEightDayMon
     }
     public override void OnClose()
     {
-        MgrMusic.Instance.SoundPlayShot(3);
+        MgrMusic.Instance.SoundPlayShot((long)BgmBase.Click);
         base.OnClose();
     }
     private void OnData()
